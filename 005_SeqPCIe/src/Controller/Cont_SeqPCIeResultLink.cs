@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using ElleVan.View;
+
+using Framework;
+using Framework.Event;
+using Framework.Share;
+
+
+namespace SeqPCIe.Controller
+{
+    /// <summary>
+    /// Binds no controls. It only pairs the key with Model_SeqPCIeResultLink.
+    /// </summary>
+    class Cont_SeqPCIeResultLink : ContBase
+    {
+        public Cont_SeqPCIeResultLink(string key)
+            : base(key, new SeqPCIe.Model.Model_SeqPCIeResultLink(key))
+        {
+        }
+    }
+}

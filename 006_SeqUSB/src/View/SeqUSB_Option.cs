@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+using JTL;
+
+namespace SeqUSB.View
+{
+    public partial class SeqUSB_Option : Form
+    {
+        public SeqUSB_Option()
+        {
+            // Every public control field stays null until this call creates it.
+            this.InitializeComponent();
+        }
+    }
+}
