@@ -8,7 +8,7 @@ using ZedGraph;
 
 using Framework.Param;
 
-using Remotes;
+using static Framework.Remotes;
 
 
 namespace Framework
@@ -808,7 +808,7 @@ namespace Framework
                 }
                 UpdateView(key, param.GetEnable());
             }
-            if(param.GetParamType() == ParamBase.PType.NUMERIC)
+            if(param.GetParamType() == ParamBase.PType.NUM)
             {
                 ParamNum pNum = (ParamNum)param;
                 double max = pNum.GetMax();

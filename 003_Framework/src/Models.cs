@@ -552,9 +552,9 @@ namespace Framework
 		//*************************************************
 		//* UI拡張用
 		//*************************************************
-		internal static void NortifyTextChanged(string model, string key, string txt)
+		internal static void NortifyTextChanged(string modelName, string key, string txt)
 		{
-			string modelname = model;
+			string modelname = modelName;
 			string paramKey = key;
 			string newText = txt;
 			var paramQueue = new Queue<Param.ParamBase>();

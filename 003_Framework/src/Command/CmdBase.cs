@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Framework.Command;
 using Framework.Param;
-using Remotes;
+using static Framework.Remotes;
 
 namespace Framework.Command {
 	/// <summary>
@@ -341,7 +341,7 @@ namespace Framework.Command {
 					return CheckJtolLimitation();
 				}
 			}
-			else if (Meas.GetLinkState() == Meas.LState.NoMeasure) {
+			else if (Meas.GetLinkState() == Meas.LState.L_None) {
 				if (m_LlimitList.IndexOf(L_LIM.LIM_NONE) != -1) {
 					return false;
 				}
@@ -382,7 +382,7 @@ namespace Framework.Command {
 					return CheckBERMeasLimitation();
 				}
 			}
-			else if (Meas.GetJtolkState() == Meas.JState.NoMeasure) {
+			else if (Meas.GetJtolkState() == Meas.JState.J_None) {
 				if (m_JlimitList.IndexOf(J_LIM.LIM_NONE) != -1) {
 					return false;
 				}
@@ -413,7 +413,7 @@ namespace Framework.Command {
 					return true;
 				}
 			}
-			else if (Meas.GetBerMeasState() == Meas.BState.NoMeasure) {
+			else if (Meas.GetBerMeasState() == Meas.BState.B_None) {
 				if (m_BlimitList.IndexOf(B_LIM.LIM_NONE) != -1) {
 					return false;
 				}
@@ -461,7 +461,7 @@ namespace Framework.Command {
 					return CheckJtolQueryLimitation();
 				}
 			}
-			else if (Meas.GetLinkState() == Meas.LState.NoMeasure) {
+			else if (Meas.GetLinkState() == Meas.LState.L_None) {
 				if (m_QueryLlimitList.IndexOf(L_LIM.LIM_NONE) != -1) {
 					return false;
 				}
@@ -502,7 +502,7 @@ namespace Framework.Command {
 					return true;
 				}
 			}
-			else if (Meas.GetJtolkState() == Meas.JState.NoMeasure) {
+			else if (Meas.GetJtolkState() == Meas.JState.J_None) {
 				if (m_QueryJlimitList.IndexOf(J_LIM.LIM_NONE) != -1) {
 					return false;
 				}
@@ -536,7 +536,7 @@ namespace Framework.Command {
 					return true;
 				}
 			}
-			else if (Meas.GetBerMeasState() == Meas.BState.NoMeasure) {
+			else if (Meas.GetBerMeasState() == Meas.BState.B_None) {
 				if (m_QueryBlimitList.IndexOf(B_LIM.LIM_NONE) != -1) {
 					return false;
 				}

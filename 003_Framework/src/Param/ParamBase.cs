@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using Framework;
-using Framework.Remotes;
+using static Framework.Remotes;
 using Framework.ModuleElements;
 
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using Models;
+using static Framework.Models;
 
 namespace Framework.Param
 {

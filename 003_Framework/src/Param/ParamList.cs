@@ -334,7 +334,7 @@ namespace Framework.Param
                     throw new IndexOutOfRangeException("At least, one or more element sholud be added.");
 
                 // If stringToWrite method of scpi command conversion is assigned...
-                if (this.stringToWrite == null)
+                if (this.eb == null)
                 {
                     // Only the first column becomes commands, one command per row in row order, as
                     // the command text, a space, then the item.
@@ -342,7 +342,7 @@ namespace Framework.Param
                 }
                 else
                 {
-                    this.m_ListElm[0].m_Items.ForEach(s => { strs.Add(this.m_ScpiCommand + " " + this.stringToWrite(s)); });
+                    this.m_ListElm[0].m_Items.ForEach(s => { strs.Add(this.m_ScpiCommand + " " + this.eb(s)); });
                 }
 
                 return strs;
