@@ -1,5 +1,5 @@
 using Framework;
-using Framework.Remotes;
+using static Framework.Remotes;
 using System.Windows.Forms;
 using ElleVan;
 using DAC.Controller;

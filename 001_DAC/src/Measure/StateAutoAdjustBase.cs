@@ -1,5 +1,4 @@
 using Framework;
-using Framework.Remotes;
 using Framework.Param;
 using ElleVan;
 using System;
@@ -50,7 +49,7 @@ namespace DAC.Measure
         public void SetClockSource()
         {
             ((ParamEnum)Models.GetParamEnum("DAC", "PPGCselect")).SetText("0");
-            if (Models.ModuleManager.GetConnectKeyFromIndex(ParamBase.ModType.JITTER, int.Parse((Models.GetParamEnum("Measure", "SQASelectJitter")).ToString())) == ModuleElements.ConnectKey.NONE)
+            if (Models.ModuleManager.GetConnectKeyFromIndex(ParamBase.ModType.JITTER, int.Parse((Models.GetParamEnum("Measure", "SQASelectJitter")).ToString())) == Framework.ModuleElements.ConnectKey.NONE)
             {
                 ((ParamEnum)Models.GetParamEnum("DAC", "PPGCselect")).SetText("1");
             }
@@ -205,10 +204,10 @@ namespace DAC.Measure
 
             if (m_patternppg1 != null)
             {
-                Send(":SOURce:PATTern:TYPE " + m_patternppg1, ParamBase.ModType.MP1800A);
+                Send(":SOURce:PATTern:TYPE " + m_patternppg1, ParamBase.ModType.PPG);
                 if (m_PNLength1 != null)
                 {
-                    Send(":SOURce:PATTern:PRBS:LENGth " + m_PNLength1, ParamBase.ModType.MP1800A);
+                    Send(":SOURce:PATTern:PRBS:LENGth " + m_PNLength1, ParamBase.ModType.PPG);
                 }
             }
             if (m_patternppg2 != null)
@@ -222,7 +221,7 @@ namespace DAC.Measure
 
             ParamList Cpl = Models.GetParamList("DAC", "CurrentBaudrateList");
             Cpl.RemoveAllItems();
-            Meas.SetCurrentState(Meas.State.Initialized);
+            Meas.SetCurrentState(Meas.State.S_Idle);
             Meas.StopTimers();
             Abort();
         }

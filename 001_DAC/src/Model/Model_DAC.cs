@@ -13,7 +13,7 @@ namespace DAC.Model
     class Model_DAC : ModelBase
     {
         public Model_DAC(string key)
-            : base((true), ModelBase.SyncType.SCPI_ID_CHECK, key)
+            : base((true), ModelBase.SyncType.On, key)
         {
             /*****Setting Parameters*****/
 
@@ -211,8 +211,8 @@ namespace DAC.Model
             PPGCselect.AddItem("INTernal1", "INT1");
             PPGCselect.AddItem("INTernal2", "INT2");
             PPGCselect.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG,
                 ":SYST:INP:CSEL");
             Add(PPGCselect);
 
@@ -220,8 +220,8 @@ namespace DAC.Model
             JitterCselect.AddItem("EXTernal", "EXT");
             JitterCselect.AddItem("INTernal", "INT");
             JitterCselect.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.SYNTHESIZER1,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.JITTER,
                 ":SYST:INP:CSEL");
             Add(JitterCselect);
 
@@ -230,8 +230,8 @@ namespace DAC.Model
             PPGClockRate.AddItem("HALFrate", "HALF");
             PPGClockRate.AddItem("FULLrate", "FULL");
             PPGClockRate.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG,
                 ":SYST:OUTP:CRAT");
             Add(PPGClockRate);
 
@@ -239,8 +239,8 @@ namespace DAC.Model
             PPGAUXOut.AddItem("NCLock4", "NCLock,4");
             PPGAUXOut.AddItem("NCLock64", "NCLock,64");
             PPGAUXOut.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG,
                 ":OUTP:SYNC:SOUR");
             Add(PPGAUXOut);
 
@@ -248,8 +248,8 @@ namespace DAC.Model
             PPG2AUXOut.AddItem("NCLock4", "NCLock,4");
             PPG2AUXOut.AddItem("NCLock64", "NCLock,64");
             PPG2AUXOut.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH4,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2,
                 ":OUTP:SYNC:SOUR");
             Add(PPG2AUXOut);
 
@@ -257,8 +257,8 @@ namespace DAC.Model
             PPGOutputAset.AddItem("OFF", "0");
             PPGOutputAset.AddItem("ON", "1");
             PPGOutputAset.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG,
                 ":SOUR:OUTP:ASET");
             Add(PPGOutputAset);
 
@@ -266,8 +266,8 @@ namespace DAC.Model
             PPG_I1Tracking.AddItem("OFF", "0");
             PPG_I1Tracking.AddItem("ON", "1");
             PPG_I1Tracking.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH2,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I1,
                 ":OUTP:DATA:TRAC");
             Add(PPG_I1Tracking);
 
@@ -275,8 +275,8 @@ namespace DAC.Model
             PPG_I2Tracking.AddItem("OFF", "0");
             PPG_I2Tracking.AddItem("ON", "1");
             PPG_I2Tracking.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH3,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I2,
                 ":OUTP:DATA:TRAC");
             Add(PPG_I2Tracking);
 
@@ -284,8 +284,8 @@ namespace DAC.Model
             PPG2_I1Tracking.AddItem("OFF", "0");
             PPG2_I1Tracking.AddItem("ON", "1");
             PPG2_I1Tracking.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH5,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I1,
                 ":OUTP:DATA:TRAC");
             Add(PPG2_I1Tracking);
 
@@ -293,8 +293,8 @@ namespace DAC.Model
             PPG2_I2Tracking.AddItem("OFF", "0");
             PPG2_I2Tracking.AddItem("ON", "1");
             PPG2_I2Tracking.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH6,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I2,
                 ":OUTP:DATA:TRAC");
             Add(PPG2_I2Tracking);
 
@@ -302,8 +302,8 @@ namespace DAC.Model
             PPG_I1Output.AddItem("OFF", "0");
             PPG_I1Output.AddItem("ON", "1");
             PPG_I1Output.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH2,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I1,
                 ":OUTP:DATA:OUTP");
             Add(PPG_I1Output);
 
@@ -311,8 +311,8 @@ namespace DAC.Model
             PPG_I2Output.AddItem("OFF", "0");
             PPG_I2Output.AddItem("ON", "1");
             PPG_I2Output.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH3,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I2,
                 ":OUTP:DATA:OUTP");
             Add(PPG_I2Output);
 
@@ -320,8 +320,8 @@ namespace DAC.Model
             PPG2_I1Output.AddItem("OFF", "0");
             PPG2_I1Output.AddItem("ON", "1");
             PPG2_I1Output.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH5,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I1,
                 ":OUTP:DATA:OUTP");
             Add(PPG2_I1Output);
 
@@ -329,8 +329,8 @@ namespace DAC.Model
             PPG2_I2Output.AddItem("OFF", "0");
             PPG2_I2Output.AddItem("ON", "1");
             PPG2_I2Output.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH6,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I2,
                 ":OUTP:DATA:OUTP");
             Add(PPG2_I2Output);
 
@@ -338,29 +338,29 @@ namespace DAC.Model
             // four generator outputs.
             ParamDouble PPG_I1Amplitude = new ParamDouble("PPG_I1Amplitude", 0, 2.0, 0.5, 3, 0.002);
             PPG_I1Amplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH2,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I1,
                 ":OUTP:DATA:AMPL DATA,");
             Add(PPG_I1Amplitude);
 
             ParamDouble PPG_I2Amplitude = new ParamDouble("PPG_I2Amplitude", 0, 2.0, 0.5, 3, 0.002);
             PPG_I2Amplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH3,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I2,
                 ":OUTP:DATA:AMPL DATA,");
             Add(PPG_I2Amplitude);
 
             ParamDouble PPG2_I1Amplitude = new ParamDouble("PPG2_I1Amplitude", 0, 2.0, 0.5, 3, 0.002);
             PPG2_I1Amplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH5,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I1,
                 ":OUTP:DATA:AMPL DATA,");
             Add(PPG2_I1Amplitude);
 
             ParamDouble PPG2_I2Amplitude = new ParamDouble("PPG2_I2Amplitude", 0, 2.0, 0.5, 3, 0.002);
             PPG2_I2Amplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH6,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I2,
                 ":OUTP:DATA:AMPL DATA,");
             Add(PPG2_I2Amplitude);
 
@@ -370,8 +370,8 @@ namespace DAC.Model
             PPG_I1Offset.AddItem("VOH", "VOH");
             PPG_I1Offset.AddItem("VOL", "VOL");
             PPG_I1Offset.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH2,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I1,
                 ":OUTP:OFFS");
             Add(PPG_I1Offset);
 
@@ -380,8 +380,8 @@ namespace DAC.Model
             PPG_I2Offset.AddItem("VOH", "VOH");
             PPG_I2Offset.AddItem("VOL", "VOL");
             PPG_I2Offset.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH3,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I2,
                 ":OUTP:OFFS");
             Add(PPG_I2Offset);
 
@@ -390,8 +390,8 @@ namespace DAC.Model
             PPG2_I1Offset.AddItem("VOH", "VOH");
             PPG2_I1Offset.AddItem("VOL", "VOL");
             PPG2_I1Offset.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH5,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I1,
                 ":OUTP:OFFS");
             Add(PPG2_I1Offset);
 
@@ -400,37 +400,37 @@ namespace DAC.Model
             PPG2_I2Offset.AddItem("VOH", "VOH");
             PPG2_I2Offset.AddItem("VOL", "VOL");
             PPG2_I2Offset.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH6,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I2,
                 ":OUTP:OFFS");
             Add(PPG2_I2Offset);
 
             // The offset ranges from -3.0 to 3.05 in 1E-3 steps.
             ParamDouble PPG_I1OffsetAmplitude = new ParamDouble("PPG_I1OffsetAmplitude", 0, 3.05, -3.0, 3, 1E-3);
             PPG_I1OffsetAmplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH2,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I1,
                 ":OUTPut:DATA:OFFSet DATa,");
             Add(PPG_I1OffsetAmplitude);
 
             ParamDouble PPG_I2OffsetAmplitude = new ParamDouble("PPG_I2OffsetAmplitude", 0, 3.05, -3.0, 3, 1E-3);
             PPG_I2OffsetAmplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH3,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I2,
                 ":OUTPut:DATA:OFFSet DATa,");
             Add(PPG_I2OffsetAmplitude);
 
             ParamDouble PPG2_I1OffsetAmplitude = new ParamDouble("PPG2_I1OffsetAmplitude", 0, 3.05, -3.0, 3, 1E-3);
             PPG2_I1OffsetAmplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH5,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I1,
                 ":OUTPut:DATA:OFFSet DATa,");
             Add(PPG2_I1OffsetAmplitude);
 
             ParamDouble PPG2_I2OffsetAmplitude = new ParamDouble("PPG2_I2OffsetAmplitude", 0, 3.05, -3.0, 3, 1E-3);
             PPG2_I2OffsetAmplitude.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH6,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I2,
                 ":OUTPut:DATA:OFFSet DATa,");
             Add(PPG2_I2OffsetAmplitude);
 
@@ -438,29 +438,29 @@ namespace DAC.Model
             // ResultChannel text.
             ParamLong PPG_I1Delay = new ParamLong("PPG_I1Delay", 0, 1000, -1000, 2);
             PPG_I1Delay.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH2,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I1,
                 ":OUTPut:DATA:UIPadjust");
             Add(PPG_I1Delay);
 
             ParamLong PPG_I2Delay = new ParamLong("PPG_I2Delay", 0, 1000, -1000, 2);
             PPG_I2Delay.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH3,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG_I2,
                 ":OUTPut:DATA:UIPadjust");
             Add(PPG_I2Delay);
 
             ParamLong PPG2_I1Delay = new ParamLong("PPG2_I1Delay", 0, 1000, -1000, 2);
             PPG2_I1Delay.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH5,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I1,
                 ":OUTPut:DATA:UIPadjust");
             Add(PPG2_I1Delay);
 
             ParamLong PPG2_I2Delay = new ParamLong("PPG2_I2Delay", 0, 1000, -1000, 2);
             PPG2_I2Delay.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH6,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2_I2,
                 ":OUTPut:DATA:UIPadjust");
             Add(PPG2_I2Delay);
 
@@ -469,15 +469,15 @@ namespace DAC.Model
             // rate.
             ParamDouble PPGBitrate = new ParamDouble("PPGBitrate", 0, 32.1, 2.4, 6, 0.000004);
             PPGBitrate.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG,
                 ":OUTPut:DATA:BITRate");
             Add(PPGBitrate);
 
             ParamDouble PPG2Bitrate = new ParamDouble("PPG2Bitrate", 0, 32.1, 2.4, 6, 0.000004);
             PPG2Bitrate.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.MP1800A_CH4,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG2,
                 ":OUTPut:DATA:BITRate");
             Add(PPG2Bitrate);
             
@@ -487,8 +487,8 @@ namespace DAC.Model
             ScopeTriggerSource.AddItem("FRUN", "FRUN");
             ScopeTriggerSource.AddItem("FPANel", "FPAN");
             ScopeTriggerSource.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.OSC,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.SCOPE,
                 ":TRIGger:SOURce");
             Add(ScopeTriggerSource);
 
@@ -496,8 +496,8 @@ namespace DAC.Model
             // argument format below.
             ParamDouble ScopeRefClockFreq = new ParamDouble("ScopeRefClockFreq", 0, 20, 2.4, 6, 0.0000001);
             ScopeRefClockFreq.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.OSC,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.SCOPE,
                 ":PTIMebase1:RFRequency");
             // The value is held in GHz and sent with an "E+9" suffix appended to its text. For
             // example, 6.640625 is sent as "6.640625E+9".
@@ -509,8 +509,8 @@ namespace DAC.Model
             ScopeFreqScale.AddItem("20ps", "2.000E-11");
             ScopeFreqScale.AddItem("40ps", "4.000E-11");
             ScopeFreqScale.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.OSC,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.SCOPE,
                 ":TIMebase:SCALe");
             Add(ScopeFreqScale);
 
@@ -525,8 +525,8 @@ namespace DAC.Model
             TimeBaseState.AddItem("0", "0");
             TimeBaseState.AddItem("1", "1");
             TimeBaseState.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.COMMAND_ONLY,
-                ParamBase.ModType.OSC,
+                ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.SCOPE,
                 ":PTIMebase1:STATe");
             Add(TimeBaseState);
 
@@ -544,7 +544,7 @@ namespace DAC.Model
         {
             Models.GetParamEnum("DAC", "PPGCselect").SetText("0");
             if (Models.ModuleManager.GetConnectKeyFromIndex(
-                ParamBase.ModType.SYNTHESIZER1,
+                ParamBase.ModType.JITTER,
                 int.Parse(Models.GetParamEnum("Measure", "SQASelectJitter").ToString()))
                 == ConnectKey.NONE)
             {
@@ -620,12 +620,12 @@ namespace DAC.Model
             // the single multi-combination setting.
             if (Models.GetParamEnum("Measure", "Judge4ch").ToString() == "0")
             {
-                Send(":COMBination:OPERation:CHSetting 2", ParamBase.ModType.MP1800A);
-                Send(":COMBination:OPERation:PPGChsync 4", ParamBase.ModType.MP1800A);
+                Send(":COMBination:OPERation:CHSetting 2", ParamBase.ModType.PPG);
+                Send(":COMBination:OPERation:PPGChsync 4", ParamBase.ModType.PPG);
             }
             else
             {
-                Send(":MCOMbination:OPERation:SETTing 5", ParamBase.ModType.MP1800A);
+                Send(":MCOMbination:OPERation:SETTing 5", ParamBase.ModType.PPG);
             }
             // Index 0 selects VTH on all four outputs. The offset is then zeroed and the amplitude
             // is set to 1.000, which is within the 0.5 to 2.0 range.
@@ -658,10 +658,10 @@ namespace DAC.Model
             Models.GetParamEnum("DAC", "PPG2_I2Output").SetText("1");
             // Each calibration runs after amplitude, offset, bit rate and delay have been applied
             // and the outputs have been enabled.
-            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.MP1800A_CH2);
-            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.MP1800A_CH3);
-            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.MP1800A_CH5);
-            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.MP1800A_CH6);
+            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG_I1);
+            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG_I2);
+            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG2_I1);
+            Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG2_I2);
             // ----------------------------------------------------
             if (Models.GetParamEnum("Measure", "WithoutScope").ToString() == "0")
             {
@@ -669,17 +669,17 @@ namespace DAC.Model
                 // only 4A. Any other value sends no display command.
                 if (Models.GetParamEnum("DAC", "ChannelSel").ToString() == "0")
                 {
-                    Send(":CHAN1A:DISPlay OFF;:CHAN2A:DISPlay OFF;:CHAN4A:DISPlay OFF;:CHAN3A:DISPlay ON", ParamBase.ModType.OSC);
+                    Send(":CHAN1A:DISPlay OFF;:CHAN2A:DISPlay OFF;:CHAN4A:DISPlay OFF;:CHAN3A:DISPlay ON", ParamBase.ModType.SCOPE);
                 }
                 else if (Models.GetParamEnum("DAC", "ChannelSel").ToString() == "1")
                 {
-                    Send(":CHAN1A:DISPlay OFF;:CHAN2A:DISPlay OFF;:CHAN3A:DISPlay OFF;:CHAN4A:DISPlay ON", ParamBase.ModType.OSC);
+                    Send(":CHAN1A:DISPlay OFF;:CHAN2A:DISPlay OFF;:CHAN3A:DISPlay OFF;:CHAN4A:DISPlay ON", ParamBase.ModType.SCOPE);
                 }
                 // Any nonzero standard event status after the display commands aborts the scope
                 // setup and shows an error. Under IEEE 488.2, reading *ESR? also clears the
                 // register, so the value covers all events since the previous read, not only these
                 // commands.
-                string str1 = Query("*ESR?", ParamBase.ModType.OSC, 30000);
+                string str1 = Query("*ESR?", ParamBase.ModType.SCOPE, 30000);
                 if (str1 != "0")
                 {
                     MessageBox.Show("Scope Channel setting is wrong.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -699,21 +699,21 @@ namespace DAC.Model
                     Models.GetParamEnum("DAC", "ScopeTriggerSource").SetText("0");
                     // *OPC? blocks until the scope has finished the previous step. This keeps each
                     // setting from overlapping the next one, especially autoscale.
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
                     Models.GetParamEnum("DAC", "TimeBaseState").SetText("1");
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
                     // The reference clock is a quarter of the bit rate, or an eighth of the baud
                     // rate. For example, 53.125 Gbaud gives 26.5625 and then 6.640625, which is
                     // within the 2.4 to 20 range of ScopeRefClockFreq.
                     double ClockRate = ((Rate / 2.0) / 4.0);
                     Models.GetParamNum("DAC", "ScopeRefClockFreq").SetValue(ClockRate);
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
-                    Send(":PTIMebase1:RTReference", ParamBase.ModType.OSC);
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
-                    Send(":SYSTem:AUToscale", ParamBase.ModType.OSC);
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
-                    Send(":SYSTem:AUToscale", ParamBase.ModType.OSC);
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
+                    Send(":PTIMebase1:RTReference", ParamBase.ModType.SCOPE);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
+                    Send(":SYSTem:AUToscale", ParamBase.ModType.SCOPE);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
+                    Send(":SYSTem:AUToscale", ParamBase.ModType.SCOPE);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
                     // Index 0 selects 20ps per division. Index 1, used in the lower-rate branch,
                     // selects 40ps.
                     Models.GetParamEnum("DAC", "ScopeFreqScale").SetText("0");
@@ -721,13 +721,13 @@ namespace DAC.Model
                 else
                 {
                     Models.GetParamEnum("DAC", "ScopeTriggerSource").SetText("1");
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
                     Models.GetParamEnum("DAC", "TimeBaseState").SetText("0");
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
-                    Send(":SYSTem:AUToscale", ParamBase.ModType.OSC);
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
-                    Send(":SYSTem:AUToscale", ParamBase.ModType.OSC);
-                    Query("*OPC?;", ParamBase.ModType.OSC, 30000);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
+                    Send(":SYSTem:AUToscale", ParamBase.ModType.SCOPE);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
+                    Send(":SYSTem:AUToscale", ParamBase.ModType.SCOPE);
+                    Query("*OPC?;", ParamBase.ModType.SCOPE, 30000);
                     Models.GetParamEnum("DAC", "ScopeFreqScale").SetText("1");
                 }
             }

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Framework.Remotes;
 using Framework.Param;
 using Framework;
 using DAC.Controller;
@@ -9,7 +8,7 @@ namespace DAC.Measure.AutoAdjust
 {
     internal class StateIdle : StateAutoAdjustBase
     {
-        public StateIdle() : base(Meas.State.Initialized, "Meas_AutoAdjust") { }
+        public StateIdle() : base(Meas.State.S_Idle, "Meas_AutoAdjust") { }
         public override void Start()
         {
             Cont_DAC cont = (Cont_DAC)Conts.GetCont("DAC");
@@ -17,7 +16,7 @@ namespace DAC.Measure.AutoAdjust
             // selections cannot change once the run begins.
             cont.UpdateViewForAdjustment(true);
 
-            Meas.SetCurrentState(Meas.State.Running);
+            Meas.SetCurrentState(Meas.State.S_Measure);
             // The work is left to the waiting timer handler of the state that handles Running.
             Meas.StartWaitingTimer(1);
         }

@@ -16,7 +16,7 @@ namespace DAC.Measure.AutoAdjust
         /// コンストラクタ
         /// </summary>
         public StateMeasure()
-            : base(Framework.Meas.State.Measure, "Meas_AutoAdjust")
+            : base(Framework.Meas.State.S_Measure, "Meas_AutoAdjust")
         {
         }
 
@@ -63,18 +63,18 @@ namespace DAC.Measure.AutoAdjust
             // combined state is CHSetting 2 with PPGChsync 4, or MCOMB CHSetting 0 with SETTing 5.
             if (Framework.Models.GetParamEnum("Measure", "Judge4ch").ToString() == "0")
             {
-                comb_index = this.Query(":COMBination:OPERation:CHSetting?", ParamBase.ModType.PPG1, 30000);
+                comb_index = this.Query(":COMBination:OPERation:CHSetting?", ParamBase.ModType.PPG, 30000);
                 if (comb_index == "2")
                 {
-                    comb64G = this.Query(":COMBination:OPERation:PPGChsync?", ParamBase.ModType.PPG1, 30000);
+                    comb64G = this.Query(":COMBination:OPERation:PPGChsync?", ParamBase.ModType.PPG, 30000);
                 }
             }
             else
             {
-                comb_index = this.Query(":MCOMBination:OPERation:CHSetting?", ParamBase.ModType.PPG1, 30000);
+                comb_index = this.Query(":MCOMBination:OPERation:CHSetting?", ParamBase.ModType.PPG, 30000);
                 if (comb_index == "0")
                 {
-                    comb64G = this.Query(":MCOMbination:OPERation:SETTing?", ParamBase.ModType.PPG1, 30000);
+                    comb64G = this.Query(":MCOMbination:OPERation:SETTing?", ParamBase.ModType.PPG, 30000);
                 }
                 
             }
@@ -84,16 +84,16 @@ namespace DAC.Measure.AutoAdjust
                 DialogResult result = System.Windows.Forms.MessageBox.Show("It is set to 64G x2ch Combination.\nOK to initialize Data Pattern?", "Initialize", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == System.Windows.Forms.DialogResult.Yes)
                 {
-                    this.Send(":SYSTem:MEMory:INITialize", ParamBase.ModType.PPG1);
+                    this.Send(":SYSTem:MEMory:INITialize", ParamBase.ModType.PPG);
 
                     if (Framework.Models.GetParamEnum("Measure", "Judge4ch").ToString() == "0")
                     {
-                        this.Send(":COMBination:OPERation:CHSetting 2", ParamBase.ModType.PPG1);
-                        this.Send(":COMBination:OPERation:PPGChsync 4", ParamBase.ModType.PPG1);
+                        this.Send(":COMBination:OPERation:CHSetting 2", ParamBase.ModType.PPG);
+                        this.Send(":COMBination:OPERation:PPGChsync 4", ParamBase.ModType.PPG);
                     }
                     else
                     {
-                        this.Send(":MCOMbination:OPERation:SETTing 5", ParamBase.ModType.PPG1);
+                        this.Send(":MCOMbination:OPERation:SETTing 5", ParamBase.ModType.PPG);
                     }
                 }
                 else
@@ -109,7 +109,7 @@ namespace DAC.Measure.AutoAdjust
                 if ((comb_index == "2" && comb64G == "4") || (comb_index == "0" && comb64G == "5"))
                 {
                     //:SOURce:PATTern:TYPE?
-                    m_patternppg1 = this.Query(":SOURce:PATTern:TYPE?", ParamBase.ModType.PPG1, 30000);
+                    m_patternppg1 = this.Query(":SOURce:PATTern:TYPE?", ParamBase.ModType.PPG, 30000);
 
                     //:SOURce:PATTern:TYPE?
                     m_patternppg2 = this.Query(":SOURce:PATTern:TYPE?", ParamBase.ModType.PPG2, 30000);
@@ -117,7 +117,7 @@ namespace DAC.Measure.AutoAdjust
                     if (m_patternppg1 == "PRBS")
                     {
                         //:SOURce:PATTern:PRBS:LENGth?
-                        m_PNLength1 = this.Query(":SOURce:PATTern:PRBS:LENGth?", ParamBase.ModType.PPG1, 30000);
+                        m_PNLength1 = this.Query(":SOURce:PATTern:PRBS:LENGth?", ParamBase.ModType.PPG, 30000);
                     }
                     if (m_patternppg2 == "PRBS")
                     {
@@ -132,12 +132,12 @@ namespace DAC.Measure.AutoAdjust
                     {
                         if (Framework.Models.GetParamEnum("Measure", "Judge4ch").ToString() == "0")
                         {
-                            this.Send(":COMBination:OPERation:CHSetting 2", ParamBase.ModType.PPG1);
-                            this.Send(":COMBination:OPERation:PPGChsync 4", ParamBase.ModType.PPG1);
+                            this.Send(":COMBination:OPERation:CHSetting 2", ParamBase.ModType.PPG);
+                            this.Send(":COMBination:OPERation:PPGChsync 4", ParamBase.ModType.PPG);
                         }
                         else
                         {
-                            this.Send(":MCOMbination:OPERation:SETTing 5", ParamBase.ModType.PPG1);
+                            this.Send(":MCOMbination:OPERation:SETTing 5", ParamBase.ModType.PPG);
                         }
                     }
                     else
@@ -149,11 +149,11 @@ namespace DAC.Measure.AutoAdjust
             }
             
             //:SOURce:PATTern:TYPE PRBS
-            this.Send(":SOURce:PATTern:TYPE PRBS", ParamBase.ModType.PPG1);
+            this.Send(":SOURce:PATTern:TYPE PRBS", ParamBase.ModType.PPG);
             this.Send(":SOURce:PATTern:TYPE PRBS", ParamBase.ModType.PPG2);
 
             //:SOURce:PATTern:PRBS:LENGth 15
-            this.Send(":SOURce:PATTern:PRBS:LENGth 15", ParamBase.ModType.PPG1);
+            this.Send(":SOURce:PATTern:PRBS:LENGth 15", ParamBase.ModType.PPG);
             this.Send(":SOURce:PATTern:PRBS:LENGth 15", ParamBase.ModType.PPG2);
 
             this.SetClockSource();
@@ -260,7 +260,7 @@ namespace DAC.Measure.AutoAdjust
                 Framework.Models.GetParamEnum("DAC", "PPG_I2Output").SetText("0");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I1Output").SetText("0");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I2Output").SetText("0");
-                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG1_CH1);
+                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG_I1);
 
             }
             else if (m_currentIf == 1)
@@ -269,7 +269,7 @@ namespace DAC.Measure.AutoAdjust
                 Framework.Models.GetParamEnum("DAC", "PPG_I2Output").SetText("1");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I1Output").SetText("0");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I2Output").SetText("0");
-                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG1_CH2);
+                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG_I2);
             }
             else if (m_currentIf == 2)
             {
@@ -277,7 +277,7 @@ namespace DAC.Measure.AutoAdjust
                 Framework.Models.GetParamEnum("DAC", "PPG_I2Output").SetText("0");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I1Output").SetText("1");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I2Output").SetText("0");
-                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG2_CH1);
+                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG2_I1);
             }
             else if (m_currentIf == 3)
             {
@@ -285,7 +285,7 @@ namespace DAC.Measure.AutoAdjust
                 Framework.Models.GetParamEnum("DAC", "PPG_I2Output").SetText("0");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I1Output").SetText("0");
                 Framework.Models.GetParamEnum("DAC", "PPG2_I2Output").SetText("1");
-                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG2_CH2);
+                this.Send(":OUTPut:DATA:PCALibration", ParamBase.ModType.PPG2_I2);
             }
 
             double str_ppgBitrate = Framework.Models.GetParamNum("DAC", "PPGBitrate").GetValue();
@@ -516,7 +516,7 @@ namespace DAC.Measure.AutoAdjust
                 DAC.Controller.Cont_DAC cont_dac = (DAC.Controller.Cont_DAC)Framework.Conts.GetCont("DAC");
                 cont_dac.UpdateViewForAdjustment(false);
 
-                 Framework.Meas.SetCurrentState(Framework.Meas.State.Top);
+                 Framework.Meas.SetCurrentState(Framework.Meas.State.S_Idle);
                  Framework.Meas.StopTimers();
                  this.Abort();
                  return;
