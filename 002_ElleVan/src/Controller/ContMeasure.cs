@@ -6,10 +6,8 @@ namespace ElleVan.Controller
     using System.Windows.Forms;
 
     using Framework;
-    using Framework.Contexts;
     using Framework.Param;
-    using Framework.Remotes;
-    using Framework.Views;
+    using static Framework.Remotes;
 
     using ElleVan.Model;
     using ElleVan.View;

@@ -3,10 +3,7 @@ namespace ElleVan.Controller
     using System.Windows.Forms;
 
     using Framework;
-    using Framework.Contexts;
     using Framework.Param;
-    using Framework.Utility;
-    using Framework.Views;
     using ElleVan;
     using ElleVan.Model;
     using ElleVan.View;

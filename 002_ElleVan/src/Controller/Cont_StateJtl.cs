@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using Framework;
-using Framework.Controls;
 
 
-using ElleVan.ActDef;
 using ElleVan.Model;
 using ElleVan.View;
 

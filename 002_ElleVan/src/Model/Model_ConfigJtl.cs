@@ -5,7 +5,6 @@ using Framework;
 using Framework.ModuleElements;
 using Framework.Param;
 using Framework.Transaction;
-using Framework.Utility;
 
 using ElleVan.Model.Param;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Framework;
 using Framework.Param;
 using Framework.Transaction;
-using Framework.Utl;
 using ElleVan.Controller;
 using ElleVan.Model.Param;
 

@@ -2,15 +2,12 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Framework;
-using Framework.Base;
 using Framework.Param;
-using Framework.Remotes;
+using static Framework.Remotes;
 using Framework.Transaction;
 using Framework.ModuleElements;
-using Framework.UI;
 using ElleVan.Controller;
 using ElleVan.Model.Param;
-using ElleVan.Model.UI;
 using ScpiCmdType = Framework.Param.ParamBase.ScpiCmdType;
 using ModType = Framework.Param.ParamBase.ModType;
 

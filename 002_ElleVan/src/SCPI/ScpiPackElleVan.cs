@@ -4,11 +4,11 @@ using System.Linq;
 using Framework;
 using Framework.Param;
 using Framework.Command;
-using Framework.Remotes;
+using static Framework.Remotes;
 using ElleVan.Controller;
 using ElleVan.Model;
 using ElleVan.Model.Param;
-using Framework.Param.DisplayList;
+using static Framework.Param.DisplayList;
 using RET = Framework.Command.CmdBase.RET;
 
 namespace ElleVan.SCPI

@@ -3,11 +3,8 @@ using System;
 using System.Drawing;
 
 using Framework;
-using Framework.Models;
 using ElleVan.Controller;
 using ElleVan.View;
-using L = Framework.Logger;
-using L2 = Framework.Logger2;
 
 
 namespace JTL.Controller

@@ -1,10 +1,8 @@
 using Framework;
-using Framework.Models;
 using Framework.Param;
 using JTL.Model.Transaction;
 using ElleVan.Controller;
 using ElleVan.Model;
-using ElleVan.Model.Setting;
 using ElleVan.Model.Transaction;
 
 

@@ -1,5 +1,5 @@
 using Framework;
-using Framework.Meas;
+using static Framework.Meas;
 
 namespace ElleVan.Measure.JTL
 {

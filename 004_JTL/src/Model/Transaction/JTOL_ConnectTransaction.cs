@@ -1,11 +1,10 @@
 using System.Windows.Forms;
 using Framework;
-using Framework.Models;
+using static Framework.Models;
 using Framework.ModuleElements;
 using Framework.Param;
-using Framework.Remotes;
+using static Framework.Remotes;
 using ElleVan.Model.Transaction;
-using L = Framework.Logger;
 
 
 namespace JTL.Model.Transaction
