@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace ElleVan.View {
+    public partial class FormMain : Form {
+        public FormMain() {
+            InitializeComponent();
+        }
+    }
+}
