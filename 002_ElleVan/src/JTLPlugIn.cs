@@ -83,6 +83,7 @@ namespace ElleVan
             Conts.SetCont(new Cont_Report     ("Report"));
             Conts.SetCont(new Cont_PAMSet     ("PAMSet"));
             Conts.SetCont(new Cont_PAMSet_VthDelay("PAMSet_VthDelay"));
+            Conts.SetCont(new Cont_ElleVan_EquipmentSetup("ElleVan_EquipmentSetup"));
             
             //---------------------------------------------------------------------------
             //  Model
@@ -93,7 +94,7 @@ namespace ElleVan
             // are loaded into the model.
             for (int i = 0; i < Model.Size(); i++)
             {
-                Param.ParamBase Param = Model.GetParam(i);
+                Framework.Param.ParamBase Param = Model.GetParam(i);
 
                 Param.SetIgnoreInitialize(true);
             }

@@ -1341,6 +1341,7 @@ namespace Framework
             {
                 cont.UpdateAllParams(upEvent);
                 cont.UpdateView();
+                if (GetCont("DAC") == null) return;
                 // DACボーレート取得（初回）
                 // ////////////////////////////////////////
                 ParamList pl = Models.GetParamList("DAC", "BaudrateList");
@@ -1385,6 +1386,22 @@ namespace Framework
                 return;
             }
             _Instance()._ShowMessage(msg);
+        }
+        private delegate DialogResult _FuncShowMessageBox(string text, string caption, MessageBoxButtons buttons,
+                MessageBoxIcon icon, MessageBoxDefaultButton defaultButton, IWin32Window owner);
+        /// <summary>
+        /// MessageBox.Show on the main view's thread, owned by the main view unless an owner is given.
+        /// </summary>
+        public static DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons,
+                MessageBoxIcon icon, MessageBoxDefaultButton defaultButton, IWin32Window owner = null)
+        {
+            if (GetMainView().InvokeRequired)
+            {
+                if (Models.GetStoppingPlugIn()) { return DialogResult.None; }
+                return (DialogResult)GetMainView().Invoke(new _FuncShowMessageBox(ShowMessageBox),
+                        new object[] { text, caption, buttons, icon, defaultButton, owner });
+            }
+            return MessageBox.Show(owner ?? _Instance().m_ViewMain, text, caption, buttons, icon, defaultButton);
         }
         private void _ShowMessage(string msg)
         {

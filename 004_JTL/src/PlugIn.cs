@@ -18,6 +18,8 @@ namespace JTL
             JTLPlugIn.Create("MX183000A - Jitter Tolerance", ucJtl);
             Conts.SetUserControl(nameof(UserControlJTL), ucJtl);
             Conts.SetCont(new ContJTL("JTL"));
+            Conts.SetCont(new Cont_JTOL_EquipmentSetup("JTOL_EquipmentSetup"));
+            ((Model_JTOL_EquipmentSetup)Models.GetModel("JTOL_EquipmentSetup")).SetupUseableModule();
 
             Models.AddScpiPack(new ScpiPackJTL("JTL"));
         }

@@ -110,9 +110,9 @@ namespace ElleVan.Controller
                     // state must be NG. Every other case allows the button.
                     if (Models.IsLicensed("L_JTL") && m_UCntl.Name.IndexOf("SeqPCIe") >= 0)
                     {
-                        bool link = (Meas.GetLinkState() == Meas.LState.OK) || (Meas.GetLinkState() == Meas.LState.NG);
+                        bool link = (Meas.GetLinkState() == Meas.LState.L_Linked) || (Meas.GetLinkState() == Meas.LState.L_Unlinked);
                         if (!link)
-                            if (Meas.GetJtolkState() != Meas.JState.NG)
+                            if (Meas.GetJtolkState() != Meas.JState.J_Measure)
                                 return false;
                     }
 
@@ -635,9 +635,9 @@ namespace ElleVan.Controller
         {
             if (Models.IsLicensed("L_JTL") && m_UCntl.Name.IndexOf("SeqPCIe", 0) >= 0)
             {
-                bool link = (Meas.GetLinkState() == Meas.LState.OK) || (Meas.GetLinkState() == Meas.LState.NG);
+                bool link = (Meas.GetLinkState() == Meas.LState.L_Linked) || (Meas.GetLinkState() == Meas.LState.L_Unlinked);
                 if (!link)
-                    if (Meas.GetJtolkState() != Meas.JState.NG)
+                    if (Meas.GetJtolkState() != Meas.JState.J_Measure)
                         return false;
             }
 

@@ -77,7 +77,7 @@ namespace ElleVan.Controller
         public void CreateReportGraph(string fullfilename)
         {
             Cont_SetSqa currentCont = (Cont_SetSqa) Conts.GetCont("SetSQA");
-            ContBase.V_ZGRAPH item = currentCont.getCurrentZedGraphSetting();
+            ContBase.V_ZGRAPH item = (ContBase.V_ZGRAPH)currentCont.getCurrentZedGraphSetting();
             this.m_Zgraphs.Add(item);
             base.UpdateZedGraph("JtlTable");
             base.UpdateZedGraph("JtlResultData");

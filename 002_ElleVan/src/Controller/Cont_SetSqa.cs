@@ -72,7 +72,7 @@ namespace ElleVan.Controller
             AssignControlToParamKey("SscFrequency", m_FormMain.numericUpDownSscFrequency);
             AssignControlToParamKey("BujBitrate", m_FormMain.numericUpDownBujBitrate);
             AssignControlToParamKey("BujAmplitude", m_FormMain.numericUpDownBujAmplitude);
-            AssignControlToParamKey("MeasBerVthSngl", m_FormMain.numericUpDownMeasBerVthSngl);
+            AssignControlToParamKey("MeasBerPhase", m_FormMain.numericUpDownMeasBerVthSngl);
             AssignControlToParamKey("PpgOpeBitrateMonitor", m_FormMain.numericUpDownPpgOpeBitrateMonitor);
             AssignControlToParamKey("JtlHighlightErrorBase", m_FormMain.numericUpDownJtlHighlightErrorBase);
             AssignControlToParamKey("JtlHighlightErrorRate", m_FormMain.numericUpDownJtlHighlightErrorRate);
@@ -127,12 +127,12 @@ namespace ElleVan.Controller
                 UpdateJTLTableView);
             // Each entry control is tied to one column of the JtlTable rows, picked by its
             // ParamTableElement index.
-            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlTableFreq, (int)ParamTableElement.Frequency);
-            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMaskMonitor, (int)ParamTableElement.Mask);
-            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMaxLimitMonitor, (int)ParamTableElement.UpperLimit);
-            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMinLimitMonitor, (int)ParamTableElement.LowerLimit);
+            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlTableFreq, (int)Param_JtlTable.TABLE_INDEX.FREQ);
+            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMaskMonitor, (int)Param_JtlTable.TABLE_INDEX.LIMIT);
+            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMaxLimitMonitor, (int)Param_JtlTable.TABLE_INDEX.UPPER_LIMIT);
+            AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMinLimitMonitor, (int)Param_JtlTable.TABLE_INDEX.LOWER_LIMIT);
             // The checkbox column has its own check-all and uncheck-all buttons.
-            AssignCheckBoxControlToListElement("JtlTable", (int)ParamTableElement.CheckBox, m_FormMain.buttonJtlTableCheckAll, m_FormMain.buttonJtlTableUncheckAll);
+            AssignCheckBoxControlToListElement("JtlTable", (int)Param_JtlTable.TABLE_INDEX.REPLICA_MASK_RESULT, m_FormMain.buttonJtlTableCheckAll, m_FormMain.buttonJtlTableUncheckAll);
 
             //グラフ表示要求
             AssignZedGraphControl(m_FormMain.zedGraphControlJtlGraph, "JtlTable");
@@ -164,117 +164,117 @@ namespace ElleVan.Controller
             
 
             //ジッタトレランスグラフの要素
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)ParamTableElement.Frequency, (int)ParamTableElement.UpperLimit, "Upper Limit", null);       //ジッタトレランス上限カーブ
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)ParamTableElement.Frequency, (int)ParamTableElement.LowerLimit, "Lower Limit", null);       //　”　　　　　下限
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)ParamTableElement.Frequency, (int)ParamTableElement.Mask, "Mask", null);                    //　”　　　　　マスク
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)Param_JtlTable.TABLE_INDEX.FREQ, (int)Param_JtlTable.TABLE_INDEX.UPPER_LIMIT, "Upper Limit", null);       //ジッタトレランス上限カーブ
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)Param_JtlTable.TABLE_INDEX.FREQ, (int)Param_JtlTable.TABLE_INDEX.LOWER_LIMIT, "Lower Limit", null);       //　”　　　　　下限
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)Param_JtlTable.TABLE_INDEX.FREQ, (int)Param_JtlTable.TABLE_INDEX.LIMIT, "Mask", null);                    //　”　　　　　マスク
             // The filter runs per row and decides whether that row is plotted in this curve.
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)ParamTableElement.Frequency, (int)ParamTableElement.MeasUI, "MeasUI Pass",          //ユーザー測定点（Pass)
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)Param_JtlTable.TABLE_INDEX.FREQ, (int)Param_JtlTable.TABLE_INDEX.ERROR_MEASUI, "MeasUI Pass",          //ユーザー測定点（Pass)
                 delegate(D_GraphData graphData, int recordIndex)
                 {
                     // The string comparison is exact and case-sensitive. A row whose Judge is
                     // anything other than "PASS" or "FAIL", such as one not yet measured, appears
                     // in neither MeasUI curve.
-                    return graphData.GetData((int)ParamTableElement.Judge, recordIndex) == "PASS";
+                    return graphData.GetData((int)Param_JtlTable.TABLE_INDEX.RESULT, recordIndex) == "PASS";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)ParamTableElement.Frequency, (int)ParamTableElement.MeasUI, "MeasUI Fail",          //ユーザー測定点（Fail)
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)Param_JtlTable.TABLE_INDEX.FREQ, (int)Param_JtlTable.TABLE_INDEX.ERROR_MEASUI, "MeasUI Fail",          //ユーザー測定点（Fail)
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamTableElement.Judge, recordIndex) == "FAIL";
+                    return graphData.GetData((int)Param_JtlTable.TABLE_INDEX.RESULT, recordIndex) == "FAIL";
                 });
             // No filter is given, so every row is plotted at its ErrorBase value.
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)ParamTableElement.Frequency, (int)ParamTableElement.ErrorBase, "EstimateUI", null);         //加算ビット点推定
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlTable", (int)Param_JtlTable.TABLE_INDEX.FREQ, (int)Param_JtlTable.TABLE_INDEX.ESTIMATE_UI, "EstimateUI", null);         //加算ビット点推定
 
             //ジッタトレランス詳細設定グラフの要素
             SetGraphData(m_FormMain.zedGraphControlJtlGraph, "Lst_TesterLimitTable", (int)ParamTesterLimit.Element.Frequency, (int)ParamTesterLimit.Element.Limit, "Tester Limit", null);
             SetGraphData(m_FormMain.zedGraphControlJtlGraph, "Lst_ActiveMeasurementLine", (int)ParamTesterLimit.Element.Frequency, (int)ParamTesterLimit.Element.Limit, "ActiveLine", null);
 
             //ジッタトレランス測定詳細グラフの要素
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error, "Result Upper",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI, "Result Upper",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
                     // Each result point is drawn in exactly one of the eight Result/Fail curves,
                     // chosen by eye kind and judge. These strings must match what the result data
                     // holds, or the point is not drawn at all.
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Upper Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "PASS";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Upper Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "PASS";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error,"Result Middle",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI,"Result Middle",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Middle Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "PASS";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Middle Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "PASS";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error, "Result Lower",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI, "Result Lower",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Lower Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "PASS";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Lower Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "PASS";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error, "Result Total",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI, "Result Total",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Total Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "PASS";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Total Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "PASS";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error, "Fail Upper",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI, "Fail Upper",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Upper Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "FAIL";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Upper Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "FAIL";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error, "Fail Middle",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI, "Fail Middle",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Middle Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "FAIL";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Middle Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "FAIL";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error, "Fail Lower",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI, "Fail Lower",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Lower Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "FAIL";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Lower Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "FAIL";
                 });
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error, "Fail Total",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.MEASURE_UI, "Fail Total",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    return graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex) == "Total Eye" &&
-                        graphData.GetData((int)ParamArrayDataResult.Element.Judge, recordIndex) == "FAIL";
+                    return graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex) == "Total Eye" &&
+                        graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.JUDGE, recordIndex) == "FAIL";
                 });
 
             //ジッタートレランス設定画面-詳細 グラフの要素
             
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error_Estimate, "Est.Upper",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_UI, "Est.Upper",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    string eyeKind = graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex);
-                    string judge = graphData.GetData((int)ParamArrayDataResult.Element.Judge_Estimate, recordIndex);
+                    string eyeKind = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex);
+                    string judge = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_JUDGE, recordIndex);
 
                     // Estimate points use Judge_Estimate, and PASS and FAIL land in the same
                     // curve. Estimate markers therefore do not show the judge. Any other judge
                     // value keeps the point off the graph.
                     return eyeKind == "Upper Eye" && (judge == "PASS" || judge == "FAIL");
                 });      //エステマート「上」
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error_Estimate, "Est.Middle",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_UI, "Est.Middle",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    string eyeKind = graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex);
-                    string judge = graphData.GetData((int)ParamArrayDataResult.Element.Judge_Estimate, recordIndex);
+                    string eyeKind = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex);
+                    string judge = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_JUDGE, recordIndex);
 
                     return eyeKind == "Middle Eye" && (judge == "PASS" || judge == "FAIL");
                 });      //エステマート「中」
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error_Estimate, "Est.Lower",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_UI, "Est.Lower",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    string eyeKind = graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex);
-                    string judge = graphData.GetData((int)ParamArrayDataResult.Element.Judge_Estimate, recordIndex);
+                    string eyeKind = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex);
+                    string judge = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_JUDGE, recordIndex);
 
                     return eyeKind == "Lower Eye" && (judge == "PASS" || judge == "FAIL");
                 });      //エステマート「低」
-            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)ParamArrayDataResult.Element.Frequency, (int)ParamArrayDataResult.Element.Error_Estimate, "Est.Total",
+            SetGraphData(m_FormMain.zedGraphControlJtlGraph, "JtlResultData", (int)Param_JtlResultData.JTL_RESULT_COLUMN.FREQ, (int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_UI, "Est.Total",
                 delegate(D_GraphData graphData, int recordIndex)
                 {
-                    string eyeKind = graphData.GetData((int)ParamArrayDataResult.Element.EyeKind, recordIndex);
-                    string judge = graphData.GetData((int)ParamArrayDataResult.Element.Judge_Estimate, recordIndex);
+                    string eyeKind = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.POSITION, recordIndex);
+                    string judge = graphData.GetData((int)Param_JtlResultData.JTL_RESULT_COLUMN.ESTIMATE_JUDGE, recordIndex);
 
                     return eyeKind == "Total Eye" && (judge == "PASS" || judge == "FAIL");
                 });      //エステマート「総合」
@@ -482,9 +482,9 @@ namespace ElleVan.Controller
                 bool IsTektronix = false;
                 // Only with an SSCGEN module connected are its option numbers read. Otherwise
                 // IsTektronix stays false and the CDR selector is hidden.
-                if (Models.ModuleManager.GetConnectKey(ParamBase.ModType.SSCGEN) != ModuleElements.ConnectKey.NONE)
+                if (Models.ModuleManager.GetConnectKey(ParamBase.ModType.ED) != Framework.ModuleElements.ConnectKey.NONE)
                 {
-                    foreach (ushort num in Models.ModuleManager.GetModuleElement(ParamBase.ModType.SSCGEN).OptionNumbers)
+                    foreach (ushort num in Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).OptionNumbers)
                     {
                         // Option number 22 or 23 decides whether the input-clock selector is
                         // offered.

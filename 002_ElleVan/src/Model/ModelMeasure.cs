@@ -25,7 +25,7 @@ namespace ElleVan.Model
 
 
 		/// <summary>MeasureControllerクラスを作成する</summary>
-		public ModelMeasure(string key) : base(false, SyncType.AppSetting, key)
+		public ModelMeasure(string key) : base(false, SyncType.Off, key)
 		{
 			// リモートコントロールに登録する
 			Remotes.AddUnit("No.1");
@@ -35,7 +35,7 @@ namespace ElleVan.Model
 
             for (int i = 1; i <= 3; ++i)
             {
-                Remotes.SetTerminator("No." + i, Remotes.TERM.LF_CR);
+                Remotes.SetTerminator("No." + i, Remotes.TERM.LF);
                 ParamEnum SQASelectUnit = new ParamEnum("SQASelectUnit" + i);
                 // The unit choices are the devices Remotes reports for this unit when the model is
                 // built.
@@ -57,7 +57,7 @@ namespace ElleVan.Model
             }
 
 			// Scopeは６ポートモデル専用
-			Remotes.SetTerminator("Scope", Remotes.TERM.LF_CR);
+			Remotes.SetTerminator("Scope", Remotes.TERM.LF);
 
 			var SQASelectPPG = new ParamEnum("SQASelectPPG");
 			this.Add(SQASelectPPG);
@@ -94,7 +94,7 @@ namespace ElleVan.Model
 			this.Add(new ParamString("ScopeInfo", ""));
 
 			var SearchUnitQuery = new ParamString("SearchUnitQuery", "");
-			SearchUnitQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.SYSTEM, ":SYSTem:UNIT");
+			SearchUnitQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.NONE, ":SYSTem:UNIT");
 			SearchUnitQuery.SetDependentParamChanged(
 				delegate(ParamBase pb, string m, string k, string t)
 				{
@@ -114,7 +114,7 @@ namespace ElleVan.Model
 			this.Add(SearchUnitQuery);
 
 			var SearchSlotQuery = new ParamString("SearchSlotQuery", "");
-			SearchSlotQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.SYSTEM, ":SYSTem:MODule");
+			SearchSlotQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.NONE, ":SYSTem:MODule");
 			SearchSlotQuery.SetDependentParamChanged(
 				delegate(ParamBase pb, string m, string k, string t)
 				{
@@ -131,11 +131,11 @@ namespace ElleVan.Model
 			this.Add(SearchSlotQuery);
 
 			var SearchUSBIndexQuery = new ParamString("SearchUSBIndexQuery", "");
-			SearchUSBIndexQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.SYSTEM, ":SYSTem:CONDition:USB");
+			SearchUSBIndexQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.NONE, ":SYSTem:CONDition:USB");
 			this.Add(SearchUSBIndexQuery);
 
 			var SearchUSBQuery = new ParamString("SearchUSBQuery", "");
-			SearchUSBQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.SYSTEM, ":SYSTem:UNIT");
+			SearchUSBQuery.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.NONE, ":SYSTem:UNIT");
 			SearchUSBQuery.SetDependentParamChanged(
 				delegate(ParamBase pb, string m, string k, string t)
 				{
@@ -160,11 +160,11 @@ namespace ElleVan.Model
 
 
 			var Ppg_SelectClockSource = new ParamString("Ppg_SelectClockSource", "EXT");
-			Ppg_SelectClockSource.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.PPG, ":SYSTem:INPut:CSELect");
+			Ppg_SelectClockSource.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.PPG, ":SYSTem:INPut:CSELect");
 			this.Add(Ppg_SelectClockSource);
 
 			var Ed_SelectClockSource = new ParamString("Ed_SelectClockSource", "OFF");
-			Ed_SelectClockSource.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.ED, ":INP:CLOC:PTR");
+			Ed_SelectClockSource.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":INP:CLOC:PTR");
 			this.Add(Ed_SelectClockSource);
 
 			var Ppg_CombinationCondition = new ParamEnum("Ppg_CombinationCondition", 0);
@@ -177,7 +177,7 @@ namespace ElleVan.Model
 			var PpgClockOutputSel = new ParamEnum("PpgClockOutputSel", 1);
 			PpgClockOutputSel.AddItem("HALF", "HALF");
 			PpgClockOutputSel.AddItem("FULL", "FULL");
-			PpgClockOutputSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.PPG1, ":SYST:OUTP:CRAT");
+			PpgClockOutputSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.PPG, ":SYST:OUTP:CRAT");
 			this.Add(PpgClockOutputSel);
 
 			var Jitter_DataPatternGenerator = new ParamEnum("Jitter_DataPatternGenerator", 4);
@@ -187,7 +187,7 @@ namespace ElleVan.Model
 			Jitter_DataPatternGenerator.AddItem("QUARterrate", "QUAR");
 			Jitter_DataPatternGenerator.AddItem("PPG32", "PPG32");
 			Jitter_DataPatternGenerator.AddItem("MUX64", "MUX64");
-			Jitter_DataPatternGenerator.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.JITTER, ":SOURce:OUTPut:DATA:SELect");
+			Jitter_DataPatternGenerator.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.JITTER, ":SOURce:OUTPut:DATA:SELect");
 			this.Add(Jitter_DataPatternGenerator);
 
 
@@ -369,11 +369,11 @@ namespace ElleVan.Model
 				// 現在は外部クロック(MU181500)選択。ただしPCARTを挟んでいる可能性がある
 
 				// PPG本体と外部クロック間にPCARTがあると選択結果がEXTとなるので確かめる為に同じ問い合わせを行う
-				Models.ModuleManager.SetConnectKey(ParamBase.ModType.SYSTEM, pcart);
+				Models.ModuleManager.SetConnectKey(ParamBase.ModType.NONE, pcart);
 
-				string result = base.Query(":SYSTem:INPut:CSELect?", ParamBase.ModType.SYSTEM, 30000);
+				string result = base.Query(":SYSTem:INPut:CSELect?", ParamBase.ModType.NONE, 30000);
 
-                Models.ModuleManager.SetConnectKey(ParamBase.ModType.SYSTEM, ConnectKey.NONE);
+                Models.ModuleManager.SetConnectKey(ParamBase.ModType.NONE, ConnectKey.NONE);
 
 				if (result.IndexOf("MU181000") >= 0)
 				{

@@ -16,11 +16,11 @@ namespace ElleVan.Model
     class Model_ConfigJtl : ModelBase
     {
         /// <summary>
-        /// Passes false and SyncType.GroupScpiSet to the base; the values in this model are sent
+        /// Passes false and SyncType.Off to the base; the values in this model are sent
         /// separately through SendScpiStringで, as the note below says.
         /// </summary>
         public Model_ConfigJtl(string key)
-            : base(false, SyncType.GroupScpiSet, key)
+            : base(false, SyncType.Off, key)
         {
             //----------------------------------------------------
             // ModelJTL -> SendScpiStringで独自に送信する点に注意
@@ -30,7 +30,7 @@ namespace ElleVan.Model
             var pramJitter_SjFrequencyRange = new ParamString("Jitter_SjFrequencyRange",
                 "250000000,10");
             pramJitter_SjFrequencyRange.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.FORMAT_DATA,
+                ParamBase.ScpiCmdType.Q_ONLY,
                 ParamBase.ModType.PPG,
                 ":SOURce:JITTer:SJ:FREQuency:RANGe");
             Add(pramJitter_SjFrequencyRange);
@@ -39,7 +39,7 @@ namespace ElleVan.Model
             var pramJitter_SjAmplitudeRange = new ParamString("Jitter_SjAmplitudeRange",
                 "2000,0");
             pramJitter_SjAmplitudeRange.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.FORMAT_DATA,
+                ParamBase.ScpiCmdType.Q_ONLY,
                 ParamBase.ModType.PPG,
                 ":SOURce:JITTer:SJ:AMPLitude:RANGe");
             Add(pramJitter_SjAmplitudeRange);
@@ -52,7 +52,7 @@ namespace ElleVan.Model
             pramJitter_JitterPattern.AddItem("QUARterrate", "QUAR");
             pramJitter_JitterPattern.AddItem("EIGHthrate", "EIGH");
             pramJitter_JitterPattern.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.FORMAT_DATA,
+                ParamBase.ScpiCmdType.Q_ONLY,
                 ParamBase.ModType.PPG,
                 ":SOURce:OUTPut:DATA:JSTEp");
             Add(pramJitter_JitterPattern);

@@ -14,7 +14,7 @@ namespace ElleVan.Model
         public bool PAMEnable { get { return m_PAMEnable; } }
 
         public Model_PAMSet(string key)
-            : base(true, SyncType.GroupAll, key)
+            : base(true, SyncType.On, key)
         {
             // パターン - パラメータ定義
             var pramSetPattern = new ParamEnum("PAMPatternSelect", 0);

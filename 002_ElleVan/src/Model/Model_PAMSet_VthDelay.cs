@@ -33,12 +33,13 @@ namespace ElleVan.Model
         public bool IsConditionMatch { get { return m_IsConditionMatch; } }
         private bool m_IsConditionMatch = true;
 
-        public Model_PAMSet_VthDelay(string key) : base(true, SyncType.LOCAL, key)
+        public Model_PAMSet_VthDelay(string key) : base(true, SyncType.On, key)
         {
             //--------------------------------------------------
             // PAMCurrentAmplifiersCond param
             //--------------------------------------------------
-            var pamCurrentAmplifiersCond = new ParamEnum("PAMCurrentAmplifiersCond", 0) { Enable = false };
+            var pamCurrentAmplifiersCond = new ParamEnum("PAMCurrentAmplifiersCond", 0);
+            pamCurrentAmplifiersCond.SetEnable(false);
             pamCurrentAmplifiersCond.AddItem("None", "NONE");
             // The hidden "None" item still occupies index 0. The other items therefore sit at
             // 1..3, which is what the "1", "2" and "3" checks elsewhere rely on.
@@ -46,19 +47,20 @@ namespace ElleVan.Model
             pamCurrentAmplifiersCond.AddItem("Single-Ended", "SING");
             pamCurrentAmplifiersCond.AddItem("Differential 50Ohm", "DIF50");
             pamCurrentAmplifiersCond.AddItem("Differential 100Ohm", "DIF100");
-            pamCurrentAmplifiersCond.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.CHECK_COMMAND, ParamBase.ModType.SAMP, ":INPut:DATA:INTerface");
+            pamCurrentAmplifiersCond.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":INPut:DATA:INTerface");
 
             this.Add(pamCurrentAmplifiersCond);
 
             //--------------------------------------------------
             // CurrentAmplifiersData param
             //--------------------------------------------------
-            var pamCurrentAmplifiersData = new ParamEnum("PAMCurrentAmplifiersData", 0) { Enable = false };
+            var pamCurrentAmplifiersData = new ParamEnum("PAMCurrentAmplifiersData", 0);
+            pamCurrentAmplifiersData.SetEnable(false);
             pamCurrentAmplifiersData.AddItem("Data", "DATA");
             pamCurrentAmplifiersData.AddItem("XData", "XDAT");
-            pamCurrentAmplifiersData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.CHECK_COMMAND, ParamBase.ModType.SAMP, ":INPut:DATA:SINGle");
+            pamCurrentAmplifiersData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":INPut:DATA:SINGle");
             // The Data/XData selection is only queried when the condition text is "1".
-            pamCurrentAmplifiersData.SetScpiQueryCommandCondition((ParamBase pb, ModuleElements.ModuleElement moduleElement) =>
+            pamCurrentAmplifiersData.SetScpiQueryCommandCondition((ParamBase pb, Framework.ModuleElements.ModuleElement moduleElement) =>
             {
                 return Models.GetParamEnum("PAMSet_VthDelay", "PAMCurrentAmplifiersCond").ToString() == "1";
             });
@@ -68,13 +70,14 @@ namespace ElleVan.Model
             //--------------------------------------------------
             // SetAmplifiersDifferential param
             //--------------------------------------------------
-            var pamSetAmplifiersDifferential = new ParamEnum("PAMSetAmplifiersDifferential", 0) { Enable = false };
+            var pamSetAmplifiersDifferential = new ParamEnum("PAMSetAmplifiersDifferential", 0);
+            pamSetAmplifiersDifferential.SetEnable(false);
             pamSetAmplifiersDifferential.AddItem("Independent", "IND");
             pamSetAmplifiersDifferential.AddItem("Tracking", "TRAC");
             pamSetAmplifiersDifferential.AddItem("Alternate", "ALT");
-            pamSetAmplifiersDifferential.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.SET_COMMAND, ParamBase.ModType.SAMP, ":INPut:DATA:DIFFerential");
+            pamSetAmplifiersDifferential.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.ED, ":INPut:DATA:DIFFerential");
             // The differential mode is only sent when the condition text is "2" or "3".
-            pamSetAmplifiersDifferential.SetScpiSetCommandCondition((ParamBase pb, ModuleElements.ModuleElement moduleElement) =>
+            pamSetAmplifiersDifferential.SetScpiSetCommandCondition((ParamBase pb, Framework.ModuleElements.ModuleElement moduleElement) =>
             {
                 string t = Models.GetParamEnum("PAMSet_VthDelay", "PAMCurrentAmplifiersCond").ToString();
                 return t == "2" || t == "3";
@@ -86,9 +89,9 @@ namespace ElleVan.Model
             // CurrentThresholdData param
             //--------------------------------------------------
             var pamCurrentThresholdData = new ParamDouble("PAMCurrentThresholdData", 0.0, 3.3, -3.5, 3, 0.001);
-            pamCurrentThresholdData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.CHECK_COMMAND, ParamBase.ModType.SAMP, ":INPut:DATA:THReshold");
+            pamCurrentThresholdData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":INPut:DATA:THReshold");
             pamCurrentThresholdData.SetScpiQueryCommandArg("DATA");
-            pamCurrentThresholdData.SetScpiQueryCommandCondition((ParamBase pb, ModuleElements.ModuleElement moduleElement) =>
+            pamCurrentThresholdData.SetScpiQueryCommandCondition((ParamBase pb, Framework.ModuleElements.ModuleElement moduleElement) =>
             {
                 return GetCurrentThresholdDataEnable();
             });
@@ -99,13 +102,13 @@ namespace ElleVan.Model
             // PAMSetThresholdData param
             //--------------------------------------------------
             var pamSetThresholdData = new ParamDouble("PAMSetThresholdData", 0.0, 3.3, -3.5, 3, 0.001);
-            pamSetThresholdData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.SET_COMMAND, ParamBase.ModType.SAMP, ":INPut:DATA:THReshold");
+            pamSetThresholdData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.ED, ":INPut:DATA:THReshold");
             pamSetThresholdData.SetScpiSetCommandArgFormat((double x) =>
             {
                 // Produces an argument such as "DATA,0.25".
                 return "DATA," + x.ToString();
             });
-            pamSetThresholdData.SetScpiSetCommandCondition((ParamBase pb, ModuleElements.ModuleElement moduleElement) =>
+            pamSetThresholdData.SetScpiSetCommandCondition((ParamBase pb, Framework.ModuleElements.ModuleElement moduleElement) =>
             {
                 return GetCurrentThresholdDataEnable();
             });
@@ -127,9 +130,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable() && GetCurrentThresholdDataEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         isChanged = true;
                     }
                 }
@@ -160,9 +163,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable() && GetCurrentThresholdDataEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         isChanged = true;
                     }
                 }
@@ -193,9 +196,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable() && GetCurrentThresholdDataEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         isChanged = true;
                     }
                 }
@@ -218,9 +221,9 @@ namespace ElleVan.Model
             // CurrentThresholdXData param
             //--------------------------------------------------
             var pamCurrentThresholdXData = new ParamDouble("PAMCurrentThresholdXData", 0.0, 3.3, -3.5, 3, 0.001);
-            pamCurrentThresholdXData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.CHECK_COMMAND, ParamBase.ModType.SAMP, ":INPut:DATA:THReshold");
+            pamCurrentThresholdXData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":INPut:DATA:THReshold");
             pamCurrentThresholdXData.SetScpiQueryCommandArg("XDATa");
-            pamCurrentThresholdXData.SetScpiQueryCommandCondition((ParamBase pb, ModuleElements.ModuleElement moduleElement) =>
+            pamCurrentThresholdXData.SetScpiQueryCommandCondition((ParamBase pb, Framework.ModuleElements.ModuleElement moduleElement) =>
             {
                 return GetCurrentThresholdXDataEnable();
             });
@@ -231,13 +234,13 @@ namespace ElleVan.Model
             // PAMSetThresholdXData param
             //--------------------------------------------------
             var pamSetThresholdXData = new ParamDouble("PAMSetThresholdXData", 0.0, 3.3, -3.5, 3, 0.001);
-            pamSetThresholdXData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.SET_COMMAND, ParamBase.ModType.SAMP, ":INPut:DATA:THReshold");
+            pamSetThresholdXData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.ED, ":INPut:DATA:THReshold");
             pamSetThresholdXData.SetScpiSetCommandArgFormat((double x) =>
             {
                 // Produces an argument such as "XDATa,0.25".
                 return "XDATa," + x.ToString();
             });
-            pamSetThresholdXData.SetScpiSetCommandCondition((ParamBase pb, ModuleElements.ModuleElement moduleElement) =>
+            pamSetThresholdXData.SetScpiSetCommandCondition((ParamBase pb, Framework.ModuleElements.ModuleElement moduleElement) =>
             {
                 return GetCurrentThresholdXDataEnable();
             });
@@ -258,9 +261,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable() && GetCurrentThresholdXDataEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         isChanged = true;
                     }
                 }
@@ -291,9 +294,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable() && GetCurrentThresholdXDataEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         isChanged = true;
                     }
                 }
@@ -324,9 +327,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable() && GetCurrentThresholdXDataEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         isChanged = true;
                     }
                 }
@@ -349,7 +352,7 @@ namespace ElleVan.Model
             // CurrentClockDelaymUI param
             //--------------------------------------------------
             var pamCurrentClockDelaymUI = new ParamDouble("PAMCurrentClockDelaymUI", 0, 1000.0, -1000.0, 0, 2.0);
-            pamCurrentClockDelaymUI.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.CHECK_COMMAND, ParamBase.ModType.SAMP, ":INPut:CLOCk:DELay");
+            pamCurrentClockDelaymUI.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":INPut:CLOCk:DELay");
             pamCurrentClockDelaymUI.SetScpiQueryCommandArg("UI");
             
             this.Add(pamCurrentClockDelaymUI);
@@ -358,7 +361,7 @@ namespace ElleVan.Model
             // SetClockDelaymUI param
             //--------------------------------------------------
             var pamSetClockDelaymUI = new ParamDouble("PAMSetClockDelaymUI", 0, 1000.0, -1000.0, 0, 2.0);
-            pamSetClockDelaymUI.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.SET_COMMAND, ParamBase.ModType.SAMP, ":INPut:CLOCk:DELay");
+            pamSetClockDelaymUI.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.ED, ":INPut:CLOCk:DELay");
             pamSetClockDelaymUI.SetScpiSetCommandArgFormat((double x) =>
             {
                 // Produces an argument such as "500,UI".
@@ -373,7 +376,7 @@ namespace ElleVan.Model
             var pamSetClockDelayRelative = new ParamEnum("PAMSetClockDelayRelative", 0);
             pamSetClockDelayRelative.AddItem("OFF", "0");
             pamSetClockDelayRelative.AddItem("ON", "1");
-            pamSetClockDelayRelative.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.SET_COMMAND, ParamBase.ModType.SAMP, ":INPut:CLOCk:RELative");
+            pamSetClockDelayRelative.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.ED, ":INPut:CLOCk:RELative");
 
             this.Add(pamSetClockDelayRelative);
 
@@ -388,9 +391,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         return true;
                     }
                 }
@@ -410,9 +413,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         return true;
                     }
                 }
@@ -432,9 +435,9 @@ namespace ElleVan.Model
                 {
                     bool en = GetPAMManualEnable();
 
-                    if (pb.Enable != en)
+                    if (pb.GetEnable() != en)
                     {
-                        pb.Enable = en;
+                        pb.SetEnable(en);
                         return true;
                     }
                 }
@@ -543,15 +546,15 @@ namespace ElleVan.Model
             // only for the comparison and assignment below.
             double dMax = (double)max;
             double dMin = (double)min;
-            if (param.Max != dMax)
+            if (param.GetMax() != dMax)
             {
-                param.Max = dMax;
+                param.SetMax(dMax);
                 isChanged = true;
             }
 
-            if (param.Min != dMin)
+            if (param.GetMin() != dMin)
             {
-                param.Min = dMin;
+                param.SetMin(dMin);
                 isChanged = true;
             }
 
@@ -645,7 +648,7 @@ namespace ElleVan.Model
             SyncWithUnit();
 
             var cont = Conts.GetCont("PAMSet_VthDelay");
-            cont.AfterLoadSettingFile(ContBase.UPDATE_ALLPARAMS_EVENT.TRIGGER);
+            cont.AfterLoadSettingFile(ContBase.UPDATE_ALLPARAMS_EVENT.NONE);
         }
 
 #endregion public override function

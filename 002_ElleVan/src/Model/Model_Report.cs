@@ -27,7 +27,7 @@ namespace ElleVan.Model
         private string m_saveReportValue;
 
         //---[1]------コンストラクタ/デストラクタ------------------------------------
-        public Model_Report(string key) : base(true, SyncType.LASTACCESS, key)
+        public Model_Report(string key) : base(true, SyncType.Off, key)
         {
             // Empty means no preview exists; IsExistPreviewData and SaveReport rely on this text.
             m_saveReportValue = string.Empty;

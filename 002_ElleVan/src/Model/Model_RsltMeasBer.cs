@@ -7,13 +7,13 @@ namespace ElleVan.Model
     {
         // nameを指定したコンストラクタ
         public Model_RsltMeasBer(string key) : base(false, 
-            SyncType.Please, key)
+            SyncType.Off, key)
         {
             //01. CMD:    :CALC:DATA:EAL?  "CURR:ER:TOT"
             ParamString m_MeasBerBitErrRate = new ParamString("MeasBerBitErrRate",  "-------");
             m_MeasBerBitErrRate.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.Set,
-                ParamBase.ModType.Measure,
+                ParamBase.ScpiCmdType.Q_ONLY,
+                ParamBase.ModType.ED,
                 ":CALC:DATA:EAL");
             // The argument keeps its double quotes. Error rate and error count share the same
             // query header and differ only by this argument.
@@ -23,8 +23,8 @@ namespace ElleVan.Model
             // 02. CMD   :CALC:DATA:EAL?  "CURR:EC:TOT"
             ParamString m_MeasBerBitErrCnt = new ParamString("MeasBerBitErrCnt", "-------");
             m_MeasBerBitErrCnt.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.Set,
-                ParamBase.ModType.Measure,
+                ParamBase.ScpiCmdType.Q_ONLY,
+                ParamBase.ModType.ED,
                 ":CALC:DATA:EAL");
             m_MeasBerBitErrCnt.SetScpiQueryCommandArg("\"CURR:EC:TOT\"");
             Add(m_MeasBerBitErrCnt);
@@ -37,8 +37,8 @@ namespace ElleVan.Model
             m_MeasBerStatusCL.AddItem("Occur", "Occur");
             m_MeasBerStatusCL.AddItem("-----", "Not Occur");
             m_MeasBerStatusCL.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.Set,
-                ParamBase.ModType.Measure,
+                ParamBase.ScpiCmdType.Q_ONLY,
+                ParamBase.ModType.ED,
                 ":CALC:DATA:MON");
             m_MeasBerStatusCL.SetScpiQueryCommandArg("\"CLOS\"");
             Add(m_MeasBerStatusCL);
@@ -50,8 +50,8 @@ namespace ElleVan.Model
             m_MeasBerStatusSL.AddItem("Occur", "Occur");
             m_MeasBerStatusSL.AddItem("-----", "Not Occur");
             m_MeasBerStatusSL.SetScpiSetCommandFormat(
-                ParamBase.ScpiCmdType.Set,
-                ParamBase.ModType.Measure,
+                ParamBase.ScpiCmdType.Q_ONLY,
+                ParamBase.ModType.ED,
                 ":CALC:DATA:MON");
             m_MeasBerStatusSL.SetScpiQueryCommandArg("\"PSL\"");
             Add(m_MeasBerStatusSL);

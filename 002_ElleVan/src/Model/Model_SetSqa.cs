@@ -22,7 +22,7 @@ namespace ElleVan.Model
     {
         private const string m_DEFAULT_MASKFILE = @"\Mask\PCIe_CC.mask";
 
-        public Model_SetSqa(string key) : base(true, SyncType.SIMPLE_AND_SYNC, key)
+        public Model_SetSqa(string key) : base(true, SyncType.On, key)
         {
             // The license is read once. Parameters that set their SCPI format only when it is held
             // never send commands on unlicensed systems.
@@ -37,11 +37,11 @@ namespace ElleVan.Model
             paramEnum = new ParamEnum(PN.SelectPciUsb, 0);
             paramEnum.AddItem("PCIe", "0");
             paramEnum.AddItem("USB", "1");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.MU182000A, ":LTR:SYST:SEL:COMP");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.PPG, ":LTR:SYST:SEL:COMP");
             Add(paramEnum);
 
             paramNum = new ParamDouble(PN.PpgOpeBitrate, 16.000, 32.100, 2.400, 6, 0.000001);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.OUTPUT, ":OUTP:DATA:BITR");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.PPG, ":OUTP:DATA:BITR");
             // The bitrate is not user-editable; it is read from the instrument, here when the PCIe
             // bitrate selection changes. The handler returns false even after querying.
             paramNum.SetEnable(false);
@@ -73,7 +73,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("Zerosub", "ZSUB");
             paramEnum.AddItem("Data", "DATA");
             paramEnum.AddItem("Mixed", "MIXD");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.OUTPUT, ":SOURce:PATTern:TYPE");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.PPG, ":SOURce:PATTern:TYPE");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.Ppg_PRBSLength, 0);
@@ -85,7 +85,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("2^20-1", "20");
             paramEnum.AddItem("2^23-1", "23");
             paramEnum.AddItem("2^31-1", "31");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.OUTPUT, ":SOURce:PATTern:PRBS:LENGth");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.PPG, ":SOURce:PATTern:PRBS:LENGth");
             paramEnum.SetScpiQueryCommandCondition((pb, moduleElement) =>
             {
                 var ebTemp = Models.GetParamEnum(ModelName.SetSqa, PN.Ppg_SelectTestPattern);
@@ -112,7 +112,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("2^20-1"   , "-20");
             paramEnum.AddItem("2^23-1"   , "-23");
             paramEnum.AddItem("2^31-1"   , "-31");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.OUTPUT, ":SOURce:PATTern:ZSUBstitute:LENGth");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.PPG, ":SOURce:PATTern:ZSUBstitute:LENGth");
             paramEnum.SetScpiQueryCommandCondition((pb, moduleElement) =>
             {
                 var ebTemp = Models.GetParamEnum(ModelName.SetSqa, PN.Ppg_SelectTestPattern);
@@ -164,7 +164,7 @@ namespace ElleVan.Model
             paramEnum = new ParamEnum(PN.JitterInputEmp, 1);
             paramEnum.AddItem("OFF");
             paramEnum.AddItem("ON");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.MP1825B2, ":OUTP:DATA:JINP");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.EMPHASIS, ":OUTP:DATA:JINP");
             paramEnum.SetScpiSetCommandCondition((pb, moduleElement) =>
             {
                 // The stored value is forced to "1" (ON) before every set, so this command always
@@ -276,7 +276,7 @@ namespace ElleVan.Model
             Add(paramLong);
 
             paramNum = new ParamDouble(PN.SjAmplitude1, 0.000, 2000, 0.000, 3, 0.001);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SJ:AMPL");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SJ:AMPL");
             Add(paramNum);
 
             // The bitrate monitor is the shared reference for all the ps conversions below.
@@ -308,25 +308,25 @@ namespace ElleVan.Model
             Add(newParamNum);
 
             Param_Freq newParamFreq = new Param_Freq(PN.SjFrequency1, 10, 250000000, 10, 1);
-            newParamFreq.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SJ:FREQ");
+            newParamFreq.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SJ:FREQ");
             Add(newParamFreq);
             paramEnum = new ParamEnum(PN.SjStateOnOff1, 1);
             paramEnum.AddItem("Disable");
             paramEnum.AddItem("Enable");
             if (isLicensedLJTL)
             {
-                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.NP3799, ":SOUR:JITT:SJ:ENAB");
+                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.JITTER, ":SOUR:JITT:SJ:ENAB");
             }
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.SjStateOnOff2, 1);
             paramEnum.AddItem("OFF");
             paramEnum.AddItem("SJ2");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SJ2:ENAB");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SJ2:ENAB");
             Add(paramEnum);
 
             paramNum = new ParamDouble(PN.SjAmplitude2, 0.000, 50.000, 0.000, 3, 0.001);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SJ2:AMPL");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SJ2:AMPL");
             // Sent with three decimals, for example 12.5 becomes "12.500".
             paramNum.SetScpiSetCommandArgFormat((x) => { return x.ToString("F3"); });
             Add(paramNum);
@@ -353,37 +353,37 @@ namespace ElleVan.Model
             Add(newParamNum);
 
             newParamFreq = new Param_Freq(PN.SjFrequency2, 100000000, 250000000, 10, 1);
-            newParamFreq.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SJ2:FREQ");
+            newParamFreq.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SJ2:FREQ");
             Add(newParamFreq);
 
             paramEnum = new ParamEnum(PN.RjStateOnOff, 1);
             paramEnum.AddItem("OFF");
             paramEnum.AddItem("ON");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:RJ:ENAB");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:RJ:ENAB");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.RjFilter, 0);
             paramEnum.AddItem("User", "USER");
             paramEnum.AddItem("PCIe(Data Clocked)", "PCI1");
             paramEnum.AddItem("PCIe(Common Ref.Clock)", "PCI2");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:RJ:FILT");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:RJ:FILT");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.RjHpfFilter, 0);
             paramEnum.AddItem("OFF", "OFF");
             paramEnum.AddItem("10M HPF", "M_10");
             paramEnum.AddItem("20M HPF", "M_20");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:RJ:HPF");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:RJ:HPF");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.RjLpfFilter, 0);
             paramEnum.AddItem("OFF", "OFF");
             paramEnum.AddItem("100M LPF", "M_100");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:RJ:LPF");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:RJ:LPF");
             Add(paramEnum);
 
             paramNum = new ParamDouble(PN.RjAmplitudeLF, 8.000, 8.800, 0.000, 1, 0.1);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:RJ:LFAM");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:RJ:LFAM");
             paramNum.SetScpiQueryCommandCondition((pb, moduleElement) =>
             {
                 var ebTemp = Models.GetParamEnum(ModelName.SetSqa, PN.RjFilter);
@@ -394,7 +394,7 @@ namespace ElleVan.Model
             Add(paramNum);
 
             paramNum = new ParamDouble(PN.RjAmplitudeHF, 4.200, 8.800, 0.000, 1, 0.1);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:RJ:HFAM");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:RJ:HFAM");
             paramNum.SetScpiQueryCommandCondition((pb, moduleElement) => 
             {
                 var ebTemp = Models.GetParamEnum(ModelName.SetSqa, PN.RjFilter);
@@ -403,7 +403,7 @@ namespace ElleVan.Model
             Add(paramNum);
 
             paramNum = new ParamDouble(PN.RjAmplitude, 0.000, 0.500, 0.000, 3, 0.002);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:RJ:AMPL");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:RJ:AMPL");
             paramNum.SetScpiQueryCommandCondition((pb, moduleElement) =>
             {
                 var ebTemp = Models.GetParamEnum(ModelName.SetSqa, PN.RjFilter);
@@ -436,39 +436,39 @@ namespace ElleVan.Model
             Add(paramNum);
 
             paramULong = new ParamULong(PN.SscDeviation, 0, 5300, 0, 1);
-            paramULong.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SSC:DEV");
+            paramULong.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SSC:DEV");
             Add(paramULong);
             paramULong = new ParamULong(PN.SscFrequency, 28000, 37000, 28000, 1);
-            paramULong.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SSC:FREQ");
+            paramULong.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SSC:FREQ");
             Add(paramULong);
 
             paramEnum = new ParamEnum(PN.SscType, 1);
             paramEnum.AddItem("Down-Spread", "DOWN");
             paramEnum.AddItem("Center-Spread", "CENT");
             paramEnum.AddItem("Up-Spread", "UP");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SSC:TYPE");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SSC:TYPE");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.SscStateOnOff, 0);
             paramEnum.AddItem("OFF");
             paramEnum.AddItem("ON");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:SSC:ENAB");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:SSC:ENAB");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.ExtJitter, 0);
             paramEnum.AddItem("OFF");
             paramEnum.AddItem("ON");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:EXTJ:ENAB");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:EXTJ:ENAB");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.BujStateOnOff, 1);
             paramEnum.AddItem("OFF");
             paramEnum.AddItem("ON");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:BUJ:ENAB");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:BUJ:ENAB");
             Add(paramEnum);
 
             paramNum = new ParamDouble(PN.BujAmplitude, 0.000, 0.500, 0.000, 3, 0.002);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:BUJ:AMPL");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:BUJ:AMPL");
             Add(paramNum);
 
             newParamNum = new ParamDouble(PN.BujAmplPsPp, paramNum.GetDefault() * (1000.0 / ParamNumRef.GetDefault()), 1000000, 0, 3, 0.001);
@@ -491,7 +491,7 @@ namespace ElleVan.Model
             });
             Add(newParamNum);
             paramNum = new ParamDouble(PN.BujBitrate, 6.25, 12.5, 0.1, 6, 0.000001);
-            paramNum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:BUJ:BITR");
+            paramNum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:BUJ:BITR");
             Add(paramNum);
 
             paramEnum = new ParamEnum(PN.BujPrbs, 0);
@@ -501,7 +501,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("PRBS15", "15");
             paramEnum.AddItem("PRBS23", "23");
             paramEnum.AddItem("PRBS31", "31");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:BUJ:PRBS");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:BUJ:PRBS");
             Add(paramEnum);
 
             paramEnum = new ParamEnum(PN.BujLpf, 0);
@@ -511,7 +511,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("200 MHz" , "M_200");
             paramEnum.AddItem("100 MHz" , "M_100");
             paramEnum.AddItem("50 MHz"  , "M_50");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.NORMAL, ModType.NP3799, ":SOUR:JITT:BUJ:LPF");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ALL, ModType.JITTER, ":SOUR:JITT:BUJ:LPF");
             Add(paramEnum);
 
             paramULong = new ParamULong(PN.JtlWaitingTimer, 2, 99, 1, 1);
@@ -546,7 +546,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("ON");
             if (isLicensedLJTL)
             {
-                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.MU181020A, ":INP:CLOC:JINP");
+                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.ED_I1, ":INP:CLOC:JINP");
                 paramEnum.SetScpiSetCommandCondition((pb, moduleElement) =>
                 {
                     var pbCasted = (ParamEnum)pb;
@@ -654,7 +654,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("External Clock", "EXT");
             if (isLicensedLJTL)
             {
-                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.MU181020A, ":INP:CLOC:SEL");
+                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.ED_I1, ":INP:CLOC:SEL");
             }
             paramEnum.SetScpiSetCommandCondition((pb, moduleElement) =>
             {
@@ -676,7 +676,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("Variable" , "\"Variable\"");
             if (isLicensedLJTL)
             {
-                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ONLY_EW_FOR_CORRECT_QUERY, ModType.MU181020A, ":INP:CLOC:REC");
+                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.ED_I1, ":INP:CLOC:REC");
             }
             paramEnum.SetDependentParamChanged((pb, m, k, t) =>
             {
@@ -698,7 +698,7 @@ namespace ElleVan.Model
             paramNum = new ParamDouble(PN.InputClockRate, 2.5, 32.1, 0.1, 6, 0.000001);
             if (isLicensedLJTL)
             {
-                paramNum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.MU181020A, ":INP:CLOC:CRFR");
+                paramNum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.ED_I1, ":INP:CLOC:CRFR");
             }
             paramNum.SetDependentParamChanged((pb, m, k, t) =>
             {
@@ -745,7 +745,7 @@ namespace ElleVan.Model
             paramEnum.AddItem("Jitter Tolerance"   , "JTOL");
             if (isLicensedLJTL)
             {
-                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.ONLY_EW_FOR_CORRECT_QUERY, ModType.MU181020A, ":INP:CLOC:LBW");
+                paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.ED_I1, ":INP:CLOC:LBW");
             }
             paramEnum.SetDependentParamChanged((pb, m, k, t) =>
             {
@@ -1126,7 +1126,7 @@ namespace ElleVan.Model
             paramEnum = new ParamEnum(PN.JitterInputPpg, 1);
             paramEnum.AddItem("OFF");
             paramEnum.AddItem("ON");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.OUTPUT, ":OUTP:DATA:JINP");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.PPG, ":OUTP:DATA:JINP");
             paramEnum.SetScpiSetCommandCondition((pb, moduleElement) =>
             {
                 // As with JitterInputEmp, the value is forced to "1" before every set.
@@ -1386,7 +1386,7 @@ namespace ElleVan.Model
 
             paramEnum = new ParamEnum(PN.UsbGateOutSel, 0);
             paramEnum.AddItem("USB Test Adapter", "SELS");
-            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.SET_ONLY, ModType.MU182000A, ":OUTPut:SYNC:GATing:SOURce");
+            paramEnum.SetScpiSetCommandFormat(ScpiCmdType.S_ONLY, ModType.PPG, ":OUTPut:SYNC:GATing:SOURce");
             paramEnum.SetScpiSetCommandCondition((pb, moduleElement) =>
             {
                 // The gating source is sent only in USB SCPI mode.
@@ -1541,7 +1541,7 @@ namespace ElleVan.Model
 
             // Without a data-interface connection key for this module type, auto search is cleared
             // at once and no commands are sent.
-            var myKey = Models.ModuleManager.GetConnectKey(ModType.MU181020A);
+            var myKey = Models.ModuleManager.GetConnectKey(ModType.ED_I1);
             var myCastedKey = myKey as Framework.ModuleElements.ConnectKeyDataIFModule;
             if (myCastedKey == null)
             {
@@ -1549,14 +1549,14 @@ namespace ElleVan.Model
                 return;
             }
             // The slot query is bracketed by turning the auto-search function on and back off.
-            Send(":SYSTem:CFUNction ASE32", ModType.MU181020A);
+            Send(":SYSTem:CFUNction ASE32", ModType.ED_I1);
             string query = String.Format(":SENSe:MEASure:ASEarch:SLOT? SLOT{0},{1}", myCastedKey.SlotNo, myCastedKey.UnitNo);
             string response = "";
             try
             {
                 // The query waits 500 ms. A ParameterErrorException leaves the response empty, so
                 // IndexOf is negative and auto search is cleared.
-                response = Query(query, ModType.MU181020A, 500);
+                response = Query(query, ModType.ED_I1, 500);
             }
             catch (Framework.Remotes.ParameterErrorException) { }
 
@@ -1567,7 +1567,7 @@ namespace ElleVan.Model
                 clearFunc();
             }
 
-            Send(":SYSTem:CFUNction OFF", ModType.MU181020A);
+            Send(":SYSTem:CFUNction OFF", ModType.ED_I1);
         }
 
         private void _ChangeCDRParameterConditionForOpt22()
@@ -1706,7 +1706,7 @@ namespace ElleVan.Model
             List<List<string>> frequency_table;
             // For the MaskFileVersion value tested here, the frequency table is derived from the
             // loaded mask list. For other versions the file rows are used directly.
-            if (version == ModelFileUtil.MaskFileVersion.MX181500A)
+            if (version == ModelFileUtil.MaskFileVersion.NONE)
             {
                 frequency_table = ModelFileUtil.Make_FrequencyTable_From_MX181500A_file(maskList);
             }

@@ -10,7 +10,7 @@ namespace ElleVan.Model
         /// コンストラクタ
         /// </summary>
         public Model_StateJtl(string key)
-            : base(false, SyncType.Normal, key)
+            : base(false, SyncType.Off, key)
         {
             // Shows "---" until a measurement writes a status.
             ParamString param_MeasStatus = new ParamString("MeasStatus", "---");

@@ -115,19 +115,19 @@ namespace ElleVan.SCPI
             //  備考    
             CmdBase cmd;
             cmd = new CmdBase(":SYST:MMEM:SETT:STOR");
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP});
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED});
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
             cmd.SetCaseSensitive(0);
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 if (!arg[0].StartsWith("\"") || !arg[0].EndsWith("\""))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 // パス文字列の取り出し
@@ -147,7 +147,7 @@ namespace ElleVan.SCPI
                     }
                     catch
                     {
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
                 }
 
@@ -159,14 +159,14 @@ namespace ElleVan.SCPI
 
                     if (!result)
                     {
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
 
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 catch
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
             });
             AddCommand(cmd);
@@ -180,19 +180,19 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET 実行結果
             //  備考    
             cmd = new CmdBase(":SYST:MMEM:SETT:REC");
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
             cmd.SetCaseSensitive(0);
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 if (!arg[0].StartsWith("\"") || !arg[0].EndsWith("\""))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 // パス文字列の取り出し
@@ -203,10 +203,10 @@ namespace ElleVan.SCPI
 
                 if (!result)
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -219,25 +219,25 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行結果
             //  備考    
             cmd = new CmdBase(":SYST:MEAS:INIT");
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 未接続の場合
                 if (!Models.GetConnectOrDisconnect())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
                 // 引数チェック
                 if (arg.Count != 0)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // 束縛条件として保存されているパラメータを初期化
                 Models.InitAllParams();
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -257,13 +257,13 @@ namespace ElleVan.SCPI
                 // 引数チェック
                 if (arg.Count != 0)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // 終了要求
                 Models.RequestStopPlugIn();
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmdCon);
 
@@ -281,14 +281,14 @@ namespace ElleVan.SCPI
             //                  "5":Loopback Active 
             //  備考    
             cmd = new CmdBase(":CALC:RES:EMON");
-            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.NONE });
+            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_NONE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ParamString modelStatus = Models.GetParamString("StateJtl", "LoopbackMonitor");
 
@@ -321,7 +321,7 @@ namespace ElleVan.SCPI
                     reply = "0";
                 }
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -338,9 +338,9 @@ namespace ElleVan.SCPI
             //          無しと重複
             //          束縛条件あり
             cmd = new CmdBase(":SYST:EQU:ADJ");
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
             cmd.SetAdjustingAccept(true);
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
@@ -348,7 +348,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // 実行結果
@@ -360,36 +360,36 @@ namespace ElleVan.SCPI
                 {
                     reply = "0";
                 }
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数の数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 if (arg[0] == "0" || arg[0] == "OFF")
                 {
                     if (!Models.GetAdjustMode())
                     {
-                        return RET.E_MODE;
+                        return RET.RT_E_SETTINGCONFLICT;
                     }
                     Models.SetAdjustMode(false);
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 if (arg[0] == "1" || arg[0] == "ON")
                 {
                     if (Models.GetAdjustMode())
                     {
-                        return RET.E_MODE;
+                        return RET.RT_E_SETTINGCONFLICT;
                     }
                     Models.SetAdjustMode(true);
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
 
-                return RET.E_ARG;
+                return RET.RT_E_PARAMERROR;
             });
             AddCommand(cmd);
 
@@ -407,7 +407,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 for (int i = 1; i <= 3; i++)
@@ -416,7 +416,7 @@ namespace ElleVan.SCPI
                     {
                         ParamEnum param = Models.GetParamEnum("Measure", "SQASelectUnit" + i);
                         reply = param.GetItemText();
-                        return RET.OK;
+                        return RET.RT_OK;
                     }
                 }
 
@@ -429,11 +429,11 @@ namespace ElleVan.SCPI
                         reply = reply + list[i].ItemText + ",";
                     }
                     reply = reply + list[list.Count - 1].ItemText + "\"";
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
 
                 reply = "";
-                return RET.E_ARG;
+                return RET.RT_E_PARAMERROR;
             });
             cmdCon.Set_SetCallBack(
             delegate(List<string> arg)
@@ -441,7 +441,7 @@ namespace ElleVan.SCPI
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 for (int i = 1; i <= 3; i++)
@@ -452,22 +452,22 @@ namespace ElleVan.SCPI
 
                         if (!param.GetEnable())
                         {
-                            return RET.E_MODE;
+                            return RET.RT_E_SETTINGCONFLICT;
                         }
 
                         string tmp = param.GetItemIndexFromItemText(arg[0]);
 
                         if (tmp == null)
                         {
-                            return RET.E_ARG;
+                            return RET.RT_E_PARAMERROR;
                         }
 
                         param.SetText(tmp);
-                        return RET.OK;
+                        return RET.RT_OK;
                     }
                 }
 
-                return RET.E_ARG;
+                return RET.RT_E_PARAMERROR;
             });
             AddCommand(cmdCon);
 
@@ -486,11 +486,11 @@ namespace ElleVan.SCPI
                 // 引数チェック
                 if (arg.Count != 0)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 if (Models.GetConnectOrDisconnect())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
 
                 ContMeasure contMeasure = (ContMeasure)Conts.GetCont("Measure");
@@ -512,7 +512,7 @@ namespace ElleVan.SCPI
                 // SQAモジュールを検索がクリックしたときに変更があるのでConnect以降のコンボボックスの設定をし直す
                 contMeasure.ChangeViewToConnection();
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmdCon);
 
@@ -530,13 +530,13 @@ namespace ElleVan.SCPI
                 // 引数チェック
                 if (arg.Count != 0)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // 測定中なら,処理を行わないで終了
                 if (Models.GetConnectOrDisconnect())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
 
                 // モデルが持っているExecuteTransaction()メソッドを
@@ -547,21 +547,21 @@ namespace ElleVan.SCPI
                 }
                 catch (Models.ModuleManager.ModuleNotSelectedException)
                 {
-                    return RET.E_ACTION;
+                    return RET.RT_E_SYSTEMERROR;
                 }
                 catch (Models.ModuleManager.ModuleBadConditionException)
                 {
                     Models.GetModel("Measure").ExecuteTransaction("DisconnectFunction");
-                    return RET.E_ACTION;
+                    return RET.RT_E_SYSTEMERROR;
                 }
                 catch (RemoteException)
                 {
                     Models.SetConnectOrDisconnect(false);
                     Models.GetModel("Measure").ExecuteTransaction("DisconnectFunction");
-                    return RET.E_ACTION;
+                    return RET.RT_E_SYSTEMERROR;
                 }
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmdCon);
 
@@ -574,26 +574,26 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行結果
             //  備考    
             cmdCon = new CmdConnect(":SYST:EQU:DCON");
-            cmdCon.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmdCon.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL });
+            cmdCon.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmdCon.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
             cmdCon.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // 現在の接続状態が切断なら,処理実行実行せず終了
                 if (!Models.GetConnectOrDisconnect())
                 {
-                    return RET.E_ACTION;
+                    return RET.RT_E_SYSTEMERROR;
                 }
 
                 // 接続変数がONのとき,切断処理
                 Models.GetModel("Measure").ExecuteTransaction("DisconnectFunction");
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmdCon);
 
@@ -615,7 +615,7 @@ namespace ElleVan.SCPI
                 if (arg.Count == 0)
                 {
                     reply = Models.GetParamNum("Measure", "SQASearchEnable1").ToString();
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 if(arg.Count==1)
                 {
@@ -624,14 +624,14 @@ namespace ElleVan.SCPI
                         if (arg[0] == i.ToString())
                         {
                             reply = Models.GetParamNum("Measure", "SQASearchEnable" + i).ToString();
-                            return RET.OK;
+                            return RET.RT_OK;
                         }
                     }
                     reply = "";
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
                 reply = "";
-                return RET.E_PARAM_NUM;
+                return RET.RT_E_PARAMNOTALLOWED;
             });
             cmdCon.Set_SetCallBack(
             delegate(List<string> arg)
@@ -639,11 +639,11 @@ namespace ElleVan.SCPI
                 // 引数チェック
                 if ((arg.Count != 1 && arg.Count!=2))
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 if (Models.GetConnectOrDisconnect())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
 
                 if (arg.Count == 1)
@@ -652,15 +652,15 @@ namespace ElleVan.SCPI
 
                     if (!param.GetEnable())
                     {
-                        return RET.E_MODE;
+                        return RET.RT_E_SETTINGCONFLICT;
                     }
 
                     if (!param.CheckAndSetArgValue(arg[0]))
                     {
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
 
-                    return RET.OK;
+                    return RET.RT_OK;
 
                 }
 
@@ -673,19 +673,19 @@ namespace ElleVan.SCPI
                             ParamNum param = Models.GetParamNum("Measure", "SQASearchEnable" + i);
                             if (!param.GetEnable())
                             {
-                                return RET.E_MODE;
+                                return RET.RT_E_SETTINGCONFLICT;
                             }
                             if (!param.CheckAndSetArgValue(arg[0]))
                             {
-                                return RET.E_ARG;
+                                return RET.RT_E_PARAMERROR;
                             }
-                            return RET.OK;
+                            return RET.RT_OK;
                         }
                     }
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
-                return RET.E_PARAM_NUM;
+                return RET.RT_E_PARAMNOTALLOWED;
             });
             AddCommand(cmdCon);
 
@@ -705,7 +705,7 @@ namespace ElleVan.SCPI
 
                     if (Models.GetConnectOrDisconnect())
                     {
-                        return RET.E_MODE;
+                        return RET.RT_E_SETTINGCONFLICT;
                     }
 
                     if (arg.Count == 5)
@@ -716,7 +716,7 @@ namespace ElleVan.SCPI
 
                             if (!param.GetEnable())
                             {
-                                return RET.E_MODE;
+                                return RET.RT_E_SETTINGCONFLICT;
                             }
 
                             return _SetModuleParam(param, arg[1], arg[2], arg[3], arg[4]);
@@ -727,13 +727,13 @@ namespace ElleVan.SCPI
 
                             if (!param.GetEnable())
                             {
-                                return RET.E_MODE;
+                                return RET.RT_E_SETTINGCONFLICT;
                             }
 
                             return _SetModuleParam(param, arg[1], arg[2], arg[3], arg[4]);
                         }
 
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
                     if (arg.Count == 4)
                     {
@@ -743,7 +743,7 @@ namespace ElleVan.SCPI
 
                             if (!param.GetEnable())
                             {
-                                return RET.E_MODE;
+                                return RET.RT_E_SETTINGCONFLICT;
                             }
 
                             return _SetModuleParam(param, arg[1], arg[2], arg[3],"1");
@@ -754,7 +754,7 @@ namespace ElleVan.SCPI
 
                             if (!param.GetEnable())
                             {
-                                return RET.E_MODE;
+                                return RET.RT_E_SETTINGCONFLICT;
                             }
 
                             return _SetModuleParam(param, arg[1], arg[2], arg[3],"1");
@@ -765,14 +765,14 @@ namespace ElleVan.SCPI
 
                             if (!param.GetEnable())
                             {
-                                return RET.E_MODE;
+                                return RET.RT_E_SETTINGCONFLICT;
                             }
 
                             return _SetModuleParam(param, arg[1], arg[2], arg[3]);
                         }
                     }
 
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 });
             cmdCon.Set_QueryCallBack(
                 delegate(List<string> arg, out string reply)
@@ -781,7 +781,7 @@ namespace ElleVan.SCPI
                     if (arg.Count != 1)
                     {
                         reply = "";
-                        return RET.E_PARAM_NUM;
+                        return RET.RT_E_PARAMNOTALLOWED;
                     }
 
                     ModelBase model = Models.GetModel("Measure");
@@ -791,14 +791,14 @@ namespace ElleVan.SCPI
                         ParamEnum param = model.GetParamEnum("SQASelectPPG");
  
                         reply =_GetModuleParam(param);
-                        return RET.OK;
+                        return RET.RT_OK;
                     }
                     if (arg[0] == "ED")
                     {
                         ParamEnum param =model.GetParamEnum("SQASelectED");
 
                         reply = _GetModuleParam(param);
-                        return RET.OK;
+                        return RET.RT_OK;
                     }
                     if (arg[0] == "JITT")
                     {
@@ -806,11 +806,11 @@ namespace ElleVan.SCPI
                     
 
                         reply = _GetModuleParam(param);
-                        return RET.OK;
+                        return RET.RT_OK;
                     }
 
                     reply = "";
-                return RET.E_PARAM_NUM;
+                return RET.RT_E_PARAMNOTALLOWED;
                 });
             AddCommand(cmdCon);
 
@@ -828,7 +828,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 ModelBase model = Models.GetModel("Measure");
@@ -838,14 +838,14 @@ namespace ElleVan.SCPI
                     ParamEnum param = model.GetParamEnum("SQASelectPPG");
 
                     reply = _GetAllModuleParam(param);
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 if (arg[0] == "ED")
                 {
                     ParamEnum param = model.GetParamEnum("SQASelectED");
 
                     reply = _GetAllModuleParam(param);
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 if ((arg[0] == "JITT")||(arg[0]=="JITTER"))
                 {
@@ -853,11 +853,11 @@ namespace ElleVan.SCPI
 
 
                     reply = _GetAllModuleParam(param);
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
 
                 reply = "";
-                return RET.E_PARAM_NUM;
+                return RET.RT_E_PARAMNOTALLOWED;
             });
             AddCommand(cmdCon);
 
@@ -870,14 +870,14 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:JITT:TABL:IND");
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[]{CmdBase.J_LIM.PAUSE});
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[]{CmdBase.J_LIM.LIM_NONE});
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
 
@@ -886,14 +886,14 @@ namespace ElleVan.SCPI
                 if ((!int.TryParse(arg[0], out index)) || (index < 1) || (index > paramList.GetItemsSize()))
                 {
                     reply = "";
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
                 reply = "\"" + index.ToString() + "," +
                     paramList.GetItem(0, index - 1) + ", " +
                     paramList.GetItem(1, index - 1) + ", " +
                     paramList.GetItem(2, index - 1) + ", " +
                     paramList.GetItem(3, index - 1) + "\"";
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -906,15 +906,15 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:JITT:TABL:FREQ");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 Param_JtlTable paramList = (Param_JtlTable)Models.GetParamList("SetSQA", "JtlTable");
@@ -923,14 +923,14 @@ namespace ElleVan.SCPI
                 if (index == -1)
                 {
                     reply = "";
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
                 reply = "\"" + (index+1).ToString() + "," +
                     paramList.GetItem(0, index) + ", " +
                     paramList.GetItem(1, index) + ", " +
                     paramList.GetItem(2, index) + ", " +
                     paramList.GetItem(3, index) + "\"";
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -943,10 +943,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:SEQ", "SetSQA", "JtlTableSort");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[]{CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL});
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[]{CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE});
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("LOWerfreq", "LOW");
             cmd.AddArgConvert("HIGHerfreq", "HIGH");
             AddCommand(cmd);
@@ -960,10 +960,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:JITT:TABL:ADD");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL, CmdBase.J_LIM.PAUSE });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE, CmdBase.J_LIM.LIM_NONE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 ModelBase model = Models.GetModel("SetSQA");
@@ -971,7 +971,7 @@ namespace ElleVan.SCPI
                 List<string> addArg = new List<string>();
                 if (arg.Count != 4)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 int i;
@@ -981,7 +981,7 @@ namespace ElleVan.SCPI
                 {
                     if (!double.TryParse(arg[i], out d))
                     {
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
                     addArg.Add(d.ToString());
                 }
@@ -991,16 +991,16 @@ namespace ElleVan.SCPI
 
                 if (reason.IndexOf("Number upper limit") >= 0)
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
                 else if (reason != string.Empty)
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 model.AddListItem("JtlTable", addArg);
                 cont.UpdateJTLTableView();
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1013,16 +1013,16 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行結果
             //  備考  
             cmd = new CmdBase(":SENS:JITT:TABL:DEL");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL, CmdBase.J_LIM.PAUSE });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE, CmdBase.J_LIM.LIM_NONE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ModelBase model = Models.GetModel("SetSQA");
                 Cont_SetSqa cont = (Cont_SetSqa)Conts.GetCont("SetSQA");
@@ -1032,14 +1032,14 @@ namespace ElleVan.SCPI
                 int index;
                 if ((!int.TryParse(arg[0], out index))||(index<1)||(index>paraJitterTable.GetItemsSize()))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 paraJitterTable.RemoveItem(index - 1);
 
                 cont.UpdateJTLTableView();
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1051,16 +1051,16 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行結果
             //  備考  
             cmd = new CmdBase(":SENS:JITT:TABL:ADEL");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL, CmdBase.J_LIM.PAUSE });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE, CmdBase.J_LIM.LIM_NONE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ModelBase model = Models.GetModel("SetSQA");
                 Cont_SetSqa cont = (Cont_SetSqa)Conts.GetCont("SetSQA");
@@ -1070,7 +1070,7 @@ namespace ElleVan.SCPI
 
                 cont.UpdateJTLTableView();
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1082,10 +1082,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdMeas(":SENS:MEAS:JITT:STAR", 
-                "Meas_JTL", CmdMeas.Type.Meas_Start);
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE });
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL, CmdBase.J_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+                "Meas_JTL", CmdMeas.Type.START);
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE, CmdBase.J_LIM.LIM_NONE });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             AddCommand(cmd);
 
             //  :SENS:MEAS:JITT:STOP
@@ -1096,9 +1096,9 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdMeas(":SENS:MEAS:JITT:STOP", 
-                "Meas_JTL", CmdMeas.Type.Meas_Stop);
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.WARN_TRANSITION_STOP, CmdBase.J_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+                "Meas_JTL", CmdMeas.Type.STOP);
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_NONE });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             AddCommand(cmd);
 
             //  :SENS:MEAS:JITT:STAT
@@ -1109,18 +1109,18 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:JITT:STAT");
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // 実行結果
-                if (Meas.GetJtolkState() == Meas.JState.ON)
+                if (Meas.GetJtolkState() == Meas.JState.J_Measure)
                 {
                     reply = "0";
                 }
@@ -1128,7 +1128,7 @@ namespace ElleVan.SCPI
                 {
                     reply = "1";
                 }
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1140,22 +1140,22 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":CALC:RES:STAT");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE});
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE});
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // 実行結果
                 ParamString modelStatus = Models.GetParamString("StateJtl", "MeasStatus");
 
                 reply = "\"" + modelStatus.ToString() + "\"";
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1167,8 +1167,8 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":CALC:RES:DATA");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE});
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE});
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE});
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE});
             cmd.AddArgConvert("POINt", "POIN");
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
@@ -1244,7 +1244,7 @@ namespace ElleVan.SCPI
                             reply = reply + ",";
                         }
                     }
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 else if (arg.Count == 2 && arg[0] == "POIN")
                 {
@@ -1252,7 +1252,7 @@ namespace ElleVan.SCPI
                     if ((!int.TryParse(arg[1], out num)) || (num < 1) || (num > model.GetItemsSize()))
                     {
                         reply = "";
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
                     string tmp0 = model.GetItem(0, num - 1);
                     string tmp1 = model.GetItem(4, num - 1);
@@ -1313,14 +1313,14 @@ namespace ElleVan.SCPI
                                     tmp5 + ", " +
                                     tmp6 + "\"";                
 
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 else if (arg.Count == 1 && arg[0] == "PAM")
                 {
                     if (((ParamEnum)Models.GetParamEnum("SetSQA", "JtlMeasTypeSelect")).ToString() != "1")
                     {
                         reply = "";
-                        return RET.E_MODE;
+                        return RET.RT_E_SETTINGCONFLICT;
                     }
 
                     Param_JtlResultData resultModel = (Param_JtlResultData)Models.GetParamList("SetSQA", "JtlResultData");
@@ -1419,20 +1419,20 @@ namespace ElleVan.SCPI
                                             tmp7 + "\"";
                         }
                     }
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 else if (arg.Count == 2 && arg[0] == "PAM")
                 {
                     if (((ParamEnum)Models.GetParamEnum("SetSQA", "JtlMeasTypeSelect")).ToString() != "1")
                     {
                         reply = "";
-                        return RET.E_MODE;
+                        return RET.RT_E_SETTINGCONFLICT;
                     }
                     int num;
                     if ((!int.TryParse(arg[1], out num)) || (num < 1) || (num > model.GetItemsSize()))
                     {
                         reply = "";
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
                     reply = "";
                     string tmp0 = model.GetItem(0, num - 1);
@@ -1528,10 +1528,10 @@ namespace ElleVan.SCPI
                                         tmp7 + "\"";
                     }
 
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 reply = "";
-                return RET.E_PARAM_NUM;
+                return RET.RT_E_PARAMNOTALLOWED;
             });
             AddCommand(cmd);
 
@@ -1543,7 +1543,7 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdQuery(":SENS:MEAS:SYSC:BITR", "SetSQA", "PpgOpeBitrate");
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
             AddCommand(cmd);
 
             //  :SENS:MEAS:TABL:OPEN
@@ -1554,20 +1554,20 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:TABL:OPEN");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL, CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE, CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.SetCaseSensitive(0);
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 if (!arg[0].StartsWith("\"") || !arg[0].EndsWith("\""))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 // ファイル存在確認
@@ -1576,7 +1576,7 @@ namespace ElleVan.SCPI
 
                 if (!System.IO.File.Exists(filepath))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
 
@@ -1587,7 +1587,7 @@ namespace ElleVan.SCPI
                 ContBase contSetSQA = Conts.GetCont("SetSQA");
                 contSetSQA.UpdateView();
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1601,20 +1601,20 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:TABL:SAV");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.ALL, CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE, CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.SetCaseSensitive(0);
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 if (!arg[0].StartsWith("\"") || !arg[0].EndsWith("\""))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 // パス文字列の取り出し
@@ -1635,7 +1635,7 @@ namespace ElleVan.SCPI
                     }
                     catch
                     {
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
                 }
 
@@ -1648,14 +1648,14 @@ namespace ElleVan.SCPI
 
                     if (!ModelFileUtil.WriteIniFile(filepath + ".umsk", data))
                     {
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
 
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 catch
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
             });
             AddCommand(cmd);
@@ -1668,14 +1668,14 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:TABL:SEL");
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 ParamString model = Models.GetParamString("SetSQA", "MaskTitle");
@@ -1688,7 +1688,7 @@ namespace ElleVan.SCPI
                 {
                     reply = (model).ToString();
                 }
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1700,10 +1700,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":INP:CLOC:SEL", "SetSQA", "InputClockSelection");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("RECovered", "REC");
             cmd.AddArgConvert("EXTernal", "EXT");
             AddCommand(cmd);
@@ -1716,17 +1716,17 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:BERC:RAT");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[]{CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL});
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[]{CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE});
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 ModelBase model = Models.GetModel("SetSQA");
@@ -1735,14 +1735,14 @@ namespace ElleVan.SCPI
                 ParamNum paramLower = model.GetParamNum("JtlLowerRatio");
 
                 reply = paramUpper.ToString() + "," + paramLower.ToString();
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ModelBase model = Models.GetModel("SetSQA");
                 ContBase cont = Conts.GetCont("SetSQA");
@@ -1753,17 +1753,17 @@ namespace ElleVan.SCPI
                 // 有効化チェック
                 if (!paramUpper.GetEnable() || !paramLower.GetEnable())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
 
                 // 引数チェック
                 if (!paramUpper.CheckArgValue(arg[0])||!paramLower.CheckArgValue(arg[1]))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
                 if (!paramUpper.CheckAndSetArgValue(arg[0]) || !paramLower.CheckAndSetArgValue(arg[1]))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 // リミットテーブルへ書き込み
@@ -1772,7 +1772,7 @@ namespace ElleVan.SCPI
                 // 表示更新
                 cont.UpdateView();
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1784,10 +1784,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:WTIM", "SetSQA", "JtlWaitingTimer");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             AddCommand(cmd);
 
             //  :SENS:MEAS:BERC:STIM
@@ -1798,10 +1798,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:STIM", "SetSQA", "JtlSettlingTimer");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             AddCommand(cmd);
 
             //  :SENS:MEAS:BERC:GTIM
@@ -1812,10 +1812,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:GTIM", "SetSQA", "JtlGaitingTimer");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             AddCommand(cmd);
 
 
@@ -1828,10 +1828,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:UNIT", "SetSQA", "JtlDetectionUnit");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("COUNt", "COUN");
             cmd.AddArgConvert("ESTimate", "EST");
             AddCommand(cmd);
@@ -1844,17 +1844,17 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:BERC:THR");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // ユニットがBERならBER閾値
@@ -1870,17 +1870,17 @@ namespace ElleVan.SCPI
 				else
 				{
 					reply = "";
-					return RET.E_MODE;
+					return RET.RT_E_SETTINGCONFLICT;
 				}
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
 
@@ -1892,17 +1892,17 @@ namespace ElleVan.SCPI
 
 					if(!paramBer.GetEnable())
 					{
-						return RET.E_MODE;
+						return RET.RT_E_SETTINGCONFLICT;
 					}
 					string tmp = paramBer.GetEnumItemFromText(arg[0]);
 
 					if(tmp==null)
 					{
-						return RET.E_ARG;
+						return RET.RT_E_PARAMERROR;
 					}
 					if(!paramBer.IsItemVisible(int.Parse(tmp)))
 					{
-						return RET.E_MODE;
+						return RET.RT_E_SETTINGCONFLICT;
 					}
 
 					paramBer.SetText(tmp);
@@ -1915,9 +1915,9 @@ namespace ElleVan.SCPI
 				}
 				else
 				{
-					return RET.E_MODE;
+					return RET.RT_E_SETTINGCONFLICT;
 				}
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -1929,10 +1929,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:BERC:SEAR");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("BINary", "BIN");
             cmd.AddArgConvert("DLINear", "DLIN");
             cmd.AddArgConvert("DLOG", "DLOG");
@@ -1945,7 +1945,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // ユニットがBER,もしくはEstimateならBER探索方向
@@ -1958,17 +1958,17 @@ namespace ElleVan.SCPI
 				else
 				{
 					reply = Models.GetParamEnum("SetSQA","JtlDirectionSearchForEstimate").GetScpiArg(); ;
-					return RET.OK;
+					return RET.RT_OK;
 				}
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
 
@@ -1981,17 +1981,17 @@ namespace ElleVan.SCPI
 
 					if(!paramDsw.GetEnable())
 					{
-						return RET.E_MODE;
+						return RET.RT_E_SETTINGCONFLICT;
 					}
 					string tmp = paramDsw.GetEnumItemFromText(arg[0]);
 
 					if(tmp==null)
 					{
-						return RET.E_ARG;
+						return RET.RT_E_PARAMERROR;
 					}
 					if(!paramDsw.IsItemVisible(int.Parse(tmp)))
 					{
-						return RET.E_MODE;
+						return RET.RT_E_SETTINGCONFLICT;
 					}
 
 					paramDsw.SetText(tmp);
@@ -2002,22 +2002,22 @@ namespace ElleVan.SCPI
 
 					if(!paramDsw.GetEnable())
 					{
-						return RET.E_MODE;
+						return RET.RT_E_SETTINGCONFLICT;
 					}
 					string tmp = paramDsw.GetEnumItemFromText(arg[0]);
 
 					if(tmp==null)
 					{
-						return RET.E_ARG;
+						return RET.RT_E_PARAMERROR;
 					}
 					if(!paramDsw.IsItemVisible(int.Parse(tmp)))
 					{
-						return RET.E_MODE;
+						return RET.RT_E_SETTINGCONFLICT;
 					}
 
 					paramDsw.SetText(tmp);
 				}
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -2029,10 +2029,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:RES", "SetSQA", "JtlStepResolution");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("FINE", "FINE");
             cmd.AddArgConvert("NORMal", "NORM");
             cmd.AddArgConvert("COARse", "COAR");
@@ -2047,10 +2047,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":SENS:MEAS:BERC:SSET");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("VERYlow", "VERY");
             cmd.AddArgConvert("MIDDle", "MIDD");
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
@@ -2059,7 +2059,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 string step;
 				if(Models.GetParamEnum("SetSQA","JtlDetectionUnit").ToString()=="0"||
@@ -2069,7 +2069,7 @@ namespace ElleVan.SCPI
 					if(step=="0"||step=="5")
 					{
 						reply="";
-						return RET.E_ARG;
+						return RET.RT_E_PARAMERROR;
 					}
 					if(step=="1"||step =="3")
 					{
@@ -2092,9 +2092,9 @@ namespace ElleVan.SCPI
 						else
 						{
 							reply = "";
-							return RET.E_PARAM_NUM;
+							return RET.RT_E_PARAMNOTALLOWED;
 						}
-						return RET.OK;
+						return RET.RT_OK;
 					}
 					if(step=="2" ||step =="4")
 					{
@@ -2117,12 +2117,12 @@ namespace ElleVan.SCPI
 						else
 						{
 							reply = "";
-							return RET.E_PARAM_NUM;
+							return RET.RT_E_PARAMNOTALLOWED;
 						}
-						return RET.OK;
+						return RET.RT_OK;
 					}
 					reply="";
-					return RET.E_PARAM_NUM;
+					return RET.RT_E_PARAMNOTALLOWED;
 
 				}
 
@@ -2131,7 +2131,7 @@ namespace ElleVan.SCPI
 				if(step=="0")
 				{
 					reply="";
-					return RET.E_ARG;
+					return RET.RT_E_PARAMERROR;
 				}
 				if(arg[0]=="VERY")
 				{
@@ -2152,16 +2152,16 @@ namespace ElleVan.SCPI
 				else
 				{
 					reply = "";
-					return RET.E_PARAM_NUM;
+					return RET.RT_E_PARAMNOTALLOWED;
 				}
-				return RET.OK;
+				return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 string step;
 				if(Models.GetParamEnum("SetSQA","JtlDetectionUnit").ToString()=="0"||
@@ -2170,7 +2170,7 @@ namespace ElleVan.SCPI
 					step = Models.GetParamEnum("SetSQA","JtlDirectionSearch").ToString();
 					if(step=="0"||step=="5")
 					{
-						return RET.E_ARG;
+						return RET.RT_E_PARAMERROR;
 					}
 					if(step=="1"||step =="3")
 					{
@@ -2200,7 +2200,7 @@ namespace ElleVan.SCPI
 						}
 						else
 						{
-							return RET.E_PARAM_NUM;
+							return RET.RT_E_PARAMNOTALLOWED;
 						}
 					}
 					if(step=="2" ||step =="4")
@@ -2231,10 +2231,10 @@ namespace ElleVan.SCPI
 						}
 						else
 						{
-							return RET.E_PARAM_NUM;
+							return RET.RT_E_PARAMNOTALLOWED;
 						}
 					}
-					return RET.E_PARAM_NUM;
+					return RET.RT_E_PARAMNOTALLOWED;
 
 				}
 
@@ -2242,7 +2242,7 @@ namespace ElleVan.SCPI
 				step =Models.GetParamEnum("SetSQA","JtlDirectionSearchForEstimate").ToString(); ;
 				if(step=="0")
 				{
-					return RET.E_ARG;
+					return RET.RT_E_PARAMERROR;
 				}
 				if(arg[0]=="VERY")
 				{
@@ -2268,7 +2268,7 @@ namespace ElleVan.SCPI
 						Models.GetParamNum("SetSQA","JtlLinStepHigh"),
 						arg[1]);
 				}
-				return RET.E_PARAM_NUM;
+				return RET.RT_E_PARAMNOTALLOWED;
             });
             AddCommand(cmd);
 
@@ -2280,10 +2280,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:ASE", "SetSQA", "JtlAutoSearchOnOff");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("COARse", "COAR");
             cmd.AddArgConvert("PAMFine", "PAMF");
             cmd.AddArgConvert("PAMCoarse", "PAMC");
@@ -2297,10 +2297,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:MTYP", "SetSQA", "JtlMeasTypeSelect");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("NORMal", "NORM");
             AddCommand(cmd);
 
@@ -2312,10 +2312,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:TEST", "SetSQA", "JtlTestSequenceOnOff");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
             cmd.AddArgConvert("OFF", "0");
             cmd.AddArgConvert("ON", "1");
             AddCommand(cmd);
@@ -2328,10 +2328,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":SENS:MEAS:BERC:PATT", "PAMSet", "PAMPatternSelect");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
             cmd.SetCaseSensitive(0);
             AddCommand(cmd);
 
@@ -2343,10 +2343,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdParam(":DISP:RES:EST", "SetSQA", "JtlHighlightErrorDisplay");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.AddArgConvert("OFF", "0");
             cmd.AddArgConvert("ON", "1");
             AddCommand(cmd);
@@ -2359,17 +2359,17 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考  
             cmd = new CmdBase(":DISP:RES:EST:ERAT");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
                 // 引数チェック
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 ModelBase model = Models.GetModel("SetSQA");
@@ -2378,14 +2378,14 @@ namespace ElleVan.SCPI
                 ParamNum paramRate = model.GetParamNum("JtlHighlightErrorRate");
 
                 reply = paramBase.ToString() + "," + paramRate.ToString();
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ModelBase model = Models.GetModel("SetSQA");
 
@@ -2395,13 +2395,13 @@ namespace ElleVan.SCPI
                 // 引数チェック
                 if (!paramBase.CheckArgValue(arg[0])||!paramRate.CheckArgValue(arg[1]))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
                 if (!paramBase.CheckAndSetArgValue(arg[0]) || !paramRate.CheckAndSetArgValue(arg[1]))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -2413,10 +2413,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考
             cmd = new CmdParam(":SENS:MEAS:BERC:MAN:INT", "PAMSet_VthDelay", "PAMCurrentAmplifiersCond");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
             AddCommand(cmd);
 
 
@@ -2428,10 +2428,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考
             cmd = new CmdBase(":SENS:MEAS:BERC:MAN:DATA");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
             cmd.AddArgConvert("UPPer", "UPP");
             cmd.AddArgConvert("MIDDle", "MIDD");
             cmd.AddArgConvert("LOWer", "LOW");
@@ -2441,7 +2441,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ParamNum param;
                 switch (arg[0])
@@ -2457,7 +2457,7 @@ namespace ElleVan.SCPI
                         break;
                     default:
                         reply = "";
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                 }
                 ParamEnum paramState = Models.GetParamEnum("PAMSet_VthDelay", "PAMCurrentAmplifiersCond");
                 ParamEnum paramData = Models.GetParamEnum("PAMSet_VthDelay", "PAMCurrentAmplifiersData");
@@ -2465,18 +2465,18 @@ namespace ElleVan.SCPI
                 if (paramState.ToString() == "0" && paramData.ToString() == "1")
                 {
                     reply = "";
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
 
                 reply = param.ToString();
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ParamNum param;
                 switch (arg[0])
@@ -2491,17 +2491,17 @@ namespace ElleVan.SCPI
                         param = Models.GetParamNum("PAMSet_VthDelay", "PAMLowerEyeThresholdData");
                         break;
                     default:
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                 }
                 if (!param.GetEnable())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
                 if (!param.CheckAndSetArgValue(arg[1]))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -2513,10 +2513,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考
             cmd = new CmdBase(":SENS:MEAS:BERC:MAN:XDAT");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
             cmd.AddArgConvert("UPPer", "UPP");
             cmd.AddArgConvert("MIDDle", "MIDD");
             cmd.AddArgConvert("LOWer", "LOW");
@@ -2526,7 +2526,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ParamNum param;
                 switch (arg[0])
@@ -2542,7 +2542,7 @@ namespace ElleVan.SCPI
                         break;
                     default:
                         reply = "";
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                 }
                 ParamEnum paramState = Models.GetParamEnum("PAMSet_VthDelay", "PAMCurrentAmplifiersCond");
                 ParamEnum paramData = Models.GetParamEnum("PAMSet_VthDelay", "PAMCurrentAmplifiersData");
@@ -2550,18 +2550,18 @@ namespace ElleVan.SCPI
                 if (paramState.ToString() == "0" && paramData.ToString() == "0")
                 {
                     reply = "";
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
 
                 reply = param.ToString();
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ParamNum param;
                 switch (arg[0])
@@ -2576,17 +2576,17 @@ namespace ElleVan.SCPI
                         param = Models.GetParamNum("PAMSet_VthDelay", "PAMLowerEyeThresholdXData");
                         break;
                     default:
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                 }
                 if (!param.GetEnable())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
                 if (!param.CheckAndSetArgValue(arg[1]))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -2598,10 +2598,10 @@ namespace ElleVan.SCPI
             //  戻り値  Scpi.RET    実行
             //  備考
             cmd = new CmdBase(":SENS:MEAS:BERC:MAN:DEL");
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
-            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.WARN_TRANSITION, CmdBase.L_LIM.PAUSE, CmdBase.L_LIM.STOP });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+            cmd.SetLinkLimitToQuery(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
             cmd.AddArgConvert("UPPer", "UPP");
             cmd.AddArgConvert("MIDDle", "MIDD");
             cmd.AddArgConvert("LOWer", "LOW");
@@ -2611,7 +2611,7 @@ namespace ElleVan.SCPI
                 if (arg.Count != 1)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ParamNum param;
                 switch (arg[0])
@@ -2627,18 +2627,18 @@ namespace ElleVan.SCPI
                         break;
                     default:
                         reply = "";
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                 }
 
                 reply = param.ToString();
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 ParamNum param;
                 switch (arg[0])
@@ -2653,17 +2653,17 @@ namespace ElleVan.SCPI
                         param = Models.GetParamNum("PAMSet_VthDelay", "PAMLowerEyeClockDelaymUI");
                         break;
                     default:
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                 }
                 if (!param.GetEnable())
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
                 if (!param.CheckAndSetArgValue(arg[1]))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
 
@@ -2677,25 +2677,25 @@ namespace ElleVan.SCPI
             //  備考  
             cmd = new CmdBase(":SYST:MMEM:RES:STOR");
             cmd.SetCaseSensitive(0);
-            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE, CmdBase.J_LIM.ALL });
-            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.PAUSE });
-            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.PAUSE });
-            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.PAUSE });
+            cmd.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE, CmdBase.J_LIM.LIM_MEASURE });
+            cmd.SetJtolLimitToQuery(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_NONE });
+            cmd.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmd.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
             cmd.Set_SetCallBack(delegate(List<string> arg)
             {
                 // 引数チェック
                 if (arg.Count != 2)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 if (!arg[0].StartsWith("\"") || !arg[0].EndsWith("\""))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 if (arg[1] != "HTML" && arg[1] != "CSV")
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
 
                 // パス文字列の取り出し
@@ -2715,7 +2715,7 @@ namespace ElleVan.SCPI
                     }
                     catch
                     {
-                        return RET.E_ARG;
+                        return RET.RT_E_PARAMERROR;
                     }
                 }
 
@@ -2730,11 +2730,11 @@ namespace ElleVan.SCPI
                     cont.MakeReport(arg[1]);
                     model.SaveReport(filepath, arg[1]);
 
-                    return RET.OK;
+                    return RET.RT_OK;
                 }
                 catch
                 {
-                    return RET.E_ACTION;
+                    return RET.RT_E_SYSTEMERROR;
                 }
 
             });
@@ -2758,23 +2758,23 @@ namespace ElleVan.SCPI
                 // 引数チェック
                 if (arg.Count != 1)
                 {
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 Cont_SetSqa cont = (Cont_SetSqa)Conts.GetCont("SetSQA");
 
                 if (!(arg[0] == "EQU") && !(arg[0] == "SEQ") &&
                     !(arg[0] == "RUNT") && !(arg[0] == "GRAP") && !(arg[0] == "REP"))
                 {
-                    return RET.E_ARG;
+                    return RET.RT_E_PARAMERROR;
                 }
                 if (!cont.CheckTab(arg[0]))
                 {
-                    return RET.E_MODE;
+                    return RET.RT_E_SETTINGCONFLICT;
                 }
 
                 cont.ChangeTabPage(arg[0]);
 
-                return RET.OK;
+                return RET.RT_OK;
             });
             cmd.Set_QueryCallBack(delegate(List<string> arg, out string reply)
             {
@@ -2782,12 +2782,12 @@ namespace ElleVan.SCPI
                 if (arg.Count != 0)
                 {
                     reply = "";
-                    return RET.E_PARAM_NUM;
+                    return RET.RT_E_PARAMNOTALLOWED;
                 }
                 Cont_SetSqa cont = (Cont_SetSqa)Conts.GetCont("SetSQA");
 
                 reply = cont.GetSelectedTabPage();
-                return RET.OK;
+                return RET.RT_OK;
             });
             AddCommand(cmd);
         }
@@ -2814,14 +2814,14 @@ namespace ElleVan.SCPI
                     if (no == arg1 && unit == arg2 && slot == arg3)
                     {
                         param.SetText(i.ToString());
-                        return RET.OK;
+                        return RET.RT_OK;
                     }
                 }
-                return RET.E_ARG;
+                return RET.RT_E_PARAMERROR;
             }
             catch
             {
-                return RET.E_ACTION;
+                return RET.RT_E_SYSTEMERROR;
             }
         }
 
@@ -2849,14 +2849,14 @@ namespace ElleVan.SCPI
                     if (no == arg1 && unit == arg2 && slot == arg3 && data == arg4)
                     {
                         param.SetText(i.ToString());
-                        return RET.OK;
+                        return RET.RT_OK;
                     }
                 }
-                return RET.E_ARG;
+                return RET.RT_E_PARAMERROR;
             }
             catch
             {
-                return RET.E_ACTION;
+                return RET.RT_E_SYSTEMERROR;
             }
         }
 
@@ -2935,13 +2935,13 @@ namespace ElleVan.SCPI
         {
             if (!param.GetEnable())
             {
-                return RET.E_MODE;
+                return RET.RT_E_SETTINGCONFLICT;
             }
             if (!param.CheckAndSetArgValue(arg))
             {
-                return RET.E_ARG;
+                return RET.RT_E_PARAMERROR;
             }
-            return RET.OK;
+            return RET.RT_OK;
         }
     }
 }

@@ -35,8 +35,8 @@ namespace JTL.Controller
             // Leaving any of the three combo boxes redraws the connection diagram from the current
             // checkbox states.
             m_FormMain.comboBoxSQASelectJitter.Leave += new EventHandler( combinationCheckboxChanged );
-            m_FormMain.comboBoxSQASelectPPG.Enter += new EventHandler( PPGComboBox_Enter );
-            m_FormMain.comboBoxSQASelectPPG.Leave += new EventHandler( combinationCheckboxChanged );
+            m_FormMain.comboBoxSQASelectPPG1.Enter += new EventHandler( PPGComboBox_Enter );
+            m_FormMain.comboBoxSQASelectPPG1.Leave += new EventHandler( combinationCheckboxChanged );
             m_FormMain.comboBoxSQASelectED.Enter += new EventHandler( EDComboBox_Enter );
             m_FormMain.comboBoxSQASelectED.Leave += new EventHandler( combinationCheckboxChanged );
 
@@ -48,7 +48,7 @@ namespace JTL.Controller
             // Both picture boxes always show the same diagram; SetConnectionGuidePicture keeps
             // them in step.
             m_FormConnection.pictureBoxConnect.Image = Cont_ElleVan_EquipmentSetup.JTOLConnectionDiagramBitmap;
-            m_FormConnection.richTextBox_Instruction.Text = Cont_ElleVan_EquipmentSetup.JTOLConnectionInstructionText;
+            m_FormConnection.richTextBox_Jtol.Text = Cont_ElleVan_EquipmentSetup.JTOLConnectionInstructionText;
 
             m_FormMain.checkBoxCombination.Show();
 

@@ -8,6 +8,6 @@ namespace JTL.Model
         /// The model syncs both locally and remotely, and its key must match the controller's key.
         /// </summary>
         public ModelJTL(string key)
-            : base(true, SyncType.Local | SyncType.Remote, key) { }
+            : base(true, SyncType.Off, key) { }
     }
 }

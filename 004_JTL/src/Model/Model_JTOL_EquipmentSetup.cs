@@ -18,7 +18,7 @@ namespace JTL.Model
         /// </summary>
         /// <param name="key">画面名</param>
         public Model_JTOL_EquipmentSetup( string key )
-            : base( false, SyncType.None, key )
+            : base( false, SyncType.Off, key )
         {
             // The connect transaction treats "1" as use, so "don't use" must stay first and "use"
             // second.

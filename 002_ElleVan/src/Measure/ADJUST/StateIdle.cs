@@ -12,7 +12,7 @@ namespace ElleVan.Measure.ADJUST
     public class StateIdle : StateBase
     {
         public StateIdle()
-            : base(Meas.State.Idle, "Meas_Adjust")
+            : base(Meas.State.S_Idle, "Meas_Adjust")
         {
         }
 
@@ -20,21 +20,21 @@ namespace ElleVan.Measure.ADJUST
         {
             try
             {
-                Param.ParamEnum DataOutputOnOff = Models.GetParamEnum("SetSQA", "DataOutputOnOff");
+                Framework.Param.ParamEnum DataOutputOnOff = Models.GetParamEnum("SetSQA", "DataOutputOnOff");
                 ContBase Cont = Conts.GetCont("SetSQA");
                 // Data output is switched on and shown in the view before any measurement command
                 // is sent.
                 DataOutputOnOff.SetText("1");
                 Cont.UpdateView();
                 
-                Send(":SENS:MEAS:EAL:MODE REP", Param.ParamBase.ModType.BOTH);
-                Send(":SENS:MEAS:EAL:UNIT TIME", Param.ParamBase.ModType.BOTH);
-                Send(":SENS:MEAS:STAR", Param.ParamBase.ModType.BOTH);
+                Send(":SENS:MEAS:EAL:MODE REP", Framework.Param.ParamBase.ModType.MEASUREMENT);
+                Send(":SENS:MEAS:EAL:UNIT TIME", Framework.Param.ParamBase.ModType.MEASUREMENT);
+                Send(":SENS:MEAS:STAR", Framework.Param.ParamBase.ModType.MEASUREMENT);
                 this._StartAutoAdjust();
                 
                 // Leaving for the Measure state with a 500 ms wait. Its WaitingTimer starts the
                 // error-rate polling cycle.
-                Meas.SetCurrentState(Meas.State.Measure);
+                Meas.SetCurrentState(Meas.State.S_Measure);
                 Meas.StartWaitingTimer(500);
             }
             catch (System.NotSupportedException)
@@ -85,32 +85,32 @@ namespace ElleVan.Measure.ADJUST
         public void _StartAutoAdjust()
         {
             String Response = "";
-            Param.ParamNum SjAmp1Slot4 = Models.GetParamNum("SetSQA", "SjAmplitude1");
-            Param.ParamNum SjAmp2Slot4 = Models.GetParamNum("SetSQA", "SjAmplitude2");
+            Framework.Param.ParamNum SjAmp1Slot4 = Models.GetParamNum("SetSQA", "SjAmplitude1");
+            Framework.Param.ParamNum SjAmp2Slot4 = Models.GetParamNum("SetSQA", "SjAmplitude2");
             double amp1, amp2;
             amp1 = SjAmp1Slot4.GetValue();
             amp2 = SjAmp2Slot4.GetValue();
             SjAmp1Slot4.SetValue(0);
             SjAmp2Slot4.SetValue(0);
 
-            Send(":SYST:CFUN AADJ32", Param.ParamBase.ModType.BOTH);
-            Send(":SENS:MEAS:ASE:SLAR", Param.ParamBase.ModType.BOTH);
-            Send(":SENS:MEAS:AADJ32:SELS SLOT4,1,ON", Param.ParamBase.ModType.BOTH);
-            Send(":SENS:MEAS:AADJ32:ITEM PTHR", Param.ParamBase.ModType.BOTH);
-            Send(":SENS:MEAS:AADJ32:STAR", Param.ParamBase.ModType.BOTH);
+            Send(":SYST:CFUN AADJ32", Framework.Param.ParamBase.ModType.MEASUREMENT);
+            Send(":SENS:MEAS:ASE:SLAR", Framework.Param.ParamBase.ModType.MEASUREMENT);
+            Send(":SENS:MEAS:AADJ32:SELS SLOT4,1,ON", Framework.Param.ParamBase.ModType.MEASUREMENT);
+            Send(":SENS:MEAS:AADJ32:ITEM PTHR", Framework.Param.ParamBase.ModType.MEASUREMENT);
+            Send(":SENS:MEAS:AADJ32:STAR", Framework.Param.ParamBase.ModType.MEASUREMENT);
             // The adjustment runs for a fixed 2 s before it is stopped.
             Thread.Sleep(2000);
-            Send(":SENS:MEAS:AADJ32:STOP", Param.ParamBase.ModType.BOTH);
+            Send(":SENS:MEAS:AADJ32:STOP", Framework.Param.ParamBase.ModType.MEASUREMENT);
 
 
             // Polls every 500 ms until the status reads 0. Each query may take up to 30 s, and a
             // non-numeric reply makes Int64.Parse throw.
             do
             {
-                Response =  Query(":SENS:MEAS:AADJ32:STAT?", Param.ParamBase.ModType.BOTH, 30 * 1000);
+                Response =  Query(":SENS:MEAS:AADJ32:STAT?", Framework.Param.ParamBase.ModType.MEASUREMENT, 30 * 1000);
                 System.Threading.Thread.Sleep(500);
             } while (Int64.Parse(Response) != 0);
-            Send(":SYST:CFUN OFF", Param.ParamBase.ModType.BOTH);
+            Send(":SYST:CFUN OFF", Framework.Param.ParamBase.ModType.MEASUREMENT);
             SjAmp1Slot4.SetValue(amp1);
             SjAmp2Slot4.SetValue(amp2);
         }

@@ -11,7 +11,7 @@ namespace ElleVan.Measure.ADJUST
     public class StateMeasure : StateBase
     {
         public StateMeasure()
-            : base(Meas.State.Measure, "Meas_Adjust")
+            : base(Meas.State.S_Measure, "Meas_Adjust")
         {
         }
 
@@ -26,7 +26,7 @@ namespace ElleVan.Measure.ADJUST
         public override void Stop()
         {
             Meas.StopTimers();
-            Meas.SetCurrentState(Meas.State.Idle);
+            Meas.SetCurrentState(Meas.State.S_Idle);
             Abort();
         }
 

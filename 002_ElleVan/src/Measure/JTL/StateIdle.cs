@@ -5,7 +5,7 @@ namespace ElleVan.Measure.JTL
 {
     public class StateIdle : StateJtlBase
     {
-        public StateIdle() : base(State.Idle)
+        public StateIdle() : base(State.S_Idle)
         {
         }
 
@@ -20,8 +20,8 @@ namespace ElleVan.Measure.JTL
             ((Model.Model_Report)Models.GetModel("Report")).ClearReportData();
             // The state is set to Run before Meas.Start so events raised during start see a
             // running measurement.
-            Meas.SetCurrentState(State.Run);
-            Meas.SetJtolState(JState.WaitingEndCustomMeas);
+            Meas.SetCurrentState(State.S_Set);
+            Meas.SetJtolState(JState.J_Measure);
             Meas.Start(GetMeasType());
         }
 

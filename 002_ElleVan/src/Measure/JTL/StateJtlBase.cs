@@ -24,11 +24,11 @@ namespace ElleVan.Measure.JTL
         {
             // Guarded so that a second call on an already idle measurement does not stop the
             // timers or overwrite the jitter-tolerance state again.
-            if (Meas.GetCurrentState() != State.Idle)
+            if (Meas.GetCurrentState() != State.S_Idle)
             {
                 Meas.StopTimers();
-                Meas.SetJtolState(JState.NotOk);
-                Meas.SetCurrentState(State.Idle);
+                Meas.SetJtolState(JState.J_Idle);
+                Meas.SetCurrentState(State.S_Idle);
             }
             // A run that reached 100 keeps its full bar; only an unfinished run is reset to 0.
             if (GetProgressBar() < 100)
@@ -49,8 +49,8 @@ namespace ElleVan.Measure.JTL
 
         public override void CustomEvent()
         {
-            Meas.SetCurrentState(State.Run);
-            Meas.SetJtolState(JState.WaitingEndCustomMeas);
+            Meas.SetCurrentState(State.S_Set);
+            Meas.SetJtolState(JState.J_Measure);
             Meas.CustomEvent(GetMeasType());
         }
 

@@ -90,7 +90,7 @@ namespace ElleVan.Measure.JTL
         }
 
         public StateMeasure()
-            : base(Meas.State.RUN_MEAS)
+            : base(Meas.State.S_Measure)
         {
 
         }
@@ -155,15 +155,15 @@ namespace ElleVan.Measure.JTL
             m_iTblcnt = m_NextMeasureList[m_NextMeasureIndex];
 
             // backup jitter from instrument
-            string sjFreq = Query(":SOUR:JITT:SJ:FREQ?", ParamBase.ModType.MOD_JITTER, 30000);
-            string sjAmp = Query(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.MOD_JITTER, 30000);
+            string sjFreq = Query(":SOUR:JITT:SJ:FREQ?", ParamBase.ModType.JITTER, 30000);
+            string sjAmp = Query(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER, 30000);
             m_SjFreqBackup = double.Parse(sjFreq);
             m_SjAmpBackup = double.Parse(sjAmp);
 
              // Set instrument parameters
-            Send(":SENS:MEAS:EAL:MODE SING", ParamBase.ModType.MOD_ED);    // Sigle Measure
-            Send(":SENS:MEAS:EAL:UNIT TIME", ParamBase.ModType.MOD_ED);    // Time Unit
-            Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.MOD_JITTER);        // SJ jitter amplitude 0
+            Send(":SENS:MEAS:EAL:MODE SING", ParamBase.ModType.ED);    // Sigle Measure
+            Send(":SENS:MEAS:EAL:UNIT TIME", ParamBase.ModType.ED);    // Time Unit
+            Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.JITTER);        // SJ jitter amplitude 0
 
             //start timer
             Meas.StartFourthTimer(1);
@@ -180,9 +180,9 @@ namespace ElleVan.Measure.JTL
         {
             // Amplitude goes to zero before the frequency is restored, so the saved amplitude is
             // applied only at the saved frequency.
-            Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.MOD_JITTER);                   // SJ jitter amplitude 0
-            Send(":SOUR:JITT:SJ:FREQ " + m_SjFreqBackup.ToString(), ParamBase.ModType.MOD_JITTER); // SJ jitter frequency 
-            Send(":SOUR:JITT:SJ:AMPL " + m_SjAmpBackup.ToString(), ParamBase.ModType.MOD_JITTER); // SJ jitter amplitude
+            Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.JITTER);                   // SJ jitter amplitude 0
+            Send(":SOUR:JITT:SJ:FREQ " + m_SjFreqBackup.ToString(), ParamBase.ModType.JITTER); // SJ jitter frequency 
+            Send(":SOUR:JITT:SJ:AMPL " + m_SjAmpBackup.ToString(), ParamBase.ModType.JITTER); // SJ jitter amplitude
            
             Models.GetModel("Report").ExecuteTransaction("SaveMeasurementDataForReport");
             base.FinishMeasurement();
@@ -228,7 +228,7 @@ namespace ElleVan.Measure.JTL
             {
                 case NEXT_SEQUENCE_TYPE.TestSequence:
                 case NEXT_SEQUENCE_TYPE.SetSequence:
-                    Meas.SetCurrentState(Meas.State.RUN_TEXT);
+                    Meas.SetCurrentState(Meas.State.S_Set);
                     Meas.Start(GetMeasType());  // Item Measure start callback
                     break;
 
@@ -574,7 +574,7 @@ namespace ElleVan.Measure.JTL
                 ((Cont_SetSqa)Conts.GetCont("SetSQA")).UpdateJTLTableView();
 
                 // Setting jitter flow (restore), JTL TECT end 
-                Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.MOD_JITTER);
+                Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.JITTER);
                 Meas.StartFourthTimer(1);
                 return;
             }
@@ -636,9 +636,9 @@ namespace ElleVan.Measure.JTL
 
             // Start tolerance sequence
             // (from 0 to the first frequency)
-            Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.MOD_JITTER);
-            Send(":SOUR:JITT:SJ:FREQ " + dblFreq, ParamBase.ModType.MOD_JITTER);
-            Send(":SENS:MEAS:EAL:PER " + TransGaitingTimer(Int32.Parse(GaitingTimer_Count)), ParamBase.ModType.MOD_ED);
+            Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.JITTER);
+            Send(":SOUR:JITT:SJ:FREQ " + dblFreq, ParamBase.ModType.JITTER);
+            Send(":SENS:MEAS:EAL:PER " + TransGaitingTimer(Int32.Parse(GaitingTimer_Count)), ParamBase.ModType.ED);
 
             // The settling and waiting counts are in seconds. The CDR wait, in milliseconds, is
             // added to both.
@@ -650,7 +650,7 @@ namespace ElleVan.Measure.JTL
 
         private void CallbackToleranceResult(SubSequenceBase subsequence, SubSequenceBase.RunStatus status)
         {
-            if ((status == SubSequenceBase.RunStatus.FAIL) || (status == SubSequenceBase.RunStatus.PASS))
+            if ((status == SubSequenceBase.RunStatus.FAILED) || (status == SubSequenceBase.RunStatus.COMPLETE))
             {
                 FinishToleranceSequence((ToleranceSequence)subsequence);
             }
@@ -658,11 +658,11 @@ namespace ElleVan.Measure.JTL
 
         private void CallbackForBinaryLinear(SubSequenceBase subsequence, SubSequenceBase.RunStatus status)
         {
-            if (status == SubSequenceBase.RunStatus.FAIL)
+            if (status == SubSequenceBase.RunStatus.FAILED)
             {
                 FinishToleranceSequence((ToleranceSequence)subsequence);
             }
-            else if (status == SubSequenceBase.RunStatus.PASS)
+            else if (status == SubSequenceBase.RunStatus.COMPLETE)
             {
                 Param_JtlTable JtlTable = (Param_JtlTable)Models.GetParamList("SetSQA", "JtlTable");
 
@@ -713,7 +713,7 @@ namespace ElleVan.Measure.JTL
                 return;
             }
 
-            if ((status == SubSequenceBase.RunStatus.FAIL) || (status == SubSequenceBase.RunStatus.PASS))
+            if ((status == SubSequenceBase.RunStatus.FAILED) || (status == SubSequenceBase.RunStatus.COMPLETE))
             {
                 ToleranceCalculator vcalc = sequence.ToleranceCalculator;
 
@@ -942,16 +942,16 @@ namespace ElleVan.Measure.JTL
             // left at the start. The estimate result is always written.
             if (measResult.m_MeasUI > 0)
             {
-                JtlTable.SetAndFormatItem((int)Param_JtlTable.JTL_TABLE_COLUMN.MEASURE_UI, m_iTblcnt, (double)measResult.m_MeasUI);
+                JtlTable.SetAndFormatItem((int)Param_JtlTable.TABLE_INDEX.ERROR_MEASUI, m_iTblcnt, (double)measResult.m_MeasUI);
             }
             if (measResult.m_Judge != string.Empty)
             {
-                JtlTable.SetItem((int)Param_JtlTable.JTL_TABLE_COLUMN.JUDGE, m_iTblcnt, measResult.m_Judge);
+                JtlTable.SetItem((int)Param_JtlTable.TABLE_INDEX.RESULT, m_iTblcnt, measResult.m_Judge);
             }
 
             if (measResult.m_Flow != string.Empty)
             {
-                JtlTable.SetItem((int)Param_JtlTable.JTL_TABLE_COLUMN.FLOW, m_iTblcnt, measResult.m_Flow);
+                JtlTable.SetItem((int)Param_JtlTable.TABLE_INDEX.FLOW, m_iTblcnt, measResult.m_Flow);
             }
 
             double mask = double.Parse(JtlTable.GetItem("Mask", m_iTblcnt));
@@ -1040,13 +1040,13 @@ namespace ElleVan.Measure.JTL
             // case-insensitively. Without either ED option it is 0.
             if (input_clock.ToUpper().IndexOf("REC") >= 0)
             {
-                var moduleElement = Models.ModuleManager.GetModuleElement(ParamBase.ModType.MOD_ED);
+                var moduleElement = Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED);
                 string value;
-                if(moduleElement.IsOption((ushort)ModuleElement.Optionkey.ED_ED38G) == true)
+                if(moduleElement.IsOption(22) == true)
                 {
                     value = Models.GetAppConfigValue("ED Opt22 CDR WaitTime");
                 }
-                else if (moduleElement.IsOption((ushort)ModuleElement.Optionkey.ED_ED56G) == true)
+                else if (moduleElement.IsOption(23) == true)
                 {
                     value = Models.GetAppConfigValue("ED Opt23 CDR WaitTime");
                 }

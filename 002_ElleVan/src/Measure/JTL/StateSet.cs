@@ -29,7 +29,7 @@ namespace ElleVan.Measure.JTL
         /// Default Constracter.
         /// </summary>
         public StateSet()
-            : base(Meas.State.SETTING)
+            : base(Meas.State.S_Set)
         {
             //Threshold、Phase変更時の追従処理Retryが有効にならないようにする
             m_AlarmCheckRetryMax = 0;
@@ -56,7 +56,7 @@ namespace ElleVan.Measure.JTL
         {
             // Switches to MEASURING before calling Meas.Stop, the same handoff FourthTimer and
             // FifthTimer make.
-            Meas.SetCurrentState(Meas.State.MEASURING);
+            Meas.SetCurrentState(Meas.State.S_Measure);
             Meas.Stop();
         }
 
@@ -91,7 +91,7 @@ namespace ElleVan.Measure.JTL
         public override void GaitingTimer()
         {
             //Back Ground
-            string measBerStatus = Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.MP1787B_ED, 30000);
+            string measBerStatus = Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED, 30000);
             // Any reply other than "0", including an empty one, counts as still measuring. Polling
             // then repeats every 500 until the instrument reports "0".
             if (measBerStatus != "0")
@@ -102,8 +102,8 @@ namespace ElleVan.Measure.JTL
             }
 
             // Clock loss is read first and wins. If both alarms are set, CLOCK_LOSS is reported.
-            string clockLoss = Query(":CALC:DATA:EAL? \"CURR:AINT:CLOS\"", ParamBase.ModType.MP1787B_ED, 30000);
-            string syncLoss = Query(":CALC:DATA:EAL? \"CURR:AINT:PSL\"", ParamBase.ModType.MP1787B_ED, 30000);
+            string clockLoss = Query(":CALC:DATA:EAL? \"CURR:AINT:CLOS\"", ParamBase.ModType.ED, 30000);
+            string syncLoss = Query(":CALC:DATA:EAL? \"CURR:AINT:PSL\"", ParamBase.ModType.ED, 30000);
             BERResult berResult;
             if (clockLoss != "0")
             {
@@ -142,7 +142,7 @@ namespace ElleVan.Measure.JTL
         {
             // FinishSetSequence starts this timer on success. This handler hands control to
             // MEASURING and re-arms the timer for that state.
-            Meas.SetCurrentState(Meas.State.MEASURING);
+            Meas.SetCurrentState(Meas.State.S_Measure);
             Meas.StartFourthTimer(1);
         }
 
@@ -153,7 +153,7 @@ namespace ElleVan.Measure.JTL
         {
             // Every failure path starts this timer. It hands control to MEASURING the same way
             // FourthTimer does.
-            Meas.SetCurrentState(Meas.State.MEASURING);
+            Meas.SetCurrentState(Meas.State.S_Measure);
             Meas.StartFifthTimer(1);
         }
 
@@ -166,7 +166,7 @@ namespace ElleVan.Measure.JTL
         /// </summary>
         private void doBERMeasurement()
         {
-            Send(":SENSe:MEASure:STARt", ParamBase.ModType.MP1787B_ED);
+            Send(":SENSe:MEASure:STARt", ParamBase.ModType.ED);
             Meas.StartGaitingTimer(500);
         }
 
@@ -373,7 +373,7 @@ namespace ElleVan.Measure.JTL
             }
 
             //Clear ALARM Count.
-            Send(":SENS:MEAS:EAL:PER 0,0,0,1", ParamBase.ModType.MP1787B_ED);
+            Send(":SENS:MEAS:EAL:PER 0,0,0,1", ParamBase.ModType.ED);
 
             //Measure
             doBERMeasurement();
@@ -398,7 +398,7 @@ namespace ElleVan.Measure.JTL
             }
 
             //Completed
-            if (status == SubSequenceBase.RunStatus.COMPLETED)
+            if (status == SubSequenceBase.RunStatus.COMPLETE)
             {
                 // Statuses other than FAILED and COMPLETED are ignored, so the flow waits for a
                 // later callback.
@@ -461,7 +461,7 @@ namespace ElleVan.Measure.JTL
             }
 
             //Completed
-            if (status == SubSequenceBase.RunStatus.COMPLETED)
+            if (status == SubSequenceBase.RunStatus.COMPLETE)
             {
                 UpdateMeasStatus("Auto Search Completed.");
                 FinishSetSequence();

@@ -152,7 +152,7 @@ namespace ElleVan.Measure.JTL
     public void CallPCIeCustomEvent()
     {
       // measure status
-      Meas.SetJtolState(Meas.JState.CallCustom);
+      Meas.SetJtolState(Meas.JState.J_CustomProcessing);
 
       // Stop Timer
       Meas.StopTimers();
@@ -172,7 +172,7 @@ namespace ElleVan.Measure.JTL
     public void CallbackPCIeCustomEvent()
     {
       // measure status
-      Meas.SetJtolState(Meas.JState.Measuring);
+      Meas.SetJtolState(Meas.JState.J_Measure);
 
       _RecallMeasStatus();
 
@@ -241,7 +241,7 @@ namespace ElleVan.Measure.JTL
       // F3 gives three decimals, for example 0.15 -> "0.150". The same string is shown in the
       // status bar.
       jitterAmp = currentJitter.ToString("F3");
-      Send(":SOUR:JITT:SJ:AMPL " + jitterAmp, ParamBase.ModType.MP);
+      Send(":SOUR:JITT:SJ:AMPL " + jitterAmp, ParamBase.ModType.JITTER);
 
       // GUIステータスバーにメッセージを表示する
       double frequency = double.Parse(m_Frequency);
@@ -302,7 +302,7 @@ namespace ElleVan.Measure.JTL
       {
         case ToleranceSequence.LOOPBACK_STATE.REQUEST_LOOPBACK:
           // set sj to 0(UIpp)
-          Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.MP);
+          Send(":SOUR:JITT:SJ:AMPL 0", ParamBase.ModType.JITTER);
           Meas.StartSettlingTimer(m_SettlingWaitMsec);
           break;
         case ToleranceSequence.LOOPBACK_STATE.RETRY_LOOPBACK:

@@ -12,7 +12,7 @@ namespace ElleVan.Measure.MEASBER
         /// Default Contracter.
         /// </summary>
         public StateIdle()
-            : base(Meas.State.IDLE, "Meas_MeasBer") //ModelName
+            : base(Meas.State.S_Idle, "Meas_MeasBer") //ModelName
         {
         }
 
@@ -27,12 +27,12 @@ namespace ElleVan.Measure.MEASBER
             {
                 // Repeated mode with a time unit keeps the alarm measurement running until it is
                 // stopped.
-                Send(":SENS:MEAS:EAL:MODE REP", Framework.Param.ParamBase.ModType.MP1787B_ED); // Error Count Limit
-                Send(":SENS:MEAS:EAL:UNIT TIME", Framework.Param.ParamBase.ModType.MP1787B_ED); // Error Count Limit : Time
-                Send(":SENS:MEAS:STAR", Framework.Param.ParamBase.ModType.MP1787B_ED); // Measurement Start
+                Send(":SENS:MEAS:EAL:MODE REP", Framework.Param.ParamBase.ModType.ED); // Error Count Limit
+                Send(":SENS:MEAS:EAL:UNIT TIME", Framework.Param.ParamBase.ModType.ED); // Error Count Limit : Time
+                Send(":SENS:MEAS:STAR", Framework.Param.ParamBase.ModType.ED); // Measurement Start
                 // Switched only after all three commands are sent. If any throws
                 // NotSupportedException, the state stays IDLE and no timer is armed.
-                Meas.SetCurrentState(Meas.State.MEASURING);
+                Meas.SetCurrentState(Meas.State.S_Measure);
                 Meas.StartWaitingTimer(500);
             }
             catch (NotSupportedException)

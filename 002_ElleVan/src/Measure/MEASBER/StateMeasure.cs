@@ -12,7 +12,7 @@ namespace ElleVan.Measure.MEASBER
         /// Default Contracter.
         /// </summary>
         public StateMeasure()
-            : base(Meas.State.MEASURING, "Meas_MeasBer") //ModelName
+            : base(Meas.State.S_Measure, "Meas_MeasBer") //ModelName
         {
 
         }
@@ -33,7 +33,7 @@ namespace ElleVan.Measure.MEASBER
             // Timers stop before the state returns to IDLE, so no poll tick runs against the idle
             // state.
             Meas.StopTimers();
-            Meas.SetCurrentState(Meas.State.IDLE);
+            Meas.SetCurrentState(Meas.State.S_Idle);
             Abort();
         }
 

@@ -12,7 +12,7 @@ namespace ElleVan.Measure.MEASERRADD
         /// Default Contracter.
         /// </summary>
         public StateIdle()
-            : base(Meas.State.IDLE, "Meas_ErrAdd") //ModelName
+            : base(Meas.State.S_Idle, "Meas_ErrAdd") //ModelName
         {
         }
 
@@ -23,7 +23,7 @@ namespace ElleVan.Measure.MEASERRADD
         {
             // The single-error insert happens in the MEASURING state's WaitingTimer, so each Start
             // inserts exactly one error.
-            Meas.SetCurrentState(Meas.State.MEASURING);
+            Meas.SetCurrentState(Meas.State.S_Measure);
             // A short delay lets the state change take effect before the insert runs.
             Meas.StartWaitingTimer(10);
         }

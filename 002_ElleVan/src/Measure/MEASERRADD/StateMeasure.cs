@@ -12,7 +12,7 @@ namespace ElleVan.Measure.MEASERRADD
         /// Default Contracter.
         /// </summary>
         public StateMeasure()
-            : base(Meas.State.MEASURING, "Meas_ErrAdd") //ModelName
+            : base(Meas.State.S_Measure, "Meas_ErrAdd") //ModelName
         {
 
         }
@@ -32,7 +32,7 @@ namespace ElleVan.Measure.MEASERRADD
         {
             // Timers stop first, so no further tick reaches this state after it returns to IDLE.
             Meas.StopTimers();
-            Meas.SetCurrentState(Meas.State.IDLE);//保険
+            Meas.SetCurrentState(Meas.State.S_Idle);//保険
             Abort();
         }
 
@@ -51,7 +51,7 @@ namespace ElleVan.Measure.MEASERRADD
         {
             // One-shot: sends a single error insert to the PPG, then stops itself. Each request
             // inserts one error.
-            Send(":SOUR:PATT:EADD:SING", Framework.Param.ParamBase.ModType.M8040A_PPG);
+            Send(":SOUR:PATT:EADD:SING", Framework.Param.ParamBase.ModType.PPG);
             Stop();
         }
 

@@ -106,7 +106,7 @@ namespace ElleVan.Measure.SUB
     {
       // Without an AE module the search is skipped rather than failed. Enabled reads false so that
       // callers can tell it did not run.
-      if (Framework.Models.ModuleManager.GetConnectKey(ParamBase.ModType.AE) == ConnectKey.NONE)
+      if (Framework.Models.ModuleManager.GetConnectKey(ParamBase.ModType.MEASUREMENT) == ConnectKey.NONE)
       {
         m_Enabled = false;
         SetCompleted();
@@ -122,35 +122,35 @@ namespace ElleVan.Measure.SUB
     //==================================================
     private void OpenAutoSearch()
     {
-      if (Framework.Models.ModuleManager.GetConnectKey(ParamBase.ModType.MP) != ConnectKey.NONE)
+      if (Framework.Models.ModuleManager.GetConnectKey(ParamBase.ModType.JITTER) != ConnectKey.NONE)
       {
         // Jitter Modulationの設定状態のチェック
         string jitterEnable;
         // Each jitter source is read and zeroed only if it is enabled. A null stored value means
         // OnStop has nothing to restore for that source.
-        jitterEnable = Query(":SOURce:JITTer:SJ:ENABle?", ParamBase.ModType.MP, 30000);
+        jitterEnable = Query(":SOURce:JITTer:SJ:ENABle?", ParamBase.ModType.JITTER, 30000);
         if (jitterEnable == "1")
         {
-          m_Sj1Amp = Query(":SOURce:JITTer:SJ:AMPLitude?", ParamBase.ModType.MP, 30000);
-          Send(":SOURce:JITTer:SJ:AMPLitude 0", ParamBase.ModType.MP);
+          m_Sj1Amp = Query(":SOURce:JITTer:SJ:AMPLitude?", ParamBase.ModType.JITTER, 30000);
+          Send(":SOURce:JITTer:SJ:AMPLitude 0", ParamBase.ModType.JITTER);
         }
 
-        jitterEnable = Query(":SOURce:JITTer:SJ2:ENABle?", ParamBase.ModType.MP, 30000);
+        jitterEnable = Query(":SOURce:JITTer:SJ2:ENABle?", ParamBase.ModType.JITTER, 30000);
         if (jitterEnable == "1")
         {
-          m_Sj2Amp = Query(":SOURce:JITTer:SJ2:AMPLitude?", ParamBase.ModType.MP, 30000);
-          Send(":SOURce:JITTer:SJ2:AMPLitude 0", ParamBase.ModType.MP);
+          m_Sj2Amp = Query(":SOURce:JITTer:SJ2:AMPLitude?", ParamBase.ModType.JITTER, 30000);
+          Send(":SOURce:JITTer:SJ2:AMPLitude 0", ParamBase.ModType.JITTER);
         }
 
-        jitterEnable = Query(":SOURce:JITTer:SSC:ENABle?", ParamBase.ModType.MP, 30000);
+        jitterEnable = Query(":SOURce:JITTer:SSC:ENABle?", ParamBase.ModType.JITTER, 30000);
         if (jitterEnable == "1")
         {
-          m_SscPpm = Query(":SOURce:JITTer:SSC:DEViation?", ParamBase.ModType.MP, 30000);
-          Send(":SOURce:JITTer:SSC:DEViation 0", ParamBase.ModType.MP);
+          m_SscPpm = Query(":SOURce:JITTer:SSC:DEViation?", ParamBase.ModType.JITTER, 30000);
+          Send(":SOURce:JITTer:SSC:DEViation 0", ParamBase.ModType.JITTER);
         }
       }
 
-      Send(":SYST:CFUN ASE32", ParamBase.ModType.AE);
+      Send(":SYST:CFUN ASE32", ParamBase.ModType.MEASUREMENT);
       m_isOpen = true;
     }
 
@@ -165,7 +165,7 @@ namespace ElleVan.Measure.SUB
       {
         try
         {
-          Send(":SENS:MEAS:ASE:STOP", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:STOP", ParamBase.ModType.MEASUREMENT);
         }
         catch (Framework.Remotes.SettingConflictException)
         {
@@ -174,23 +174,23 @@ namespace ElleVan.Measure.SUB
       }
       if (m_isOpen)
       {
-        Send(":SYST:CFUN OFF", ParamBase.ModType.AE);
+        Send(":SYST:CFUN OFF", ParamBase.ModType.MEASUREMENT);
         m_isOpen = false;
       }
 
       if (m_Sj1Amp != null)
       {
-        Send(":SOURce:JITTer:SJ:AMPLitude " + m_Sj1Amp, ParamBase.ModType.MP);
+        Send(":SOURce:JITTer:SJ:AMPLitude " + m_Sj1Amp, ParamBase.ModType.JITTER);
         m_Sj1Amp = null;
       }
       if (m_Sj2Amp != null)
       {
-        Send(":SOURce:JITTer:SJ2:AMPLitude " + m_Sj2Amp, ParamBase.ModType.MP);
+        Send(":SOURce:JITTer:SJ2:AMPLitude " + m_Sj2Amp, ParamBase.ModType.JITTER);
         m_Sj2Amp = null;
       }
       if (m_SscPpm != null)
       {
-        Send(":SOURce:JITTer:SSC:DEViation " + m_SscPpm, ParamBase.ModType.MP);
+        Send(":SOURce:JITTer:SSC:DEViation " + m_SscPpm, ParamBase.ModType.JITTER);
         m_SscPpm = null;
       }
 
@@ -212,7 +212,7 @@ namespace ElleVan.Measure.SUB
       string ed_unit = "";
       try
       {
-        ed_unit = Query(slotQuery, ParamBase.ModType.AE, 1000);
+        ed_unit = Query(slotQuery, ParamBase.ModType.MEASUREMENT, 1000);
       }
       catch (Framework.Remotes.ParameterErrorException)
       {
@@ -255,42 +255,42 @@ namespace ElleVan.Measure.SUB
 
       ConnectKeyDataIFModule connKey = (ConnectKeyDataIFModule)Framework.Models.ModuleManager.GetConnectKey(ParamBase.ModType.ED);
 
-      Send(":SYST:CFUN ASE32", ParamBase.ModType.AE);
+      Send(":SYST:CFUN ASE32", ParamBase.ModType.MEASUREMENT);
       string cmd = "";
 
       switch (m_Mode)
       {
         case ASMode.FINE:
-          Send(":SENS:MEAS:ASE:SMOD FINE", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:SMOD FINE", ParamBase.ModType.MEASUREMENT);
           break;
         case ASMode.COARSE:
-          Send(":SENS:MEAS:ASE:SMOD COAR", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:SMOD COAR", ParamBase.ModType.MEASUREMENT);
           break;
         case ASMode.PAM_Fine:
-          Send(":SENS:MEAS:ASE:SMOD PAMF", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:SMOD PAMF", ParamBase.ModType.MEASUREMENT);
           break;
         case ASMode.PAM_Coarse:
-          Send(":SENS:MEAS:ASE:SMOD PAMC", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:SMOD PAMC", ParamBase.ModType.MEASUREMENT);
           break;
       }
 
       switch (m_DirectionSelect)
       {
         case ASDirection.Threshold_Phase:
-          Send(":SENS:MEAS:ASE:MODE PTHR", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:MODE PTHR", ParamBase.ModType.MEASUREMENT);
           break;
         case ASDirection.Threshold:
-          Send(":SENS:MEAS:ASE:MODE THR", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:MODE THR", ParamBase.ModType.MEASUREMENT);
           break;
         case ASDirection.Phase:
-          Send(":SENS:MEAS:ASE:MODE PHAS", ParamBase.ModType.AE);
+          Send(":SENS:MEAS:ASE:MODE PHAS", ParamBase.ModType.MEASUREMENT);
           break;
       }
 
       // The arguments are reordered: slot, data interface, ON, then unit. For example, slot 3 and
       // unit 1 give "SLOT3,<DataIF>,ON,1".
       cmd = string.Format(":SENS:MEAS:ASE:SELSlot SLOT{1},{2},ON,{0}", connKey.UnitNo, connKey.SlotNo, connKey.DataIF);
-      Send(cmd, ParamBase.ModType.AE);
+      Send(cmd, ParamBase.ModType.MEASUREMENT);
 
       string str_pam = string.Empty;
       // A PAM eye level is sent only in the PAM modes and only when a level is chosen. Otherwise
@@ -316,7 +316,7 @@ namespace ElleVan.Measure.SUB
       if (str_pam != string.Empty)
       {
         cmd = string.Format(":SENS:MEAS:ASE:PAMS SLOT{1},{2},{3},{0}", connKey.UnitNo, connKey.SlotNo, connKey.DataIF, str_pam);
-        Send(cmd, ParamBase.ModType.AE);
+        Send(cmd, ParamBase.ModType.MEASUREMENT);
       }
 
       Meas.StartSettlingTimer(1);
@@ -329,11 +329,11 @@ namespace ElleVan.Measure.SUB
     {
       if (m_StartType == ASStartType.PCIF_START)
       {
-        Send(":SENS:MEAS:ASE:PCIF:STAR", ParamBase.ModType.AE);
+        Send(":SENS:MEAS:ASE:PCIF:STAR", ParamBase.ModType.MEASUREMENT);
       }
       else
       {
-        Send(":SENS:MEAS:ASE:STAR", ParamBase.ModType.AE);
+        Send(":SENS:MEAS:ASE:STAR", ParamBase.ModType.MEASUREMENT);
       }
       m_isStart = true;
       Meas.StartGaitingTimer(1500);
@@ -344,7 +344,7 @@ namespace ElleVan.Measure.SUB
     //==================================================
     public override void GaitingTimer()
     {
-      string result = Query(":SENS:MEAS:ASE:STAT?", ParamBase.ModType.AE);
+      string result = Query(":SENS:MEAS:ASE:STAT?", ParamBase.ModType.MEASUREMENT);
       // 0 means the search finished and -1 means it failed. Any other value keeps polling every
       // 1500.
       if (Int64.Parse(result) == 0)

@@ -158,7 +158,7 @@ namespace ElleVan.Measure.SUB
                 case PPG_PAMType.PAM4:
                     // PPG setting is sent only for PAM4, which the caller picks only when leaving
                     // the normal position.
-                    Send(":SOURce:PATTern:PAM:SETTing \"" + m_PAMPatternName + "\"", ParamBase.ModType.M8040A_PPG);
+                    Send(":SOURce:PATTern:PAM:SETTing \"" + m_PAMPatternName + "\"", ParamBase.ModType.PPG);
                     break;
 
                 default:
@@ -189,13 +189,13 @@ namespace ElleVan.Measure.SUB
             //ED PAMのみ実施
             if (edPAM != string.Empty)
             {
-                Send(":SENSe:PATTern:PAM:SETTing \"" + m_PAMPatternName + "\"," + edPAM, ParamBase.ModType.MP1787B_ED);
+                Send(":SENSe:PATTern:PAM:SETTing \"" + m_PAMPatternName + "\"," + edPAM, ParamBase.ModType.ED);
             }
 
 
             // Load polling always starts with the PPG, then the ED, even when a module got no
             // command. An idle module simply reports not loading.
-            m_CurrentLoadingModule = ParamBase.ModType.M8040A_PPG;
+            m_CurrentLoadingModule = ParamBase.ModType.PPG;
             Meas.StartGaitingTimer(1);
         }
 
@@ -216,12 +216,12 @@ namespace ElleVan.Measure.SUB
             //Load完了した場合は、次のモジュールを確認
             switch (m_CurrentLoadingModule)
             {
-                case ParamBase.ModType.M8040A_PPG:
+                case ParamBase.ModType.PPG:
                     //ED Pattern Loading 完了の確認
-                    m_CurrentLoadingModule = ParamBase.ModType.MP1787B_ED;
+                    m_CurrentLoadingModule = ParamBase.ModType.ED;
                     break;
 
-                case ParamBase.ModType.MP1787B_ED:
+                case ParamBase.ModType.ED:
                     //処理終了
                     m_CurrentLoadingModule = ParamBase.ModType.NONE;
                     break;

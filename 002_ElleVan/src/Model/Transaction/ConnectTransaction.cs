@@ -36,7 +36,7 @@ namespace ElleVan.Model.Transaction
         {
             if (m_isConnectMode)
             {
-                ConnectExecute();
+                (Model_ElleVan_EquipmentSetup.GetConnectTransaction() ?? this).ConnectExecute();
             }
             else
             {
@@ -53,6 +53,8 @@ namespace ElleVan.Model.Transaction
             this._ConnectFunction();
 
             this._RegisterConnectKey();
+
+            this._ConnectCustomFunction();
 
             // The connected state is set only after every step has succeeded. An exception in an
             // earlier step leaves it unchanged.
@@ -72,18 +74,27 @@ namespace ElleVan.Model.Transaction
             Remotes.Disconnect("No.2");
             Remotes.Disconnect("No.3");
 
-            Models.ModuleManager.SetConnectKey(ParamBase.ModType.PPG1,      ConnectKey.NONE);
+            Models.ModuleManager.SetConnectKey(ParamBase.ModType.PPG,      ConnectKey.NONE);
             Models.ModuleManager.SetConnectKey(ParamBase.ModType.PPG2,      ConnectKey.NONE);
-            Models.ModuleManager.SetConnectKey(ParamBase.ModType.ED1,       ConnectKey.NONE);
+            Models.ModuleManager.SetConnectKey(ParamBase.ModType.ED,       ConnectKey.NONE);
             Models.ModuleManager.SetConnectKey(ParamBase.ModType.JITTER,    ConnectKey.NONE);
-            Models.ModuleManager.SetConnectKey(ParamBase.ModType.ED2,       ConnectKey.NONE);
+            Models.ModuleManager.SetConnectKey(ParamBase.ModType.ED_I2,       ConnectKey.NONE);
             Models.ModuleManager.SetConnectKey(ParamBase.ModType.SYNTHE,    ConnectKey.NONE);
-            Models.ModuleManager.SetConnectKey(ParamBase.ModType.OSC,       ConnectKey.NONE);
+            Models.ModuleManager.SetConnectKey(ParamBase.ModType.MEASUREMENT,       ConnectKey.NONE);
 
             // The A/B keys are re-derived from the base keys that were just cleared.
-            _DuplicateConnectKey(ParamBase.ModType.PPG1);
+            _DuplicateConnectKey(ParamBase.ModType.PPG);
             _DuplicateConnectKey(ParamBase.ModType.PPG2);
-            _DuplicateConnectKey(ParamBase.ModType.ED1);
+            _DuplicateConnectKey(ParamBase.ModType.ED);
+        }
+        #endregion
+
+        #region Protected Methods
+        /// <summary>
+        /// A plug-in's own module settings, run once the module keys are registered.
+        /// </summary>
+        protected virtual void _ConnectCustomFunction()
+        {
         }
         #endregion
 
@@ -137,9 +148,9 @@ namespace ElleVan.Model.Transaction
                     return Models.ModuleManager.GetConnectKeyFromIndex(type, index);
                 };
 
-            ConnectKey ppg = moduleselect(ParamBase.ModType.PPG1, base.Model.GetParamEnum("SQASelectPPG"));    
+            ConnectKey ppg = moduleselect(ParamBase.ModType.PPG, base.Model.GetParamEnum("SQASelectPPG"));    
             ConnectKey ppg2 = moduleselect(ParamBase.ModType.PPG2, base.Model.GetParamEnum("SQASelectPPG2"));
-            ConnectKey ed1 = moduleselect(ParamBase.ModType.ED1, base.Model.GetParamEnum("SQASelectED"));
+            ConnectKey ed1 = moduleselect(ParamBase.ModType.ED, base.Model.GetParamEnum("SQASelectED"));
             ConnectKey jitter = moduleselect(ParamBase.ModType.JITTER, base.Model.GetParamEnum("SQASelectJitter"));
             ConnectKey synthe = moduleselect(ParamBase.ModType.SYNTHE, base.Model.GetParamEnum("SQASelectSynthe"));            
             ConnectKey scope = moduleselect(ParamBase.ModType.SCOPE, base.Model.GetParamEnum("ScopeSelect"));
@@ -150,50 +161,50 @@ namespace ElleVan.Model.Transaction
                                 ? ConnectKey.NONE 
                                 : new ConnectKey(ed1.ConnectUnit, 0);
 
-            Models.ModuleManager.SetConnectKey(ParamBase.ModType.PPG1, ppg);
+            Models.ModuleManager.SetConnectKey(ParamBase.ModType.PPG, ppg);
             Models.ModuleManager.SetConnectKey(ParamBase.ModType.PPG2, ppg2);
-            Models.ModuleManager.SetConnectKey(ParamBase.ModType.ED1, ed1);
+            Models.ModuleManager.SetConnectKey(ParamBase.ModType.ED, ed1);
             Models.ModuleManager.SetConnectKey(ParamBase.ModType.JITTER, jitter);
             Models.ModuleManager.SetConnectKey(ParamBase.ModType.SYNTHE, synthe);
-            Models.ModuleManager.SetConnectKey(ParamBase.ModType.OSC, convssg);
+            Models.ModuleManager.SetConnectKey(ParamBase.ModType.MEASUREMENT, convssg);
             Models.ModuleManager.SetConnectKey(ParamBase.ModType.SCOPE, scope);
 
             // This must run after the base keys are set, because it reads them back through
             // GetConnectKey.
-            _DuplicateConnectKey(ParamBase.ModType.PPG1);
+            _DuplicateConnectKey(ParamBase.ModType.PPG);
             _DuplicateConnectKey(ParamBase.ModType.PPG2);
-            _DuplicateConnectKey(ParamBase.ModType.ED1);
+            _DuplicateConnectKey(ParamBase.ModType.ED);
 
             // Each selected module's status is cleared. OSC receives :SYST:CFUN OFF instead.
-            base.Model.Send("*CLS", ParamBase.ModType.PPG1);
+            base.Model.Send("*CLS", ParamBase.ModType.PPG);
             base.Model.Send("*CLS", ParamBase.ModType.PPG2);
-            base.Model.Send("*CLS", ParamBase.ModType.ED1);
+            base.Model.Send("*CLS", ParamBase.ModType.ED);
             base.Model.Send("*CLS", ParamBase.ModType.JITTER);
             base.Model.Send("*CLS", ParamBase.ModType.SYNTHE);
             base.Model.Send("*CLS", ParamBase.ModType.SCOPE);
-            base.Model.Send(":SYST:CFUN OFF", ParamBase.ModType.OSC);
+            base.Model.Send(":SYST:CFUN OFF", ParamBase.ModType.MEASUREMENT);
         }
         private void _DuplicateConnectKey(ParamBase.ModType baseType)
         {
             ParamBase.ModType[] duplicateModTypeArray;
             switch (baseType)
             {
-                case ParamBase.ModType.PPG1:
+                case ParamBase.ModType.PPG:
                     duplicateModTypeArray = new ParamBase.ModType[] {
-                    ParamBase.ModType.PPG1A,
-                    ParamBase.ModType.PPG1B
+                    ParamBase.ModType.PPG_I1,
+                    ParamBase.ModType.PPG_I2
                 };
                     break;
                 case ParamBase.ModType.PPG2:
                     duplicateModTypeArray = new ParamBase.ModType[] {
-                    ParamBase.ModType.PPG2A,
-                    ParamBase.ModType.PPG2B
+                    ParamBase.ModType.PPG2_I1,
+                    ParamBase.ModType.PPG2_I2
                 };
                     break;
-                case ParamBase.ModType.ED1:
+                case ParamBase.ModType.ED:
                     duplicateModTypeArray = new ParamBase.ModType[] {
-                    ParamBase.ModType.ED1A,
-                    ParamBase.ModType.ED1B
+                    ParamBase.ModType.ED_I1,
+                    ParamBase.ModType.ED_I2
                 };
                     break;
                 default:
@@ -255,12 +266,12 @@ namespace ElleVan.Model.Transaction
                     return Models.ModuleManager.GetConnectKeyFromIndex(type, index);
                 };
 
-            ConnectKey ppg = moduleselect(ParamBase.ModType.PPG1, base.Model.GetParamEnum("SQASelectPPG"));
+            ConnectKey ppg = moduleselect(ParamBase.ModType.PPG, base.Model.GetParamEnum("SQASelectPPG"));
             ConnectKey ppg2 = moduleselect(ParamBase.ModType.PPG2, base.Model.GetParamEnum("SQASelectPPG2"));
             ConnectKey scope = moduleselect(ParamBase.ModType.SCOPE, base.Model.GetParamEnum("ScopeSelect"));
             ConnectKey synthe = moduleselect(ParamBase.ModType.SYNTHE, base.Model.GetParamEnum("SQASelectSynthe"));
             string requiredModules = "";
-            ParamBase.ModType emptyModuletype = ParamBase.ModType.NULL;
+            ParamBase.ModType emptyModuletype = ParamBase.ModType.NONE;
 
             Action<ParamBase.ModType, ConnectKey> chck =
                 (modtype, connectkey) =>
@@ -269,8 +280,8 @@ namespace ElleVan.Model.Transaction
                     {
                         // Only the PPG and SCOPE types add text to the message. If PPG1 and PPG2
                         // are both missing, "MU183020A" is listed twice.
-                        if (modtype == ParamBase.ModType.PPG1 || modtype == ParamBase.ModType.PPG1A || modtype == ParamBase.ModType.PPG1B 
-                            || modtype == ParamBase.ModType.PPG2 || modtype == ParamBase.ModType.PPG2A || modtype == ParamBase.ModType.PPG2B)
+                        if (modtype == ParamBase.ModType.PPG || modtype == ParamBase.ModType.PPG_I1 || modtype == ParamBase.ModType.PPG_I2 
+                            || modtype == ParamBase.ModType.PPG2 || modtype == ParamBase.ModType.PPG2_I1 || modtype == ParamBase.ModType.PPG2_I2)
                         {
                             requiredModules += Environment.NewLine + "MU183020A";
                         }
@@ -302,7 +313,7 @@ namespace ElleVan.Model.Transaction
                     }
                 };
 
-            chck(ParamBase.ModType.PPG1, ppg);
+            chck(ParamBase.ModType.PPG, ppg);
             chck(ParamBase.ModType.PPG2, ppg2);
 
             // WithoutScope "0" means a scope is in use. In that case the scope selection is
@@ -356,7 +367,7 @@ namespace ElleVan.Model.Transaction
 
             if (judgeJtol)
             {
-                throw new Models.ModuleManager.ModuleBadConditionException(ParamBase.ModType.PPG1, "Misc2 is External.");
+                throw new Models.ModuleManager.ModuleBadConditionException(ParamBase.ModType.PPG, "Misc2 is External.");
             }
 
             Meas.SetMeasEnable("Meas_JTL", false);
@@ -370,7 +381,7 @@ namespace ElleVan.Model.Transaction
         /// </summary>
         private bool _CheckModuleRelationQuery(ParamBase.ModType modType, ParamString paramQuery)
         {
-            if (modType == ParamBase.ModType.NULL || paramQuery == null)
+            if (modType == ParamBase.ModType.NONE || paramQuery == null)
             {
                 return false;
             }

@@ -18,7 +18,7 @@ namespace JTL.Model.Transaction
         /// コンストラクタです。
         /// </summary>
         public JTOL_ConnectTransaction()
-            : base()
+            : base(Models.GetModel("Measure"), "ConnectFunction", true)
         {
 
         }
@@ -35,24 +35,24 @@ namespace JTL.Model.Transaction
             if ( useNoiseGenerator )
             {
                 // ノイズジェネレータパルスパターンModuleType-Chを指定する
-                var type = ParamBase.ModType.GNG;
+                var type = ParamBase.ModType.PPG2;
                 var con = Models.ModuleManager.GetConnectKeyFromIndex( type, 1 );
                 Models.ModuleManager.SetConnectKey( type, con );
             }
 
             // ソース・センスの変調タイプ
-            ConnectKeyPAM4Module sourceCon = this._getConnectKey( ParamBase.ModType.SQA ) as ConnectKeyPAM4Module;
-            ConnectKeyPAM4Module senseCon = this._getConnectKey( ParamBase.ModType.SQD ) as ConnectKeyPAM4Module;
+            ConnectKeyPAM4Module sourceCon = Models.ModuleManager.GetConnectKey( ParamBase.ModType.PPG ) as ConnectKeyPAM4Module;
+            ConnectKeyPAM4Module senseCon = Models.ModuleManager.GetConnectKey( ParamBase.ModType.ED ) as ConnectKeyPAM4Module;
             if ( sourceCon != null )
             {
                 // NRZ maps to "NRZ"; every other modulation type is sent as "PAM4".
                 string modType = (sourceCon.ModType == ConnectKeyPAM4Module.ModulationType.NRZ) ? "NRZ" : "PAM4";
-                Models.GetModel( "SetSQA" ).Send( ":SOURce:MODulation:TYPE " + modType, ParamBase.ModType.SQA );
+                Models.GetModel( "SetSQA" ).Send( ":SOURce:MODulation:TYPE " + modType, ParamBase.ModType.PPG );
             }
             if ( senseCon != null )
             {
                 string modType = (senseCon.ModType == ConnectKeyPAM4Module.ModulationType.NRZ) ? "NRZ" : "PAM4";
-                Models.GetModel( "SetSQA" ).Send( ":SENSe:MODulation:TYPE " + modType, ParamBase.ModType.SQD );
+                Models.GetModel( "SetSQA" ).Send( ":SENSe:MODulation:TYPE " + modType, ParamBase.ModType.ED );
             }
 
             // クロック周波数
@@ -60,15 +60,15 @@ namespace JTL.Model.Transaction
             {
                 // The reply is not used; a ScpiCommandException here skips the clock rate command
                 // and ends in the catch.
-                base.Model.Query( ":INPut:CLOCk:SELection?", ParamBase.ModType.SQD, 30000u );
+                base.Model.Query( ":INPut:CLOCk:SELection?", ParamBase.ModType.ED, 30000u );
                 // FULL is sent only when the sense key is a PAM4 connect key, otherwise HALF.
                 if ( senseCon != null )
                 {
-                    base.Model.Send( ":SYSTem:OUTPut:CRATe FULL", ParamBase.ModType.SQA );
+                    base.Model.Send( ":SYSTem:OUTPut:CRATe FULL", ParamBase.ModType.PPG );
                 }
                 else
                 {
-                    base.Model.Send( ":SYSTem:OUTPut:CRATe HALF", ParamBase.ModType.SQA );
+                    base.Model.Send( ":SYSTem:OUTPut:CRATe HALF", ParamBase.ModType.PPG );
                 }
             }
             catch ( ScpiCommandException )
@@ -82,10 +82,10 @@ namespace JTL.Model.Transaction
                 }
                 // The exception is thrown even in remote mode, so base._ConnectCustomFunction is
                 // never reached after a failure.
-                throw new ModuleManager.ModuleBadConditionException( ParamBase.ModType.SQD, "Failed PPG clock output Setting." );
+                throw new ModuleManager.ModuleBadConditionException( ParamBase.ModType.ED, "Failed PPG clock output Setting." );
             }
 
-            // The base connect steps run last, after the module settings above.
+            // The base hook runs last, after the module settings above.
             base._ConnectCustomFunction();
         }
     }
