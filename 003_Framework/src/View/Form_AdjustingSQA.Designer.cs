@@ -14,7 +14,6 @@ namespace Framework.View
             this.buttonEndAdjust.Size = new System.Drawing.Size(260, 30);
             this.buttonEndAdjust.Text = "End Adjustment";
             this.buttonEndAdjust.Click += new System.EventHandler(this.buttonEndAdjust_Click);
-            this.ClientSize = new System.Drawing.Size(284, 82);
             this.ControlBox = false;
             this.Controls.Add(this.labelAdjusting);
             this.Controls.Add(this.buttonEndAdjust);
@@ -22,6 +21,7 @@ namespace Framework.View
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Adjusting";
             this.TopMost = true;
+            this.ClientSize = new System.Drawing.Size(284, 82);
             this.ResumeLayout(false);
         }
 

@@ -14,7 +14,6 @@ namespace Framework.View
             this.buttonToLocal.Size = new System.Drawing.Size(200, 30);
             this.buttonToLocal.Text = "To Local";
             this.buttonToLocal.Click += new System.EventHandler(this.buttonToLocal_Click);
-            this.ClientSize = new System.Drawing.Size(224, 82);
             this.ControlBox = false;
             this.Controls.Add(this.labelRemote);
             this.Controls.Add(this.buttonToLocal);
@@ -22,6 +21,7 @@ namespace Framework.View
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Remote";
             this.TopMost = true;
+            this.ClientSize = new System.Drawing.Size(224, 82);
             this.ResumeLayout(false);
         }
 

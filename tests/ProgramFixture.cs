@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Framework;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs the program's own Main on a UI thread of its own, once for all tests of the collection:
+    /// licences, the selector, the plug-in list and the remote-control server are those of a real start.
+    /// </summary>
+    public class ProgramFixture
+    {
+        public ProgramFixture()
+        {
+            File.Delete(Models.ExePath("Framework.cfg"));
+            var main = new Thread(() => typeof(Models).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
+            main.SetApartmentState(ApartmentState.STA);
+            main.Start();
+            for (int i = 0; i < 200 && !(Selector != null && Selector.IsHandleCreated && Selector.Visible); i++)
+            {
+                Thread.Sleep(50);
+            }
+        }
+
+        public Form Selector { get { return Conts.GetSelectorView(); } }
+
+        /// <summary>Runs the action on the program's UI thread, as a click would.</summary>
+        public void Ui(Action action)
+        {
+            Selector.Invoke(action);
+        }
+
+        /// <summary>Waits up to five seconds for the condition, checked on the UI thread.</summary>
+        public bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                bool ok = false;
+                Ui(() => ok = condition());
+                if (ok)
+                {
+                    return true;
+                }
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+    }
+
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<ProgramFixture>
+    {
+    }
+
+    /// <summary>A remote-control client of the program's SCPI server.</summary>
+    public class ScpiClient : IDisposable
+    {
+        readonly TcpClient m_Client;
+        readonly StreamReader m_Reader;
+
+        public ScpiClient(int port)
+        {
+            m_Client = new TcpClient("127.0.0.1", port) { ReceiveTimeout = 20000 };
+            m_Reader = new StreamReader(m_Client.GetStream(), Encoding.ASCII);
+        }
+
+        public void Send(string line)
+        {
+            var bytes = Encoding.ASCII.GetBytes(line + "\n");
+            m_Client.GetStream().Write(bytes, 0, bytes.Length);
+        }
+
+        public string Query(string line)
+        {
+            Send(line);
+            return m_Reader.ReadLine().TrimEnd('\r');
+        }
+
+        public void Dispose()
+        {
+            m_Client.Close();
+        }
+    }
+}
