@@ -26,7 +26,6 @@ namespace Instrument
             // auto search / auto adjust
             { ":SENS:MEAS:ASE:STAT", Busy("ASE") },
             { ":SENS:MEAS:AADJ32:STAT", Busy("AADJ32") },
-            { ":SENS:MEAS:ASE:SLOT", SearchSlot },
         };
 
         /// <summary>Runs on "&lt;header&gt; [arg]" before it is stored; false rejects it (an error is queued).</summary>
@@ -172,20 +171,6 @@ namespace Instrument
                 DateTime until;
                 return (m.BusyUntil.TryGetValue(job, out until) && DateTime.Now < until) ? "1" : "0";
             };
-        }
-
-        /// <summary>"SLOT&lt;slot&gt;,&lt;entry&gt;": the data interfaces of the error detector there.</summary>
-        static string SearchSlot(Module m, string arg)
-        {
-            string[] f = arg.Split(',');
-            Slot s = f.Length == 2 ? m.Unit.GetSlot((int)Scpi.Number(f[1]), (int)Scpi.Number(f[0].Trim().ToUpperInvariant().Replace("SLOT", ""))) : null;
-            if (s == null || !s.Name.StartsWith("MU18304"))
-            {
-                m.Unit.AddError(-220, "Parameter error");
-                return null;
-            }
-            int count = (s.Name.Length >= 8 && s.Name[7] == '1') ? 4 : s.Options.Any(o => o == "10" || o == "12" || o == "13") ? 1 : 2;
-            return string.Join(",", Enumerable.Range(1, count));
         }
     }
 }

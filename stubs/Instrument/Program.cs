@@ -4,7 +4,7 @@
 // queries; the error detector counts bits and errors from the sinusoidal jitter last set.
 //
 //   Instrument <port>=<model>[/<option>...][:<entry>.<slot>=<module>[/<option>...],...] ...
-//   e.g. Instrument 5025=MP1900A:1.1=MU183020A,1.2=MU183040B/22/23,1.3=MU181500B 5026=86100D
+//   The names are handed back by *IDN?, from which the program reads each unit's and module's type.
 using System;
 using System.Collections.Generic;
 using System.IO;

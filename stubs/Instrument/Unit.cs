@@ -33,7 +33,7 @@ namespace Instrument
         public readonly Queue<string> Errors = new Queue<string>();
         private readonly Dictionary<string, Module> m_Modules = new Dictionary<string, Module>();
 
-        /// <summary>"5025=MP1900A:1.1=MU183020A,1.2=MU183040B/22/23"</summary>
+        /// <summary>"&lt;port&gt;=&lt;model&gt;:1.1=&lt;module&gt;,1.2=&lt;module&gt;/&lt;option&gt;/&lt;option&gt;"</summary>
         public static Unit Parse(string arg)
         {
             int eq = arg.IndexOf('=');
