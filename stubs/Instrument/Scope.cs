@@ -76,14 +76,14 @@ namespace Instrument
 
         /// <summary>
         /// Offset plus half the amplitude (9/10 of it before calibration), weighted by how close the
-        /// delay set comes to the path delay of the unit's input: 530 ps + 30 ps per data interface
-        /// + 60 ps per slot, over a window of 100 ps (delays wrap at 1000 ps).
+        /// delay set comes to the path delay of the unit's input: 500 ps + 40 ps per data interface
+        /// + 80 ps per slot, over a window of 100 ps (delays wrap at 1000 ps).
         /// </summary>
         static double Average(Module o)
         {
             double amplitude = Scpi.Number(Last(o.Value(":OUTP:DATA:AMPL"))) * (Calibrated.Contains(o) ? 1.0 : 0.9);
             double offset = Scpi.Number(Last(o.Value(":OUTP:DATA:OFFS")));
-            double path = 500 + 30 * Interface(o) + 60 * (o.SlotNo - 1);
+            double path = 500 + 40 * Interface(o) + 80 * (o.SlotNo - 1);
             double d = ((o.Number(":OUTP:DATA:UIP") - path) % 1000 + 1500) % 1000 - 500;
             return offset + amplitude / 2 * Math.Max(0, 1 - Math.Abs(d) / 100);
         }

@@ -212,10 +212,10 @@ namespace DAC.Measure
             }
             if (m_patternppg2 != null)
             {
-                Send(":SOURce:PATTern:TYPE " + m_patternppg2, ParamBase.ModType.PPG);
+                Send(":SOURce:PATTern:TYPE " + m_patternppg2, ParamBase.ModType.PPG2);
                 if (m_PNLength2 != null)
                 {
-                    Send(":SOURce:PATTern:PRBS:LENGth " + m_PNLength2, ParamBase.ModType.PPG);
+                    Send(":SOURce:PATTern:PRBS:LENGth " + m_PNLength2, ParamBase.ModType.PPG2);
                 }
             }
 
