@@ -249,7 +249,6 @@ namespace DAC.View {
 			this.numericUpDownManualBaudrate.Name = "numericUpDownManualBaudrate";
 			this.numericUpDownManualBaudrate.Size = new System.Drawing.Size(80, 27);
 			this.numericUpDownManualBaudrate.TabIndex = 18;
-			this.numericUpDownManualBaudrate.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			// 
 			// labelManualBaudrate
 			// 
