@@ -1157,6 +1157,13 @@ namespace ElleVan.Model
             paramEnum.AddItem("From higher Freq. side" , "HIGH");
             Add(paramEnum);
 
+            // Add parameter for Jitter tolerance threhold margin settings
+            ParamDouble newParamDl = new ParamDouble(PN.JtlUpperRatio, 2.000, 1000.000, 1.000, 3, 0.001);
+            Add(newParamDl);
+
+            newParamDl = new ParamDouble(PN.JtlLowerRatio, 1.000, 1.000, 0.001, 3, 0.001);
+            Add(newParamDl);
+
             // Holds the jitter tolerance table. Its handlers keep sort order, results,
             // frequencies, estimates and display columns in step with the settings they depend on.
             Param_JtlTable jtlTableParam = new Param_JtlTable(PN.JtlTable);
@@ -1376,13 +1383,6 @@ namespace ElleVan.Model
             Param_CalcTotalBERList totalBerParam = new Param_CalcTotalBERList(PN.Lst_TotalBERList);
             totalBerParam.SetIgnoreDecode(true);
             Add(totalBerParam);
-
-            // Add parameter for Jitter tolerance threhold margin settings
-            ParamDouble newParamDl = new ParamDouble(PN.JtlUpperRatio, 2.000, 1000.000, 1.000, 3, 0.001);
-            Add(newParamDl);
-
-            newParamDl = new ParamDouble(PN.JtlLowerRatio, 1.000, 1.000, 0.001, 3, 0.001);
-            Add(newParamDl);
 
             paramEnum = new ParamEnum(PN.UsbGateOutSel, 0);
             paramEnum.AddItem("USB Test Adapter", "SELS");

@@ -255,7 +255,7 @@ namespace Framework.Param
             string txt;
             lock (m_Lock)
             {
-                txt = m_Items.Find(i => i.ItemIndex == m_Index).ItemText;
+                txt = m_Items.Find(i => i.ItemIndex == m_Index)?.ItemText;
             }
             return txt;
         }

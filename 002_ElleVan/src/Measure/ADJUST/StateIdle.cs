@@ -20,7 +20,7 @@ namespace ElleVan.Measure.ADJUST
         {
             try
             {
-                Framework.Param.ParamEnum DataOutputOnOff = Models.GetParamEnum("SetSQA", "DataOutputOnOff");
+                Framework.Param.ParamEnum DataOutputOnOff = Models.GetParamEnum("SetSQA", "DataAcOnOff");
                 ContBase Cont = Conts.GetCont("SetSQA");
                 // Data output is switched on and shown in the view before any measurement command
                 // is sent.

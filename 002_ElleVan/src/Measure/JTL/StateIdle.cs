@@ -20,7 +20,7 @@ namespace ElleVan.Measure.JTL
             ((Model.Model_Report)Models.GetModel("Report")).ClearReportData();
             // The state is set to Run before Meas.Start so events raised during start see a
             // running measurement.
-            Meas.SetCurrentState(State.S_Set);
+            Meas.SetCurrentState(State.S_Measure);
             Meas.SetJtolState(JState.J_Measure);
             Meas.Start(GetMeasType());
         }

@@ -49,7 +49,7 @@ namespace ElleVan.Measure.JTL
 
         public override void CustomEvent()
         {
-            Meas.SetCurrentState(State.S_Set);
+            Meas.SetCurrentState(State.S_Measure);
             Meas.SetJtolState(JState.J_Measure);
             Meas.CustomEvent(GetMeasType());
         }
