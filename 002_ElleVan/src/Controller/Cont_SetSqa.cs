@@ -126,7 +126,7 @@ namespace ElleVan.Controller
                 m_FormMain.buttonJtlTableAdd, m_FormMain.buttonJtlTableDelete, m_FormMain.buttonJtlTableAllClear,
                 UpdateJTLTableView);
             // Each entry control is tied to one column of the JtlTable rows, picked by its
-            // ParamTableElement index.
+            // TABLE_INDEX column.
             AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlTableFreq, (int)Param_JtlTable.TABLE_INDEX.FREQ);
             AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMaskMonitor, (int)Param_JtlTable.TABLE_INDEX.LIMIT);
             AssignControlToListElement("JtlTable", m_FormMain.numericUpDownJtlMaxLimitMonitor, (int)Param_JtlTable.TABLE_INDEX.UPPER_LIMIT);
