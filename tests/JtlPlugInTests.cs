@@ -19,7 +19,8 @@ namespace Tests
         public void JitterTolerancePlugInStartsWithItsPartsAndExitReturnsToTheSelector()
         {
             int index = Enumerable.Range(0, Models.GetPlugInCount()).First(i => Models.GetPlugInScpiName(i) == "JTOL");
-            m_Program.Ui(() => { Models.StartPlugIn(index); Conts.ShowMainView(); });
+            // As after the selector's last stop, the plug-in starts on a cleared measurement engine.
+            m_Program.Ui(() => { Meas.Clear(); Models.StartPlugIn(index); Conts.ShowMainView(); });
 
             foreach (string key in new[] { "SetSQA", "Measure", "StateJtl", "Report", "ElleVan_EquipmentSetup", "JTOL_EquipmentSetup", "JTL" })
             {
