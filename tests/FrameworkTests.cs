@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("Program")]
     public class FrameworkTests
     {
         class TestModel : ModelBase

@@ -17,7 +17,9 @@ namespace Tests
     {
         public ProgramFixture()
         {
-            File.Delete(Models.ExePath("Framework.cfg"));
+            // A free port for the remote-control server, so that the tests meet no other program.
+            File.WriteAllText(Models.ExePath("Framework.cfg"),
+                "<Framework><Remote IF=\"3\" EtherPort=\"" + StandIn.FreePort() + "\" GpibPort=\"3\" /></Framework>");
             var main = new Thread(() => typeof(Models).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
@@ -55,6 +57,48 @@ namespace Tests
     [CollectionDefinition("Program")]
     public class ProgramCollection : ICollectionFixture<ProgramFixture>
     {
+    }
+
+    /// <summary>The stand-in instrument (bin/Instrument.exe), one loopback port per unit.</summary>
+    public class StandIn : IDisposable
+    {
+        readonly System.Diagnostics.Process m_Process;
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>Starts it with units "port=model:modules" and lists them for the remote library.</summary>
+        public StandIn(params string[] units)
+        {
+            m_Process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + Models.ExePath() + "/Instrument.exe\" " + string.Join(" ", units))
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            m_Process.OutputDataReceived += (s, e) => { };
+            m_Process.BeginOutputReadLine();
+            var resources = new System.Collections.Generic.List<string>();
+            foreach (string unit in units)
+            {
+                int port = int.Parse(unit.Split('=')[0]);
+                resources.Add("TCPIP0::127.0.0.1::" + port + "::SOCKET");
+                for (int i = 0; i < 100; i++)
+                {
+                    try { new TcpClient("127.0.0.1", port).Close(); break; }
+                    catch (SocketException) { Thread.Sleep(100); }
+                }
+            }
+            Environment.SetEnvironmentVariable("REMOTE_RESOURCES", string.Join(" ", resources));
+        }
+
+        public void Dispose()
+        {
+            m_Process.Kill();
+        }
     }
 
     /// <summary>A remote-control client of the program's SCPI server.</summary>
