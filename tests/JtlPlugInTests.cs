@@ -33,6 +33,9 @@ namespace Tests
             Assert.NotNull(Meas.Get(Meas.State.S_Set, "Meas_JTL"));
             Assert.NotNull(Meas.Get(Meas.State.S_Measure, "Meas_JTL"));
             Assert.True(m_Program.WaitFor(() => Conts.GetMainView().Visible));
+            // Its first start took the licence trial, which the licence dialog lists.
+            m_Program.Ui(() => Assert.Contains(new Framework.View.Form_License().listViewLicense.Items.Cast<ListViewItem>(),
+                row => row.SubItems[1].Text == "Trial License" && row.SubItems[2].Text.StartsWith("Active")));
 
             // Exit, as the menu does, and answer the confirmation with Yes.
             Form main = Conts.GetMainView();

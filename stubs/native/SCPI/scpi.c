@@ -7,6 +7,7 @@
 #include <errno.h>
 #include <netinet/in.h>
 #include <poll.h>
+#include <stdlib.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -29,9 +30,12 @@ static LocalFn cb_local, cb_remote;
 static ReqExeDemFn cb_exec;
 static CommonFn cb_common;
 
-static pthread_t listener;
-static int running, listen_fd = -1, wake[2] = { -1, -1 };
-static volatile int stopping, term;
+/* One listener: its socket, the read end of its wake pipe and its stop flag. The thread frees it. */
+struct listener { int listen_fd, wake_r; volatile int stopping; };
+
+static struct listener *current;
+static int running, wake_w = -1;
+static volatile int term;
 
 /* listener-thread state */
 static int remote, esr, errors[QUEUE_SIZE], nerrors;
@@ -181,26 +185,26 @@ static void to_local(void)
 
 static void *listen_thread(void *arg)
 {
-    static char msg[MSG_SIZE];
+    struct listener *l = arg;
+    char msg[MSG_SIZE];
     int client = -1;
     size_t len = 0;
-    (void)arg;
 
-    while (!stopping) {
-        struct pollfd p[2] = { { wake[0], POLLIN, 0 }, { client >= 0 ? client : listen_fd, POLLIN, 0 } };
+    while (!l->stopping) {
+        struct pollfd p[2] = { { l->wake_r, POLLIN, 0 }, { client >= 0 ? client : l->listen_fd, POLLIN, 0 } };
         if (poll(p, 2, -1) < 0) {
             if (errno == EINTR) continue;
             break;
         }
-        if (stopping) break;
+        if (l->stopping) break;
         if (p[0].revents & POLLIN) {
             char c;
-            if (read(wake[0], &c, 1) == 1 && c == 'L') to_local();
+            if (read(l->wake_r, &c, 1) == 1 && c == 'L') to_local();
             continue;
         }
         if (!p[1].revents) continue;
         if (client < 0) {
-            client = accept(listen_fd, NULL, NULL);
+            client = accept(l->listen_fd, NULL, NULL);
             len = 0;
             continue;
         }
@@ -229,6 +233,9 @@ static void *listen_thread(void *arg)
         }
     }
     if (client >= 0) close(client);
+    close(l->listen_fd);
+    close(l->wake_r);
+    free(l);
     return NULL;
 }
 
@@ -244,7 +251,9 @@ uint32_t ScpiIfExitModule(void);
 uint32_t ScpiIfCreateModule(int remoteInterface, uint16_t tcpPort, uint16_t gpibAddress)
 {
     struct sockaddr_in a;
-    int one = 1;
+    int one = 1, wake[2];
+    struct listener *l;
+    pthread_t thread;
     (void)gpibAddress;
 
     if (remoteInterface != IF_ETHER) return RET_UNSUPPORTED;
@@ -254,39 +263,47 @@ uint32_t ScpiIfCreateModule(int remoteInterface, uint16_t tcpPort, uint16_t gpib
     a.sin_family = AF_INET;
     a.sin_addr.s_addr = htonl(INADDR_ANY);
     a.sin_port = htons(tcpPort);
-    listen_fd = socket(AF_INET, SOCK_STREAM, 0);
-    if (listen_fd < 0) return RET_SOCKET;
-    setsockopt(listen_fd, SOL_SOCKET, SO_REUSEADDR, &one, sizeof one);
-    if (bind(listen_fd, (struct sockaddr *)&a, sizeof a) < 0 || listen(listen_fd, 1) < 0 || pipe(wake) < 0) {
-        close(listen_fd);
-        listen_fd = -1;
+    l = calloc(1, sizeof *l);
+    if (!l) return RET_SOCKET;
+    l->listen_fd = socket(AF_INET, SOCK_STREAM, 0);
+    if (l->listen_fd < 0) {
+        free(l);
         return RET_SOCKET;
     }
-    stopping = 0;
+    setsockopt(l->listen_fd, SOL_SOCKET, SO_REUSEADDR, &one, sizeof one);
+    if (bind(l->listen_fd, (struct sockaddr *)&a, sizeof a) < 0 || listen(l->listen_fd, 1) < 0 || pipe(wake) < 0) {
+        close(l->listen_fd);
+        free(l);
+        return RET_SOCKET;
+    }
+    l->wake_r = wake[0];
     remote = esr = nerrors = 0;
-    if (pthread_create(&listener, NULL, listen_thread, NULL) != 0) {
-        close(listen_fd);
+    if (pthread_create(&thread, NULL, listen_thread, l) != 0) {
+        close(l->listen_fd);
         close(wake[0]);
         close(wake[1]);
-        listen_fd = -1;
+        free(l);
         return RET_SOCKET;
     }
+    pthread_detach(thread);
+    current = l;
+    wake_w = wake[1];
     running = 1;
     return RET_OK;
 }
 
-/* Stops the listener without calling back: the caller is the program's UI thread, which the
- * callbacks would wait for. */
+/* Stops the listener without calling back and without waiting for it: the caller is the program's
+ * UI thread, which a callback in progress may be waiting for. The port is freed at once; the
+ * thread ends by itself after that callback. */
 uint32_t ScpiIfExitModule(void)
 {
     if (!running) return RET_OK;
-    stopping = 1;
-    if (write(wake[1], "Q", 1) != 1) return RET_SOCKET;
-    pthread_join(listener, NULL);
-    close(listen_fd);
-    close(wake[0]);
-    close(wake[1]);
-    listen_fd = -1;
+    current->stopping = 1;
+    shutdown(current->listen_fd, SHUT_RDWR);
+    if (write(wake_w, "Q", 1) != 1) return RET_SOCKET;
+    close(wake_w);
+    wake_w = -1;
+    current = NULL;
     running = 0;
     return RET_OK;
 }
@@ -296,7 +313,7 @@ uint32_t ScpiIfExitModule(void)
 uint32_t ScpiIfSetLocal(void)
 {
     if (!running) return 0;
-    return write(wake[1], "L", 1) == 1;
+    return write(wake_w, "L", 1) == 1;
 }
 
 void ScpiIfSetTerminator(uint16_t termCode) { term = termCode; }
