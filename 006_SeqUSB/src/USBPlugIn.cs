@@ -1,18 +1,14 @@
 using Framework;
-using Framework.Remotes;
+using static Framework.Remotes;
 using Framework.ModuleElements;
-using Framework.Models;
-using Framework.Decoders;
 using Framework.Param;
 
 using SeqUSB.Controller;
 using SeqUSB.Measure.Sequence;
 using SeqUSB.Measure.BerMeas;
 using SeqUSB.View;
-using SeqUSB.InfoReader;
 using SeqUSB.Model;
 using SeqUSB.SCPI;
-using SeqUSB.Defines;
 
 namespace SeqUSB
 {
@@ -56,10 +52,10 @@ namespace SeqUSB
             //-----------------------------------------
             // (1)(2)(3) STATE登録
             //-----------------------------------------
-            Meas.SetLinkState(Meas.LState.IDLE);
+            Meas.SetLinkState(Meas.LState.L_Unlinked);
             // These two and the link state above are set to IDLE before any state object is added.
-            Meas.SetBerMeasState(Meas.BState.IDLE);
-            Meas.SetJtolState(Meas.JState.IDLE);
+            Meas.SetBerMeasState(Meas.BState.B_Idle);
+            Meas.SetJtolState(Meas.JState.J_Idle);
 
             // Both measurement namespaces define StateIdle and StateMeasure, so these names must
             // stay fully qualified.

@@ -57,7 +57,6 @@ namespace SeqUSB.Controller
             AssignControlToParamKey("UsbSkpIntervalG2", m_FormOption.numericUpDownUsbSkpIntervalG2);
             AssignControlToParamKey("UsbSkpLengthG1", m_FormOption.comboBoxUsbSkpLengthG1);
             AssignControlToParamKey("UsbSkpIntervalG1", m_FormOption.numericUpDownUsbSkpIntervalG1);
-            AssignControlToParamKey("UsbSequenceStartSel", m_UCtrlSeqUSB.comboBoxUsbTestDut);
             AssignControlToParamKey("UsbLfpsOnePeriod", m_FormOption.numericUpDownUsbLfpsOnePeriod);
             AssignControlToParamKey("UsbLfpsZeroPeriod", m_FormOption.numericUpDownUsbLfpsZeroPeriod);
             AssignControlToParamKey("UsbLfpsPeriod", m_FormOption.numericUpDownUsbLfpsPeriod);

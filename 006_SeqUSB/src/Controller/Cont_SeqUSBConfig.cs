@@ -5,11 +5,9 @@ using System;
 
 using System.Windows.Forms;
 
-using static Framework.Logger;
 using Framework.Param;
 
 
-using ElleVan.Addins.Usb;
 
 
 namespace SeqUSB.Controller
@@ -47,6 +45,7 @@ namespace SeqUSB.Controller
             m_FormOption = (SeqUSB_Option)Conts.GetView("SeqUSB_Option");
 
             AssignControlToParamKey("BerMonitor", m_UCtrlSeqUSB.checkBoxBerMonitor);
+            AssignControlToParamKey("UsbSequenceStartSel", m_UCtrlSeqUSB.comboBoxUsbTestDut);
 
             // Keeps the BER panel's visibility in step with the checkbox whenever it is toggled.
             m_UCtrlSeqUSB.checkBoxBerMonitor.CheckedChanged += _checkBoxBerMonitor_CheckedChanged;
@@ -92,7 +91,7 @@ namespace SeqUSB.Controller
                 Models.GetModel("SeqUSBConfig").SendScpiQueryCommand("UsbBlockReset", 30000);
 
                 // Goes through the SetSQA model, not SeqUSBConfig.
-                Models.GetModel("SetSQA").Send(":OUTPut:SYNC:GATing:SOURce OFF");
+                Models.GetModel("SetSQA").Send(":OUTPut:SYNC:GATing:SOURce OFF", ParamBase.ModType.PPG);
             }
         }
 

@@ -4,7 +4,6 @@ using SeqUSB.View;
 
 using ElleVan.View;
 
-using static Framework.Logger;
 using System.Windows.Forms;
 
 

@@ -472,8 +472,8 @@ namespace SeqUSB.Measure
 			pe.SetText("1");
 
 			// State -> Start
-			Meas.SetBerMeasState(Meas.BState.START);
-			Meas.SetCurrentState(Meas.State.START);
+			Meas.SetBerMeasState(Meas.BState.B_Measure);
+			Meas.SetCurrentState(Meas.State.S_Measure);
 		}
 		/// <summary>
 		/// CheckBERMonitorMode

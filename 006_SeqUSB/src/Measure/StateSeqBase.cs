@@ -31,7 +31,7 @@ namespace SeqUSB.Measure
         /// </summary>
         public override void Unlink()
         {
-            Framework.Meas.SetCurrentState(Framework.Meas.State.MEAS);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Measure);
 
             StopMeas();
         }
@@ -74,7 +74,7 @@ namespace SeqUSB.Measure
         public void StopMeas()
         {
             // Sequence > On Off OFF
-            Framework.Meas.SetLinkState(Framework.Meas.LState.IDLE);
+            Framework.Meas.SetLinkState(Framework.Meas.LState.L_Unlinked);
             ((Framework.Param.ParamEnum)Framework.Models.GetParamEnum(
                 "SeqUSBConfig",
                 "UsbSequenceStart")).SetText("0");
@@ -84,7 +84,7 @@ namespace SeqUSB.Measure
             SetEnable();
 
             // Current State Change
-            Framework.Meas.SetCurrentState(Framework.Meas.State.IDLE);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Idle);
 
             // Abort
             Framework.Meas.StopTimers();
@@ -100,7 +100,7 @@ namespace SeqUSB.Measure
             base.UpdateLoopbackMonitor("StateJtl", "LoopbackMonitor", " Outputting Test Pattern", System.Drawing.Color.White);
 
             // Current State Change
-            Framework.Meas.SetCurrentState(Framework.Meas.State.IDLE);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Idle);
 
             // Abort
             Framework.Meas.StopTimers();
@@ -218,7 +218,7 @@ namespace SeqUSB.Measure
                     break;
             }
             model.SyncWithUnit();
-            model.Query("*IDN?", Framework.Param.ParamBase.ModType.BOTH, 30000u);
+            model.Query("*IDN?", Framework.Param.ParamBase.ModType.PPG, 30000u);
         }
 
         /// <summary>
@@ -231,13 +231,13 @@ namespace SeqUSB.Measure
                 "UsbOperationBitrate").GetItemIndex();
                 if (gen == "0")
                 {
-                    base.Send(":LTR:LINK:TARG:DRAT REV2", Framework.Param.ParamBase.ModType.FPGA);
+                    base.Send(":LTR:LINK:TARG:DRAT REV2", Framework.Param.ParamBase.ModType.PPG);
                 }
                 else if (gen == "1")
                 {
-                    base.Send(":LTR:LINK:TARG:DRAT REV1", Framework.Param.ParamBase.ModType.FPGA);
+                    base.Send(":LTR:LINK:TARG:DRAT REV1", Framework.Param.ParamBase.ModType.PPG);
                 } 
-                base.Send(":LTR:LINK:TARG:DRAT REV" + ((int.Parse(gen))+1).ToString(), Framework.Param.ParamBase.ModType.FPGA);
+                base.Send(":LTR:LINK:TARG:DRAT REV" + ((int.Parse(gen))+1).ToString(), Framework.Param.ParamBase.ModType.PPG);
         }
     }
 }

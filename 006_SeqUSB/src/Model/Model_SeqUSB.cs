@@ -33,7 +33,7 @@ namespace SeqUSB.Model
         /// that has a dependency handler must be added too, or it cannot be found by name through
         /// GetParamEnum or GetParamNum.
         /// </summary>
-        public Model_SeqUSB(string key) : base(true, SyncType.NORMAL_SERVER, key)
+        public Model_SeqUSB(string key) : base(true, SyncType.On, key)
         {
             #region #--- for SeqUSB Parameters ---
 
@@ -45,7 +45,7 @@ namespace SeqUSB.Model
             var UsbBitrateStandard = new ParamEnum("UsbBitrateStandard", 0);
             // The single item sends the quoted text 'Variable'.
             UsbBitrateStandard.AddItem("Variable", "'Variable'");
-            UsbBitrateStandard.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":OUTP:DATA:STAN");
+            UsbBitrateStandard.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":OUTP:DATA:STAN");
             //規格ビットレートOptionの有効・無効設定
             UsbBitrateStandard.SetScpiSetCommandCondition(delegate(ParamBase pb, ModuleElement moduleElement) {
                 //等比ビットレートが選択されている場合enable
@@ -62,7 +62,7 @@ namespace SeqUSB.Model
             var UsbSelectPciUsb = new ParamEnum("UsbSelectPciUsb", 1);
             UsbSelectPciUsb.AddItem("PCIe", "0");
             UsbSelectPciUsb.AddItem("USB", "1");
-            UsbSelectPciUsb.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:SYST:SEL:COMP");
+            UsbSelectPciUsb.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SYST:SEL:COMP");
 
             Add(UsbSelectPciUsb);
 
@@ -74,7 +74,7 @@ namespace SeqUSB.Model
             // also matches UsbOperationBitrate's items.
             UsbOperationBitratePpg.AddItem("Gen1(5.0 GT/s)", "5.0");
             UsbOperationBitratePpg.AddItem("Gen2(10.0 GT/s)", "10.0");
-            UsbOperationBitratePpg.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":OUTP:DATA:BITR");
+            UsbOperationBitratePpg.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":OUTP:DATA:BITR");
             // Sync is off. SyncWithUnit below re-applies this parameter itself.
             UsbOperationBitratePpg.SetSyncEnabled(false);
             UsbOperationBitratePpg.SetScpiSetCommandCondition(delegate(ParamBase pb, ModuleElement moduleElement) {
@@ -171,7 +171,7 @@ namespace SeqUSB.Model
             var UsbOperationBitrate = new ParamEnum("UsbOperationBitrate", (int)0);
             UsbOperationBitrate.AddItem("Gen1(5.0 GT/s)", "REV1");
             UsbOperationBitrate.AddItem("Gen2(10.0 GT/s)", "REV2");
-            UsbOperationBitrate.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:TARG:DRAT");
+            UsbOperationBitrate.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:TARG:DRAT");
             // UsbOperationBitrate copies the item text of UsbOperationBitratePpg, so link rate
             // index 0/1 follows PPG rate index 0/1 (Gen1/Gen2). It reacts to
             // UsbPpgOutputBitrateSel, which itself updates when UsbOperationBitratePpg changes, so
@@ -204,7 +204,7 @@ namespace SeqUSB.Model
             UsbPpgOutputBitrateSel.AddItem("HIGH", "HIGH");
             UsbPpgOutputBitrateSel.AddItem("HIGH1", "HIGH1");
             UsbPpgOutputBitrateSel.SetScpiWait(1000);
-            UsbPpgOutputBitrateSel.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":SYST:OUTP:BITR");
+            UsbPpgOutputBitrateSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":SYST:OUTP:BITR");
             // Sync is off. This value is re-derived through UsbOperationBitratePpg in
             // SyncWithUnit.
             UsbPpgOutputBitrateSel.SetSyncEnabled(false);
@@ -260,7 +260,7 @@ namespace SeqUSB.Model
             var UsbLoopbackRepeater = new ParamEnum("UsbLoopbackRepeater", (int)0);
             UsbLoopbackRepeater.AddItem("De-asserted", "0");
             UsbLoopbackRepeater.AddItem("Asserted", "1");
-            UsbLoopbackRepeater.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:LPBK:REP");
+            UsbLoopbackRepeater.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:LPBK:REP");
 
             Add(UsbLoopbackRepeater);
 
@@ -270,7 +270,7 @@ namespace SeqUSB.Model
             var UsbLoopbackThrough = new ParamEnum("UsbLoopbackThrough", (int)0);
             UsbLoopbackThrough.AddItem("Asserted", "CONF");
             UsbLoopbackThrough.AddItem("De-asserted", "REC");
-            UsbLoopbackThrough.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:STAT:LPBK:THRU");
+            UsbLoopbackThrough.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:STAT:LPBK:THRU");
             // Stays disabled from construction. The command format is still set for when it is
             // enabled.
             UsbLoopbackThrough.SetEnable(false);
@@ -283,7 +283,7 @@ namespace SeqUSB.Model
             var UsbDisableScrambling = new ParamEnum("UsbDisableScrambling", (int)0);
             UsbDisableScrambling.AddItem("De-asserted", "0");
             UsbDisableScrambling.AddItem("Asserted", "1");
-            UsbDisableScrambling.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:SCR:GEN1_2");
+            UsbDisableScrambling.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:SCR:GEN1_2");
 
             Add(UsbDisableScrambling);
 
@@ -298,7 +298,7 @@ namespace SeqUSB.Model
             UsbCompliancePtnSel8b10b.AddItem("CP4 LFPS", "4");
             UsbCompliancePtnSel8b10b.AddItem("CP5 K28.7", "5");
             UsbCompliancePtnSel8b10b.AddItem("CP6 K28.7", "6");
-            UsbCompliancePtnSel8b10b.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LPBK:CPS");
+            UsbCompliancePtnSel8b10b.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LPBK:CPS");
 
             Add(UsbCompliancePtnSel8b10b);
 
@@ -329,7 +329,7 @@ namespace SeqUSB.Model
             // Setting LFPS ONE Period (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsOnePeriod = new ParamULong("UsbLfpsOnePeriod", 10, 71, 8, 1);
-            UsbLfpsOnePeriod.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LFPS:TPER:LOG1");
+            UsbLfpsOnePeriod.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LFPS:TPER:LOG1");
             // The unit takes the period offset by 8. Example: 10 is sent as 2, and the minimum 8
             // is sent as 0.
             UsbLfpsOnePeriod.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 8).ToString(); });
@@ -364,7 +364,7 @@ namespace SeqUSB.Model
             // Setting LFPS ZERO Period (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsZeroPeriod = new ParamULong("UsbLfpsZeroPeriod", 10, 71, 8, 1);
-            UsbLfpsZeroPeriod.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LFPS:TPER:LOG0");
+            UsbLfpsZeroPeriod.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LFPS:TPER:LOG0");
             UsbLfpsZeroPeriod.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 8).ToString(); });
             // Zero period = Period − One period. Example: 20 − 10 = 10. It reacts only to
             // UsbLfpsOnePeriod, so a Period or Duty change reaches it through that parameter.
@@ -390,7 +390,7 @@ namespace SeqUSB.Model
             //------------------------------------------------------------------------------
             var UsbLfpsPollingBurst = new ParamULong("UsbLfpsPollingBurst", 50, 128, 1, 1);
             // Counts from 1 to 128 are sent offset by 1. Example: 50 is sent as 49.
-            UsbLfpsPollingBurst.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:POLF:TBUR");
+            UsbLfpsPollingBurst.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:POLF:TBUR");
             UsbLfpsPollingBurst.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
             // A UsbLfpsPeriod change is reported as handled without changing this count.
             UsbLfpsPollingBurst.SetDependentParamChanged(delegate (ParamBase pb, string m, string k, string t)
@@ -433,7 +433,7 @@ namespace SeqUSB.Model
             // Setting LFPS POLLING REPEAT (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsPollingRepeat = new ParamULong("UsbLfpsPollingRepeat", 10, 32, 1, 1);
-            UsbLfpsPollingRepeat.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:POLF:TREP");
+            UsbLfpsPollingRepeat.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:POLF:TREP");
             UsbLfpsPollingRepeat.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
 
             UsbLfpsPollingRepeat.SetEnable(false);
@@ -472,7 +472,7 @@ namespace SeqUSB.Model
             // Setting LFPS SCD LOGIC One REPEAT (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsScdLogicOne = new ParamULong("UsbLfpsScdLogicOne", 12, 32, 1, 1);
-            UsbLfpsScdLogicOne.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:POLF:SCD1:TREP");
+            UsbLfpsScdLogicOne.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:POLF:SCD1:TREP");
             UsbLfpsScdLogicOne.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
 
             UsbLfpsScdLogicOne.SetEnable(false);
@@ -482,7 +482,7 @@ namespace SeqUSB.Model
             // Setting LFPS SCD LOGIC ZERO REPEAT (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsScdLogicZero = new ParamULong("UsbLfpsScdLogicZero", 7, 32, 1, 1);
-            UsbLfpsScdLogicZero.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:POLF:SCD0:TREP");
+            UsbLfpsScdLogicZero.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:POLF:SCD0:TREP");
             UsbLfpsScdLogicZero.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
 
             UsbLfpsScdLogicZero.SetEnable(false);
@@ -606,7 +606,7 @@ namespace SeqUSB.Model
             // Setting LFPS WARM RESET REPEAT (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsWarmResetBurst_ms = new ParamULong("UsbLfpsWarmResetBurst_ms", 100, 120, 80, 1);
-            UsbLfpsWarmResetBurst_ms.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:TRES:TBUR");
+            UsbLfpsWarmResetBurst_ms.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:TRES:TBUR");
             // Offset by 64. Example: 100 is sent as 36, and 80–120 is sent as 16–56.
             UsbLfpsWarmResetBurst_ms.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 64).ToString(); });
 
@@ -617,7 +617,7 @@ namespace SeqUSB.Model
             // Setting LFPS PING BURST REPEAT (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsPingBurst = new ParamULong("UsbLfpsPingBurst", 2, 16, 1, 1);
-            UsbLfpsPingBurst.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:PILF:TBUR");
+            UsbLfpsPingBurst.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:PILF:TBUR");
             UsbLfpsPingBurst.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
 
             UsbLfpsPingBurst.SetEnable(false);
@@ -657,7 +657,7 @@ namespace SeqUSB.Model
             // Setting LFPS PING REPEAT REPEAT (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsPingRepeat_ms = new ParamULong("UsbLfpsPingRepeat_ms", 200, 255, 128, 1);
-            UsbLfpsPingRepeat_ms.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:PILF:TREP");
+            UsbLfpsPingRepeat_ms.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:PILF:TREP");
             // Offset by 128. Example: 200 is sent as 72, and 128–255 is sent as 0–127.
             UsbLfpsPingRepeat_ms.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 128).ToString(); });
 
@@ -668,7 +668,7 @@ namespace SeqUSB.Model
             // Setting Loopback Exit Burst (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsLoopbackExitBurst_us = new ParamULong("UsbLfpsLoopbackExitBurst_us", 80, 2111, 64, 1);
-            UsbLfpsLoopbackExitBurst_us.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LPBK:EXIT:TBUR");
+            UsbLfpsLoopbackExitBurst_us.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LPBK:EXIT:TBUR");
             // Offset by 64. Example: 80 is sent as 16, and 2111 is sent as 2047.
             UsbLfpsLoopbackExitBurst_us.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 64).ToString(); });
 
@@ -679,7 +679,7 @@ namespace SeqUSB.Model
             // Setting LFPS Period Width Time (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsPwm = new ParamULong("UsbLfpsPwm", 110, 128, 1, 1);
-            UsbLfpsPwm.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LBPM:TPWM");
+            UsbLfpsPwm.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LBPM:TPWM");
             UsbLfpsPwm.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
 
             UsbLfpsPwm.SetEnable(false);
@@ -718,7 +718,7 @@ namespace SeqUSB.Model
             // Setting LFPS Low Frequency Period Signaling LFPS One Burst (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsLbpsOneBurst = new ParamULong("UsbLfpsLbpsOneBurst", 75, 128, 1, 1);
-            UsbLfpsLbpsOneBurst.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LBPM:TLFPS1");
+            UsbLfpsLbpsOneBurst.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LBPM:TLFPS1");
             UsbLfpsLbpsOneBurst.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
 
             UsbLfpsLbpsOneBurst.SetEnable(false);
@@ -757,7 +757,7 @@ namespace SeqUSB.Model
             // Setting LFPS Low Frequency Period Signaling LFPS Zero Burst (enum)
             //------------------------------------------------------------------------------
             var UsbLfpsLbpsZeroBurst = new ParamULong("UsbLfpsLbpsZeroBurst", 35, 128, 1, 1);
-            UsbLfpsLbpsZeroBurst.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LBPM:TLFPS0");
+            UsbLfpsLbpsZeroBurst.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LBPM:TLFPS0");
             UsbLfpsLbpsZeroBurst.SetScpiSetCommandArgFormat(delegate (double x) { return (x - 1).ToString(); });
 
             UsbLfpsLbpsZeroBurst.SetEnable(false);
@@ -797,7 +797,7 @@ namespace SeqUSB.Model
             //------------------------------------------------------------------------------
             var UsbLfpsLbpm = new ParamULong("UsbLfpsLbpm", 0, 15, 0, 1);
             // Sent without an offset. The range 0–15 fits in four bits.
-            UsbLfpsLbpm.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LBPM:BIT74");
+            UsbLfpsLbpm.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LBPM:BIT74");
 
             UsbLfpsLbpm.SetEnable(false);
             Add(UsbLfpsLbpm);
@@ -808,7 +808,7 @@ namespace SeqUSB.Model
             var UsbSkpInsert = new ParamEnum("UsbSkpInsert", (int)0);
             UsbSkpInsert.AddItem("Enable", "0");
             UsbSkpInsert.AddItem("Disable", "1");
-            UsbSkpInsert.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:SKP:OFF");
+            UsbSkpInsert.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:SKP:OFF");
 
             Add(UsbSkpInsert);
 
@@ -825,7 +825,7 @@ namespace SeqUSB.Model
             UsbSkpLengthG2.AddItem("32 Symbols", "6");
             UsbSkpLengthG2.AddItem("36 Symbols", "7");
             UsbSkpLengthG2.AddItem("40 Symbols", "8");
-            UsbSkpLengthG2.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:SKP:LENG:GEN3_4");
+            UsbSkpLengthG2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:SKP:LENG:GEN3_4");
 
             Add(UsbSkpLengthG2);
 
@@ -833,7 +833,7 @@ namespace SeqUSB.Model
             // Setting SKP G2 INTERVAL (enum)
             //------------------------------------------------------------------------------
             var UsbSkpIntervalG2 = new ParamULong("UsbSkpIntervalG2", 40, 80, 20, 1);
-            UsbSkpIntervalG2.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:SKP:INTV:GEN3_4");
+            UsbSkpIntervalG2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:SKP:INTV:GEN3_4");
 
             Add(UsbSkpIntervalG2);
 
@@ -845,7 +845,7 @@ namespace SeqUSB.Model
             UsbSkpLengthG1.AddItem("2", "0");
             UsbSkpLengthG1.AddItem("4", "2");
             UsbSkpLengthG1.AddItem("6", "4");
-            UsbSkpLengthG1.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:SKP:LENG:GEN1_2");
+            UsbSkpLengthG1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:SKP:LENG:GEN1_2");
 
             Add(UsbSkpLengthG1);
 
@@ -853,7 +853,7 @@ namespace SeqUSB.Model
             // Setting SKP G1 INTERVAL (enum)
             //------------------------------------------------------------------------------
             var UsbSkpIntervalG1 = new ParamULong("UsbSkpIntervalG1", 354, 708, 176, 2);
-            UsbSkpIntervalG1.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:SKP:INTV:GEN1_2");
+            UsbSkpIntervalG1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:SKP:INTV:GEN1_2");
             // The step of 2 keeps the value even, so halving is exact. Example: 354 is sent as
             // 177, and the range 176–708 is sent as 88–354.
             UsbSkpIntervalG1.SetScpiSetCommandArgFormat(delegate (double x) { return ((int)x / 2).ToString(); });      //GEN1_2時は納品書値をレジデンスで2で割った値を設定する必要あり。
@@ -867,7 +867,7 @@ namespace SeqUSB.Model
             // The "USER" item sends PRBS to the unit.
             UsbLoopbackTestPtn.AddItem("Compliance", "COMP");
             UsbLoopbackTestPtn.AddItem("USER", "PRBS");
-            UsbLoopbackTestPtn.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:TRAN:LPBK:ACT:PATT");
+            UsbLoopbackTestPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:TRAN:LPBK:ACT:PATT");
 
             Add(UsbLoopbackTestPtn);
             #endregion
@@ -880,7 +880,7 @@ namespace SeqUSB.Model
             // Default index 1 turns the sequence on.
             UsbSequenceSel.AddItem("OFF", "0");
             UsbSequenceSel.AddItem("ON", "1");
-            UsbSequenceSel.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:SEQ:SEL");
+            UsbSequenceSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:SEL");
 
             Add(UsbSequenceSel);
 
@@ -916,7 +916,7 @@ namespace SeqUSB.Model
             var UsbSequenceState = new ParamEnum("UsbSequenceState", 0);
             UsbSequenceState.AddItem("OFF", "0");
             UsbSequenceState.AddItem("ON", "1");
-            UsbSequenceState.SetScpiSetCommandFormat(ScpiCmdType.COMMAND_CHECK, ModType.DPAT, ":LTR:SEQ:TRY");
+            UsbSequenceState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SEQ:TRY");
 
             Add(UsbSequenceState);
 
@@ -925,7 +925,7 @@ namespace SeqUSB.Model
             //------------------------------------------------------------------------------
             var UsbLinkTryCnt = new ParamEnum("UsbLinkTryCnt", 0);
             UsbLinkTryCnt.AddItem("Repeat", "0");
-            UsbLinkTryCnt.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:LINK:TRYC");
+            UsbLinkTryCnt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:LINK:TRYC");
 
             Add(UsbLinkTryCnt);
 
@@ -933,7 +933,7 @@ namespace SeqUSB.Model
             // 自動試行の間隔
             //------------------------------------------------------------------------------
             var UsbSeqLoopCnt = new ParamULong("UsbSeqLoopCnt", 0, 4294967295, 0, 1);
-            UsbSeqLoopCnt.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:SEQ:LOOP");
+            UsbSeqLoopCnt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:LOOP");
             //ソフトとの単位変換
             UsbSeqLoopCnt.SetScpiSetCommandArgFormat(delegate (double x) { return "#H" + ((uint)x).ToString("X8"); });
 
@@ -943,7 +943,7 @@ namespace SeqUSB.Model
             // Link training resetタイミング
             //------------------------------------------------------------------------------
             var UsbSeqReset = new ParamULong("UsbSeqReset", 63, 128, 0, 1);
-            UsbSeqReset.SetScpiSetCommandFormat(ScpiCmdType.COMMAND, ModType.DPAT, ":LTR:SEQ:DES");
+            UsbSeqReset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // The value is sent twice, once in decimal and once as 5 hex digits, around fixed
             // middle fields. Example: 63 gives "63,#H00,0,#H0003F".
             UsbSeqReset.SetScpiSetCommandArgFormat(delegate (double x) { return x.ToString() + ",#H00,0,#H" + ((int)x).ToString("X5"); });
@@ -1048,7 +1048,7 @@ namespace SeqUSB.Model
         /// </summary>
         public void StopTransmit()
         {
-            Send(":LTR:SEQuence:STARt:SELect 1");
+            Send(":LTR:SEQuence:STARt:SELect 1", ParamBase.ModType.PPG);
 
             ParamEnum SeqStop = Models.GetParamEnum("SeqUSBConfig", "UsbSequenceStart");
             SeqStop.SetText("0");
@@ -1066,11 +1066,11 @@ namespace SeqUSB.Model
 
             // The direct cast throws InvalidCastException if the registered state is not a
             // StateSeqBase.
-            SeqUSB.Measure.StateSeqBase State = (SeqUSB.Measure.StateSeqBase)Meas.Get(Framework.Meas.State.SEQ, "Meas_SeqUSB");
+            SeqUSB.Measure.StateSeqBase State = (SeqUSB.Measure.StateSeqBase)Meas.Get(Framework.Meas.State.S_Idle, "Meas_SeqUSB");
             State.SendAllParameterForGenX();
             State.SetFpgaPort();
 
-            Send(":LTR:SEQuence:STARt:SELect 0");
+            Send(":LTR:SEQuence:STARt:SELect 0", ParamBase.ModType.PPG);
             State.StartSequcence();
             _Transmitting = true;
         }
@@ -1083,15 +1083,15 @@ namespace SeqUSB.Model
         {
             if (Models.GetParamEnum("SeqUSB", "UsbOperationBitrate").GetItemIndex() == "0")
             {
-                Send(":LTR:TRANsmit:ERRor:SELect 2");
+                Send(":LTR:TRANsmit:ERRor:SELect 2", ParamBase.ModType.PPG);
             }
             else
             {
-                Send(":LTR:TRANsmit:ERRor:SELect 0");
+                Send(":LTR:TRANsmit:ERRor:SELect 0", ParamBase.ModType.PPG);
             }
             // The request is written 0 then 1 in one send, so every call produces a fresh change
             // from 0 to 1 even if the previous call left it at 1.
-            Send(":LTR:TRANsmit:ERRor:REQuest 0; :LTR:TRANsmit:ERRor:REQuest 1");
+            Send(":LTR:TRANsmit:ERRor:REQuest 0; :LTR:TRANsmit:ERRor:REQuest 1", ParamBase.ModType.PPG);
 
         }
 

@@ -9,27 +9,27 @@ namespace SeqUSB.Model
     class Model_SeqUSBConfig : Framework.ModelBase
     {
         public Model_SeqUSBConfig(string key)
-            : base(modelDump: false, tblSyncType: Framework.ModelBase.SyncType.UNIT_MEAS, key: key)
+            : base(xmlSave: false, stype: Framework.ModelBase.SyncType.Off, name: key)
         {
             // Each write sends ":LTR:LINK:TRY" with the item value. The sequence states drive
             // this, writing "0" to stop and "1" to start.
             Framework.Param.ParamEnum parmSequenceStart = new ParamEnum("UsbSequenceStart", 0);
             parmSequenceStart.AddItem("OFF", "0"); // Measure test is to stop
             parmSequenceStart.AddItem("ON", "1"); // Measure test is to start
-            parmSequenceStart.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.DIRECT, ParamBase.ModType.BOTH, ":LTR:LINK:TRY");
+            parmSequenceStart.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:TRY");
             base.Add(parmSequenceStart);
 
             Framework.Param.ParamEnum parmBlockReset = new ParamEnum("UsbBlockReset", 1);
             // Here "Enable" maps to "0" and "Disable" maps to "1".
             parmBlockReset.AddItem("Enable", "0");
             parmBlockReset.AddItem("Disable", "1");
-            parmBlockReset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.DIRECT, ParamBase.ModType.BOTH, ":SYST:BLOC:RES");
+            parmBlockReset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":SYST:BLOC:RES");
             base.Add(parmBlockReset);
 
             Framework.Param.ParamEnum parmSequenceStartSelect = new ParamEnum("UsbSequenceStartSel", 1);
             parmSequenceStartSelect.AddItem("Device", "0");
             parmSequenceStartSelect.AddItem("Host", "1");
-            parmSequenceStartSelect.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.DIRECT, ParamBase.ModType.BOTH, ":LTR:SEQ:STAR:SEL");
+            parmSequenceStartSelect.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SEQ:STAR:SEL");
             base.Add(parmSequenceStartSelect);
 
             // This has no SCPI command, so it is never sent to the tester.
@@ -43,13 +43,13 @@ namespace SeqUSB.Model
             parmAuxOutputSelSet.AddItem("NCL,64", "NCL,64");
             parmAuxOutputSelSet.AddItem("PATT", "PATT");
             parmAuxOutputSelSet.AddItem("OFF", "OFF");
-            parmAuxOutputSelSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.DIRECT, ParamBase.ModType.BOTH, ":OUTP:SYNC:SOUR");
+            parmAuxOutputSelSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":OUTP:SYNC:SOUR");
             base.Add(parmAuxOutputSelSet);
 
             // Query-only. The initial "#H00" is one of the values the training state treats as
             // still waiting.
             Framework.Param.ParamString parmCurrentLtssmState = new ParamString("USBCurrentLtssmState", "#H00");
-            parmCurrentLtssmState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.QUERY, ParamBase.ModType.BOTH, ":LTR:SEQ:LTSS:MON");
+            parmCurrentLtssmState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:LTSS:MON");
             base.Add(parmCurrentLtssmState);
         }
     }

@@ -88,7 +88,7 @@ namespace SeqUSB.Model
         #endregion ***
 
         public Model_SeqUSBEdit(string key)
-            : base(true, SyncType.SeqUSB, key)
+            : base(true, SyncType.Off, key)
         {
         }
     }
@@ -106,7 +106,7 @@ namespace SeqUSB.Model
             ParamULong param0 = new ParamULong("G_Ppg_Ulg_UsbSeqG1RxDetectReset", WARM_RESET_BURST_TIME_DEF, WARM_RESET_BURST_TIME_MAX, WARM_RESET_BURST_TIME_MIN, 1000);
             // The warm reset burst is limited to 80000..120000 in steps of 1000, with 100000 as
             // the default.
-            param0.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param0.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // Detect Reset takes slot UsbSeqCnt-1 and the steps below take UsbSeqCnt through
             // UsbSeqCnt+7. The offsets must stay consecutive and unique, or two steps would be
             // written to the same sequence slot.
@@ -145,7 +145,7 @@ namespace SeqUSB.Model
             //G1 DetectActive
 
             ParamULong param1 = new ParamULong("G_Ppg_Ulg_UsbSeqG1RxDetectActive", 1, PTN_MAX, PTN_MIN, 1);
-            param1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param1.SetScpiSetCommandArgFormat(x => Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue().ToString() + "," + 
                                                        DETECT_ACTIVE + "," + 
                                                        GEN1 + "," + 
@@ -156,7 +156,7 @@ namespace SeqUSB.Model
             ParamULong param2 = new ParamULong("G_Ppg_Ulg_UsbSeqG1PLfps", 560, PTN_MAX, 100, 10);
             // The LFPS polling step starts at 560 with a minimum of 100 and a step of 10. Its step
             // and minimum are replaced whenever the repeat timing changes.
-            param2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param2.SetScpiSetCommandArgFormat(x => (Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue() + 1).ToString() + "," + 
                                                         POLLING_LFPS + "," + 
                                                         GEN1 + "," + 
@@ -192,7 +192,7 @@ namespace SeqUSB.Model
             Add(param2);
 
             ParamULong param3 = new ParamULong("G_Ppg_Ulg_UsbSeqG1PRxeq", 65536, PTN_MAX, PTN_MIN, 1);
-            param3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param3.SetScpiSetCommandArgFormat(x => (Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue() + 2).ToString() + "," + 
                                                         POLLING_RXEQ + "," + 
                                                         GEN1 + "," + 
@@ -200,7 +200,7 @@ namespace SeqUSB.Model
             Add(param3);
 
             ParamULong param4 = new ParamULong("G_Ppg_Ulg_UsbSeqG1PActive", 18000, PTN_MAX, PTN_MIN, 1);
-            param4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param4.SetScpiSetCommandArgFormat(x => (Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue() + 3).ToString() + "," + 
                                                         POLLING_ACTIVE + "," + 
                                                         GEN1 + "," + 
@@ -208,7 +208,7 @@ namespace SeqUSB.Model
             Add(param4);
 
             ParamULong param5 = new ParamULong("G_Ppg_Ulg_UsbSeqG1PConfiguration", 18000, PTN_MAX, PTN_MIN, 1);
-            param5.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param5.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param5.SetScpiSetCommandArgFormat(x => (Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue() + 4).ToString() + "," + 
                                                         POLLING_CONFIGURATION + "," + 
                                                         GEN1 + "," + 
@@ -216,7 +216,7 @@ namespace SeqUSB.Model
             Add(param5);
 
             ParamULong param6 = new ParamULong("G_Ppg_Ulg_UsbSeqG1PIdle", 1, PTN_MAX, PTN_MIN, 1);
-            param6.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param6.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param6.SetScpiSetCommandArgFormat(x => (Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue() + 5).ToString() + "," + 
                                                         POLLING_IDLE + "," + 
                                                         GEN1 + "," + 
@@ -227,7 +227,7 @@ namespace SeqUSB.Model
             //G1 Loop-Back
             ParamULong param7 = new ParamULong("N_Ppg_Ulg_UsbSeqG1LActiveBrst", 320, PTN_MAX, PTN_MIN, 1);
             // The loopback steps follow straight after Polling Idle, in slots UsbSeqCnt+6 and +7.
-            param7.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param7.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param7.SetScpiSetCommandArgFormat(x => (Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue() + 6).ToString() + "," + 
                                                     LOOPBACK_ACTIVE_BRST + "," + 
                                                     GEN1 + "," + 
@@ -235,7 +235,7 @@ namespace SeqUSB.Model
             Add(param7);
 
             ParamULong param8 = new ParamULong("N_Ppg_Ulg_UsbSeqG1LActive2", 100, PTN_MAX, PTN_MIN, 1);
-            param8.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:DES");
+            param8.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             param8.SetScpiSetCommandArgFormat(x => (Models.GetParamNum("SeqUSB", "UsbSeqCnt").GetValue() + 7).ToString() + "," + 
                                                     LOOPBACK_ACTIVE + "," + 
                                                     GEN1 + "," + 
@@ -243,7 +243,7 @@ namespace SeqUSB.Model
             Add(param8);
 
             ParamULong param10 = new ParamULong("N_Ppg_Ulg_SeqEndAddress", 28, 508, 0, 1);
-            param10.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Indirect, ParamBase.ModType.SeqUSB, ":LTR:SEQ:END:ADDR");
+            param10.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:END:ADDR");
             // The end address is sent as three hex digits. 28 gives "#H01C" and the maximum 508
             // gives "#H1FC".
             param10.SetScpiSetCommandArgFormat(x => "#H" + ((int)x).ToString("X3"));

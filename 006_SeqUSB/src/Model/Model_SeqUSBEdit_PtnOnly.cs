@@ -1,7 +1,5 @@
 using Framework;
 using Framework.ModuleElements;
-using Framework.Models;
-using Framework.Decoders;
 using Framework.Param;
 
 namespace SeqUSB.Model
@@ -15,7 +13,7 @@ namespace SeqUSB.Model
 
             //--------------------------------------------- Reset detect
             var bgdrst = new ParamULong("UsbOutputDetectReset", WARM_RESET_BURST_TIME_DEF, WARM_RESET_BURST_TIME_MAX, WARM_RESET_BURST_TIME_MIN, 1000);
-            bgdrst.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.REMOTE_INDEPENDENT, ParamBase.ModType.Mod, ":LTR:SEQ:DES");
+            bgdrst.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // The argument is the sequence count minus one, the reset-detect code, the bitrate
             // index and the value as five hex digits. For example, UsbSeqCnt 3 and value 12000
             // give "2,<code>,<index>,#H02EE0".
@@ -45,7 +43,7 @@ namespace SeqUSB.Model
             //--------------------------------------------- end address
 
             var eAdd = new ParamULong("UsbOutputSeqEndAddress", 28, 508, 0, 1);
-            eAdd.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.REMOTE_INDEPENDENT, ParamBase.ModType.Mod, ":LTR:SEQ:END:ADDR");
+            eAdd.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:END:ADDR");
             // Three hex digits cover the whole range, since the maximum 508 is "#H1FC".
             eAdd.SetScpiSetCommandArgFormat(x => { return "#H" + ((int)x).ToString("X3"); });
             eAdd.SetDependentParamChanged(delegate(ParamBase pb, string m, string k, string t) {

@@ -1,7 +1,5 @@
 using System.Drawing;
 using Framework;
-using Framework.Decoders;
-using Framework.Models;
 using Framework.Param;
 using SeqUSB.Controller;
 
@@ -32,7 +30,7 @@ namespace SeqUSB.Model
         }
 
         public Model_SeqUSBResultBerMeas(string key)
-            : base(true, SyncType.LocalOnly, key) {
+            : base(true, SyncType.Off, key) {
 
             // Percent, from 0 to 100. Unlike the result strings, it is reset to 0 on a bitrate
             // change even while the model is synchronising with the unit.

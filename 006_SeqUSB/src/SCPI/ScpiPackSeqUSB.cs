@@ -90,37 +90,37 @@ namespace SeqUSB.SCPI
             //========================================
             #region SCPIコマンドを追加
             //========================================
-            var cmdConnect          = new CmdMeas(":LTR:SEQ:STAR", "Meas_SeqUSB", CmdMeas.Type.Set);
+            var cmdConnect          = new CmdMeas(":LTR:SEQ:STAR", "Meas_SeqUSB", CmdMeas.Type.START);
             // Start runs the Meas_SeqUSB measurement and is limited to link state STOP. It carries
             // the same Jtol limit as the stop and init commands.
-            cmdConnect.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.RUN });
-            cmdConnect.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.STOP });
+            cmdConnect.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
+            cmdConnect.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
             AddCommand(cmdConnect);
             
             var cmdDisconnect       = new CmdBase(":LTR:SEQ:STOP");
-            cmdDisconnect.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.RUN });
+            cmdDisconnect.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
             cmdDisconnect.Set_SetCallBack(delegate (List<string> arg)
             {
                 // With no argument, a completed link is unlinked and a running link is stopped.
                 // Any other link state is refused with EXEC_DENY.
                 if (arg.Count != 0 /* Numbers of expected argument. */)
                 {
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
 
-                if (Meas.GetLinkState() == Meas.LState.COMPLETION)
+                if (Meas.GetLinkState() == Meas.LState.L_Linked)
                 { // Processing when valid.
                     Meas.Unlink("Meas_SeqUSB" /* Name of obj. */);
-                    return CmdBase.RET.OK;
+                    return CmdBase.RET.RT_OK;
                 }
-                else if (Meas.GetLinkState() == Meas.LState.RUNNING)
+                else if (Meas.GetLinkState() == Meas.LState.L_Training)
                 { // Processing when valid.
                     Meas.Stop();
-                    return CmdBase.RET.OK;
+                    return CmdBase.RET.RT_OK;
                 }
                 else
                 {
-                    return CmdBase.RET.EXEC_DENY;
+                    return CmdBase.RET.RT_E_SETTINGCONFLICT;
                 }
             });
             AddCommand(cmdDisconnect);
@@ -131,30 +131,30 @@ namespace SeqUSB.SCPI
                 if (arg.Count != 0 /* Numbers of expected argument. */)
                 {
                     reply = "";
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
                 
                 // Replies are 1 for RUNNING, 0 for STOP or RESERVED, and 2 for COMPLETION. Any
                 // other state has no mapping and gives INTERNAL_ERR.
-                if (Meas.GetLinkState() == Meas.LState.RUNNING)
+                if (Meas.GetLinkState() == Meas.LState.L_Training)
                 {
                     reply = "1";
-                    return CmdBase.RET.OK;
+                    return CmdBase.RET.RT_OK;
                 }
-                else if (Meas.GetLinkState() == Meas.LState.STOP || Meas.GetLinkState() == Meas.LState.RESERVED)
+                else if (Meas.GetLinkState() == Meas.LState.L_Unlinked || Meas.GetLinkState() == Meas.LState.L_None)
                 {
                     reply = "0";
-                    return CmdBase.RET.OK;
+                    return CmdBase.RET.RT_OK;
                 }
-                else if (Meas.GetLinkState() == Meas.LState.COMPLETION)
+                else if (Meas.GetLinkState() == Meas.LState.L_Linked)
                 {
                     reply = "2";
-                    return CmdBase.RET.OK;
+                    return CmdBase.RET.RT_OK;
                 }
                 else
                 {
                     reply = "";
-                    return CmdBase.RET.INTERNAL_ERR;
+                    return CmdBase.RET.RT_E_SYSTEMERROR;
                 }
             });
             AddCommand(cmdGetConnectText);
@@ -188,7 +188,7 @@ namespace SeqUSB.SCPI
                 if (arg.Count != 0 /* Numbers of expected argument. */)
                 {
                     reply = "";
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // The 8b10b pattern table is used when UsbOperationBitrate is "0". Otherwise the
@@ -205,17 +205,17 @@ namespace SeqUSB.SCPI
                 else
                 {
                     reply = "";
-                    return CmdBase.RET.INTERNAL_ERR;
+                    return CmdBase.RET.RT_E_SYSTEMERROR;
                 }
                 
-                return CmdBase.RET.OK;
+                return CmdBase.RET.RT_OK;
             });
 
             cmdSetPattern.Set_SetCallBack(delegate (List<string> arg)
             {
                 if (arg.Count != 1)
                 {
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // The set path picks the table by the same UsbOperationBitrate test as the query.
@@ -228,7 +228,7 @@ namespace SeqUSB.SCPI
                     // answers EXEC_DENY even for an unknown argument.
                     if (!param.GetEnable())
                     {
-                        return CmdBase.RET.EXEC_DENY;
+                        return CmdBase.RET.RT_E_SETTINGCONFLICT;
                     }
                     
                     // A null return means the text matches no item. The item text found is then
@@ -236,14 +236,14 @@ namespace SeqUSB.SCPI
                     var scpiText = param.GetEnumItemFromText(arg[0]);
                     if (scpiText == null)
                     {
-                        return CmdBase.RET.INVALID_ARG;
+                        return CmdBase.RET.RT_E_PARAMERROR;
                     }
 
                     // A known item that is hidden is refused with EXEC_DENY rather than
                     // INVALID_ARG.
                     if (param.IsItemVisible(int.Parse(scpiText)) == false)
                     {
-                        return CmdBase.RET.EXEC_DENY;
+                        return CmdBase.RET.RT_E_SETTINGCONFLICT;
                     }
 
                     param.SetText(scpiText);
@@ -254,31 +254,31 @@ namespace SeqUSB.SCPI
 
                     if (!param.GetEnable())
                     {
-                        return CmdBase.RET.EXEC_DENY;
+                        return CmdBase.RET.RT_E_SETTINGCONFLICT;
                     }
 
                     var scpiText = param.GetEnumItemFromText(arg[0]);
                     if (scpiText == null)
                     {
-                        return CmdBase.RET.INVALID_ARG;
+                        return CmdBase.RET.RT_E_PARAMERROR;
                     }
 
                     if (param.IsItemVisible(int.Parse(scpiText)) == false)
                     {
-                        return CmdBase.RET.EXEC_DENY;
+                        return CmdBase.RET.RT_E_SETTINGCONFLICT;
                     }
 
                     param.SetText(scpiText);
                 }
                     
-                return CmdBase.RET.OK;  
+                return CmdBase.RET.RT_OK;  
             });
             AddCommand(cmdSetPattern);
 
             var cmdSetAllInit       = new CmdBase(":LTR:SEQ:INIT");
             // Reset is limited to link states STOP and COMPLETION.
-            cmdSetAllInit.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.STOP, CmdBase.L_LIM.COMPLETION });
-            cmdSetAllInit.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.RUN });
+            cmdSetAllInit.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
+            cmdSetAllInit.SetJtolLimit(new CmdBase.J_LIM[] { CmdBase.J_LIM.LIM_MEASURE });
             cmdSetAllInit.Set_SetCallBack(delegate (List<string> arg)
             {
                 // With no argument, both generation edit models are reset to defaults. With one
@@ -288,7 +288,7 @@ namespace SeqUSB.SCPI
                 {
                     Models.GetModel("SeqUSBEdit_G1").SetDefaultSettings();   
                     Models.GetModel("SeqUSBEdit_G2").SetDefaultSettings();      
-                    return CmdBase.RET.OK;
+                    return CmdBase.RET.RT_OK;
                 }
                 else if (arg.Count == 1)
                 {
@@ -297,22 +297,22 @@ namespace SeqUSB.SCPI
                     if (arg[0] == "GEN1" || arg[0] == "5.0G")
                     {
                         Models.GetModel("SeqUSBEdit_G1").SetDefaultSettings();   
-                        return CmdBase.RET.OK;
+                        return CmdBase.RET.RT_OK;
                     }
                     else if (arg[0] == "GEN2" || arg[0] == "10.0G")
                     {
                         Models.GetModel("SeqUSBEdit_G2").SetDefaultSettings();
-                        return CmdBase.RET.OK;
+                        return CmdBase.RET.RT_OK;
                     }
                     else
                     {
-                        return CmdBase.RET.INVALID_ARG;
+                        return CmdBase.RET.RT_E_PARAMERROR;
                     }
                     
                 }
                 else
                 {
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
             });
             AddCommand(cmdSetAllInit);
@@ -452,7 +452,7 @@ namespace SeqUSB.SCPI
                 if (arg.Count != 0 /* Numbers of expected argument. */)
                 {
                     reply = "";
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 // The BER display setting is read and written through the controller rather than a
@@ -468,13 +468,13 @@ namespace SeqUSB.SCPI
                     reply = "0";
                 }
                 
-                return CmdBase.RET.OK;
+                return CmdBase.RET.RT_OK;
             });
             cmdSetResultDispMode.Set_SetCallBack(delegate (List<string> arg)
             {
                 if (arg.Count != 1 /* Numbers of expected argument. */)
                 {
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 var cont = (Controller.Cont_SeqUSBConfig)Conts.GetCont("SeqUSBConfig");
@@ -490,16 +490,16 @@ namespace SeqUSB.SCPI
                 }
                 else
                 {
-                    return CmdBase.RET.INVALID_ARG;
+                    return CmdBase.RET.RT_E_PARAMERROR;
                 }
 
-                return CmdBase.RET.OK;
+                return CmdBase.RET.RT_OK;
             });
             AddCommand(cmdSetResultDispMode);
 
             var cmdSetNotWaitMode   = new CmdParam(":LTR:SEQ:NWA:LFPS", "SeqUSB", "USBNotWaitLFPS");
             // The LFPS wait mode can be changed only in link states STOP and COMPLETION.
-            cmdSetNotWaitMode.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.STOP, CmdBase.L_LIM.COMPLETION });
+            cmdSetNotWaitMode.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING });
             cmdSetNotWaitMode.AddArgConvert("OFF", "0");
             cmdSetNotWaitMode.AddArgConvert("ON", "1");
             AddCommand(cmdSetNotWaitMode);
@@ -514,7 +514,7 @@ namespace SeqUSB.SCPI
                 if (arg.Count != 1 /* Numbers of expected argument. */)
                 {
                     reply = "";
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
 
                 switch(arg[0])
@@ -545,24 +545,24 @@ namespace SeqUSB.SCPI
                         break;
                     default:
                         reply = "";
-                        return CmdBase.RET.INVALID_ARG;
+                        return CmdBase.RET.RT_E_PARAMERROR;
                 }
 
                 // Every successful reply is wrapped in double quotes, for example "Occur".
                 reply = "\"" + reply + "\"";
 
-                return CmdBase.RET.OK;
+                return CmdBase.RET.RT_OK;
             });
 			AddCommand(cmdSetEventAlarm);
 
-			var cmdMeasBerStart		= new CmdMeas(":SENS:MEAS:BER:STAR", "Meas_BerMeas", CmdMeas.Type.Set);
+			var cmdMeasBerStart		= new CmdMeas(":SENS:MEAS:BER:STAR", "Meas_BerMeas", CmdMeas.Type.START);
 			// Start is limited to BER state STOP and stop to BER state RUN. Stop is also accepted
 			// while adjusting.
-			cmdMeasBerStart.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.STOP });
+			cmdMeasBerStart.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
 			AddCommand(cmdMeasBerStart);
 
-			var cmdMeasBerStop 		= new CmdMeas(":SENS:MEAS:BER:STOP", "Meas_BerMeas", CmdMeas.Type.Stop);
-			cmdMeasBerStop.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.RUN });
+			var cmdMeasBerStop 		= new CmdMeas(":SENS:MEAS:BER:STOP", "Meas_BerMeas", CmdMeas.Type.STOP);
+			cmdMeasBerStop.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_IDLE });
 			cmdMeasBerStop.SetAdjustingAccept(true);
 			AddCommand(cmdMeasBerStop);
 
@@ -575,24 +575,24 @@ namespace SeqUSB.SCPI
 				if (arg.Count != 0 /* Numbers of expected argument. */)
 				{
 					reply = "";
-					return CmdBase.RET.INSUFFICIENT_ARG;
+					return CmdBase.RET.RT_E_PARAMNOTALLOWED;
 				}
 
-				if (Meas.GetBerMeasState() == Meas.BState.RUNNING)
+				if (Meas.GetBerMeasState() == Meas.BState.B_Measure)
 				{
 					reply = "1";
-					return CmdBase.RET.OK;
+					return CmdBase.RET.RT_OK;
 				}
-				else if (Meas.GetBerMeasState() == Meas.BState.STOP)
+				else if (Meas.GetBerMeasState() == Meas.BState.B_Idle)
 				{
 					reply = "0";
-					return CmdBase.RET.OK;
+					return CmdBase.RET.RT_OK;
 				}
 				else
 				{
 					// A BER state other than RUNNING or STOP has no reply mapping.
 					reply = "";
-					return CmdBase.RET.INTERNAL_ERR;
+					return CmdBase.RET.RT_E_SYSTEMERROR;
 				}
 			});
 			AddCommand(cmdGetMeasState);
@@ -603,7 +603,7 @@ namespace SeqUSB.SCPI
                 if (arg.Count != 0 /* Numbers of expected argument. */)
                 {
                     reply = "";
-                    return CmdBase.RET.INSUFFICIENT_ARG;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 }
                 
                 // The measurement time is read from the Gen1 or Gen2 parameter depending on
@@ -617,7 +617,7 @@ namespace SeqUSB.SCPI
                 {
                     reply = Models.GetParamNum("SeqUSB", "BerMeasurementTimeGen2").ToString();    
                 }
-                return CmdBase.RET.OK;
+                return CmdBase.RET.RT_OK;
             });
 
             cmdSetMeasTime.Set_SetCallBack(delegate (List<string> arg)
@@ -631,20 +631,20 @@ namespace SeqUSB.SCPI
                     {
                         if (Models.GetParamNum("SeqUSB", "BerMeasurementTimeGen1").GetEnable() == false)
                         {
-                            return CmdBase.RET.EXEC_DENY;
+                            return CmdBase.RET.RT_E_SETTINGCONFLICT;
                         }
-                        return Models.GetParamNum("SeqUSB", "BerMeasurementTimeGen1").CheckAndSetArgValue(arg[0]) ? CmdBase.RET.OK : CmdBase.RET.INVALID_ARG;
+                        return Models.GetParamNum("SeqUSB", "BerMeasurementTimeGen1").CheckAndSetArgValue(arg[0]) ? CmdBase.RET.RT_OK : CmdBase.RET.RT_E_PARAMERROR;
                     }
                     else
                     {
                         if (Models.GetParamNum("SeqUSB", "BerMeasurementTimeGen2").GetEnable() == false)
                         {
-                            return CmdBase.RET.EXEC_DENY;
+                            return CmdBase.RET.RT_E_SETTINGCONFLICT;
                         }
-                        return Models.GetParamNum("SeqUSB", "BerMeasurementTimeGen2").CheckAndSetArgValue(arg[0]) ? CmdBase.RET.OK : CmdBase.RET.INVALID_ARG;
+                        return Models.GetParamNum("SeqUSB", "BerMeasurementTimeGen2").CheckAndSetArgValue(arg[0]) ? CmdBase.RET.RT_OK : CmdBase.RET.RT_E_PARAMERROR;
                     }
                 }
-                return CmdBase.RET.INSUFFICIENT_ARG;
+                return CmdBase.RET.RT_E_PARAMNOTALLOWED;
             });
 			AddCommand(cmdSetMeasTime);
 
@@ -656,7 +656,7 @@ namespace SeqUSB.SCPI
 			{
 				if (arg.Count != 0)
 				{
-					return CmdBase.RET.INSUFFICIENT_ARG;
+					return CmdBase.RET.RT_E_PARAMNOTALLOWED;
 				}
 
 				var model = (Model.Model_SeqUSB)Models.GetModel("SeqUSB");
@@ -664,11 +664,11 @@ namespace SeqUSB.SCPI
                 // is in any state other than STOP.
                 if (model.GetTransmitTestState())
                 {
-                    return CmdBase.RET.EXEC_DENY;
+                    return CmdBase.RET.RT_E_SETTINGCONFLICT;
                 }
-				else if (Meas.GetLinkState() != Meas.LState.STOP)
+				else if (Meas.GetLinkState() != Meas.LState.L_Unlinked)
 				{
-					return CmdBase.RET.EXEC_DENY;
+					return CmdBase.RET.RT_E_SETTINGCONFLICT;
 				}
 				else
 				{
@@ -677,7 +677,7 @@ namespace SeqUSB.SCPI
 					model.TransmitTestPattern();
 					var cont = (Controller.Cont_SeqUSB)Conts.GetCont("SeqUSB");
 					cont.UpdateViewForTransmitOrStopTestPattern(true);
-					return CmdBase.RET.OK;
+					return CmdBase.RET.RT_OK;
 				}
 			});
 			AddCommand(cmdSetTransmit);
@@ -687,35 +687,35 @@ namespace SeqUSB.SCPI
 			{
 				if (arg.Count != 0)
 				{
-					return CmdBase.RET.INSUFFICIENT_ARG;
+					return CmdBase.RET.RT_E_PARAMNOTALLOWED;
 				}
 
 				var model = (Model.Model_SeqUSB)Models.GetModel("SeqUSB");
 				// Stopping is refused unless a test pattern is being sent.
 				if (!model.GetTransmitTestState())
 				{
-					return CmdBase.RET.EXEC_DENY;
+					return CmdBase.RET.RT_E_SETTINGCONFLICT;
 				}
 				else
 				{
 					model.StopTransmit();
 					var cont = (Controller.Cont_SeqUSB)Conts.GetCont("SeqUSB");
 					cont.UpdateViewForTransmitOrStopTestPattern(false);
-					return CmdBase.RET.OK;
+					return CmdBase.RET.RT_OK;
 				}
 			});
 			AddCommand(cmdSetStop);
 
 			var cmdSetMonitorAddr   = new CmdBase(":SENS:MEAS:BER:IPAD");
 			// The address is limited to link state STOP and BER state STOP.
-			cmdSetMonitorAddr.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.STOP });
-			cmdSetMonitorAddr.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.STOP });
+			cmdSetMonitorAddr.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
+			cmdSetMonitorAddr.SetBERMeasLimit(new CmdBase.B_LIM[] { CmdBase.B_LIM.LIM_MEASURE });
 			cmdSetMonitorAddr.Set_QueryCallBack(delegate (List<string> arg, out string reply)
 			{
 				if (arg.Count != 0 /* Numbers of expected argument. */)
 				{
 					reply = "";
-					return CmdBase.RET.INSUFFICIENT_ARG;
+					return CmdBase.RET.RT_E_PARAMNOTALLOWED;
 				}
 
 				reply = "\"" + Models.GetParamNum("SeqUSB", "IPAddress1").ToString() + "." +
@@ -723,20 +723,20 @@ namespace SeqUSB.SCPI
 					Models.GetParamNum("SeqUSB", "IPAddress3").ToString() + "." +
 					Models.GetParamNum("SeqUSB", "IPAddress4").ToString() + "\"";
 
-				return CmdBase.RET.OK;
+				return CmdBase.RET.RT_OK;
 			});
 
 			cmdSetMonitorAddr.Set_SetCallBack(delegate (List<string> arg)
 			{
 				if (arg.Count != 1)
 				{
-					return CmdBase.RET.INSUFFICIENT_ARG;
+					return CmdBase.RET.RT_E_PARAMNOTALLOWED;
 				}
 
 				// Check format.
 				if ((!arg[0].StartsWith("\"")) || (!arg[0].EndsWith("\"")))
 				{
-					return CmdBase.RET.INVALID_ARG;
+					return CmdBase.RET.RT_E_PARAMERROR;
 				}
 				// Every quote is removed, including any inside the text, before splitting on '.'.
 				string Str = arg[0].Replace("\"", "");
@@ -744,7 +744,7 @@ namespace SeqUSB.SCPI
 
 				if (adr.Length != 4)
 				{
-					return CmdBase.RET.INVALID_ARG;
+					return CmdBase.RET.RT_E_PARAMERROR;
 				}
 
 				int[] num = new int[4];
@@ -762,25 +762,25 @@ namespace SeqUSB.SCPI
 							}
 							else
 							{
-								return CmdBase.RET.INVALID_ARG;
+								return CmdBase.RET.RT_E_PARAMERROR;
 							}
 						}
 						else
 						{
-							return CmdBase.RET.INVALID_ARG;
+							return CmdBase.RET.RT_E_PARAMERROR;
 						}
 					}
 				}
 				catch
 				{
-					return CmdBase.RET.INVALID_ARG;
+					return CmdBase.RET.RT_E_PARAMERROR;
 				}
 
 				for (int j = 0; j < 4; j++)
 				{
 					Models.GetParamNum("SeqUSB", "IPAddress" + (j + 1)).SetValue((double)num[j]);
 				}
-				return CmdBase.RET.OK;
+				return CmdBase.RET.RT_OK;
 			});
 			AddCommand(cmdSetMonitorAddr);
 
@@ -796,7 +796,7 @@ namespace SeqUSB.SCPI
 			AddCommand(cmdSetMeasCycle);
 
 			var cmdSetErrorAddition	= new CmdBase(":LTR:SEQ:TEST:PATT:EADD");
-			cmdSetErrorAddition.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.STOP });
+			cmdSetErrorAddition.SetLinkLimit(new CmdBase.L_LIM[] { CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED });
 			// Error addition takes no argument and is limited to link state STOP. Any argument
 			// gives INSUFFICIENT_ARG.
 			cmdSetErrorAddition.Set_SetCallBack(delegate (List<string> arg)
@@ -805,9 +805,9 @@ namespace SeqUSB.SCPI
 				{
 					var model = (Model.Model_SeqUSB)Models.GetModel("SeqUSB");
 					model.ErrorAddition();
-					return CmdBase.RET.OK;
+					return CmdBase.RET.RT_OK;
 				}
-				return CmdBase.RET.INSUFFICIENT_ARG;
+				return CmdBase.RET.RT_E_PARAMNOTALLOWED;
 			});
 			AddCommand(cmdSetErrorAddition);
 

@@ -14,7 +14,7 @@ namespace SeqUSB.Measure.BerMeas
 		/// Constructor
 		/// </summary>
 		public StateIdle() :
-			base(Meas.State.IDLE, "Meas_BerMeas")
+			base(Meas.State.S_Idle, "Meas_BerMeas")
 		{
 		}
 

@@ -14,7 +14,7 @@ namespace SeqUSB.Measure.BerMeas
 
         // Constructor
         public StateMeasure()
-            : base(Framework.Meas.State.MEAS, "Meas_BerMeas")
+            : base(Framework.Meas.State.S_Measure, "Meas_BerMeas")
         {
         }
 
@@ -53,8 +53,8 @@ namespace SeqUSB.Measure.BerMeas
             // Reset so that the next run's progress bar starts from zero.
             time = 0;
 
-            Framework.Meas.SetBerMeasState(Framework.Meas.BState.IDLE);
-            Framework.Meas.SetCurrentState(Framework.Meas.State.IDLE);
+            Framework.Meas.SetBerMeasState(Framework.Meas.BState.B_Idle);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Idle);
             Framework.Meas.StopTimers();
             // Abort comes last, after both states are IDLE and the timers are stopped.
             base.Abort();
@@ -348,8 +348,8 @@ namespace SeqUSB.Measure.BerMeas
             StopBER();
 
 
-            Framework.Meas.SetBerMeasState(Framework.Meas.BState.IDLE);
-            Framework.Meas.SetCurrentState(Framework.Meas.State.IDLE);
+            Framework.Meas.SetBerMeasState(Framework.Meas.BState.B_Idle);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Idle);
 
             // In loop mode adjust mode stays on between cycles.
             if (Framework.Models.GetParamEnum("SeqUSB", "MeasurementCycle").ToString() == "0"){
@@ -366,7 +366,7 @@ namespace SeqUSB.Measure.BerMeas
         private void _FailedToConnectFinish()
         {
             // Loopback Monitor
-            base.UpdateLoopbackMonitor("SeqUSBBerMeas", "BerMeasurementJudge", BERResultPassFail.FOUND_CONNECTION_FAILED.ToString(), System.Drawing.Color.Red);
+            base.UpdateLoopbackMonitor("SeqUSBBerMeas", "BerMeasurementJudge", BERResultPassFail.TIMEOUT.ToString(), System.Drawing.Color.Red);
 
             SeqUSB.Controller.Cont_SeqUSBResultBerMeas BerMeasCont = (SeqUSB.Controller.Cont_SeqUSBResultBerMeas)Framework.Conts.GetCont("SeqUSBBerMeas");
             BerMeasCont.ConnectionFailException();
@@ -383,8 +383,8 @@ namespace SeqUSB.Measure.BerMeas
 
             SetEnableDisableForBerMeasParameter(true);
 
-            Framework.Meas.SetBerMeasState(Framework.Meas.BState.IDLE);
-            Framework.Meas.SetCurrentState(Framework.Meas.State.IDLE);
+            Framework.Meas.SetBerMeasState(Framework.Meas.BState.B_Idle);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Idle);
             if (Framework.Models.GetParamEnum("SeqUSB", "MeasurementCycle").ToString() == "0")
             {
                 Framework.Models.SetAdjustMode(false);
@@ -421,8 +421,8 @@ namespace SeqUSB.Measure.BerMeas
             {
                 Framework.Models.SetAdjustMode(false);
             }
-            Framework.Meas.SetBerMeasState(Framework.Meas.BState.IDLE);
-            Framework.Meas.SetCurrentState(Framework.Meas.State.IDLE);
+            Framework.Meas.SetBerMeasState(Framework.Meas.BState.B_Idle);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Idle);
             Framework.Meas.StopTimers();
             base.Abort();
         }
@@ -435,7 +435,7 @@ namespace SeqUSB.Measure.BerMeas
         /// </summary>
         private void SetEnableDisableForBerMeasParameter(bool enable)
         {
-            if (Framework.Meas.GetLinkState() == Framework.Meas.LState.SESSION)
+            if (Framework.Meas.GetLinkState() == Framework.Meas.LState.L_Linked)
             {
                 SetEnableDisableForUSBSequencePattern(enable);
             }

@@ -7,15 +7,15 @@ namespace SeqUSB.Measure.Sequence
     {
         // Constructor
         public StateIdle()
-            : base(Framework.Meas.State.IDLE, "Meas_SeqUSB")
+            : base(Framework.Meas.State.S_Idle, "Meas_SeqUSB")
         {
         }
 
         // Override method
         public override void Start()
         {
-            Framework.Meas.SetLinkState(Framework.Meas.LState.RESET);
-            Framework.Meas.SetCurrentState(Framework.Meas.State.RESET);
+            Framework.Meas.SetLinkState(Framework.Meas.LState.L_Training);
+            Framework.Meas.SetCurrentState(Framework.Meas.State.S_Set);
 
             // This fires StateSet.WaitingTimer. The pattern stop and start-select sends below
             // still run first, in this call.
@@ -36,11 +36,11 @@ namespace SeqUSB.Measure.Sequence
                 "USBNotWaitLFPS").GetItemText() == "1")
             {
                 // USBNotWaitLFPS "1" selects start mode 0. Any other value selects 1.
-                base.Send(":LTR:SEQuence:STARt:SELect 0", Framework.Param.ParamBase.ModType.FPGA);
+                base.Send(":LTR:SEQuence:STARt:SELect 0", Framework.Param.ParamBase.ModType.PPG);
             }
             else
             {
-                base.Send(":LTR:SEQuence:STARt:SELect 1", Framework.Param.ParamBase.ModType.FPGA);
+                base.Send(":LTR:SEQuence:STARt:SELect 1", Framework.Param.ParamBase.ModType.PPG);
             }
 
             SeqUSB.Controller.Cont_SeqUSB myController = (SeqUSB.Controller.Cont_SeqUSB)Framework.Conts.GetCont("SeqUSB");

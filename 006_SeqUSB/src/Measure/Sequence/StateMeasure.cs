@@ -7,7 +7,7 @@ namespace SeqUSB.Measure.Sequence
     {
          // Contstructor
         public StateMeasure()
-            : base(Framework.Meas.State.MEAS, "Meas_SeqUSB")
+            : base(Framework.Meas.State.S_Measure, "Meas_SeqUSB")
         {
         }
     
@@ -47,7 +47,7 @@ namespace SeqUSB.Measure.Sequence
                 "USBCurrentLtssmState")).ToString();
             if ( (stateSequency == "0" && stateLtssm == "#H64") || (Framework.Models.GetParamEnum("SeqUSB", "USBNotWaitLFPS").ToString() == "1"))
             {
-                Framework.Meas.SetLinkState(Framework.Meas.LState.SESSION);
+                Framework.Meas.SetLinkState(Framework.Meas.LState.L_Linked);
                 // SESSION limits later BER locking to the pattern subset, so that subset is
                 // unlocked here.
                 SetEnableDisableForUSBSequencePattern(true);

@@ -10,7 +10,7 @@ namespace SeqUSB.Measure.Sequence
     {
         // Constructor
         public StateSet()
-            : base(Framework.Meas.State.RESET, "Meas_SeqUSB")
+            : base(Framework.Meas.State.S_Set, "Meas_SeqUSB")
         {
         }
 
@@ -50,7 +50,7 @@ namespace SeqUSB.Measure.Sequence
                 SetFpgaPort();
 
                 // Current State Change
-                Framework.Meas.SetCurrentState(Framework.Meas.State.MEAS);
+                Framework.Meas.SetCurrentState(Framework.Meas.State.S_Measure);
                 Framework.Meas.StartWaitingTimer(10);
             }
             catch (NotSupportedException)
