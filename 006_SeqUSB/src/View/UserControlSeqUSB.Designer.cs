@@ -351,7 +351,7 @@ namespace SeqUSB.View
             this.pictureBoxeSSInactive.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pictureBoxeSSInactive.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBoxeSSInactive.Image = global::SeqUSB.Properties.Resources.ButtoneSS_Inactive;
-            this.pictureBoxeSSInactive.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureBoxeSSInactive.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxeSSInactive.TabStop = false;
             this.pictureBoxeSSInactive.Location = new System.Drawing.Point(16, 20);
             this.pictureBoxeSSInactive.Name = "pictureBoxeSSInactive";
@@ -371,7 +371,7 @@ namespace SeqUSB.View
             this.pictureBoxRxDetect.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pictureBoxRxDetect.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBoxRxDetect.Image = global::SeqUSB.Properties.Resources.ButtonRxDetect;
-            this.pictureBoxRxDetect.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureBoxRxDetect.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxRxDetect.TabStop = false;
             this.pictureBoxRxDetect.Location = new System.Drawing.Point(190, 20);
             this.pictureBoxRxDetect.Name = "pictureBoxRxDetect";
@@ -391,7 +391,7 @@ namespace SeqUSB.View
             this.pictureBoxPolling.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pictureBoxPolling.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBoxPolling.Image = global::SeqUSB.Properties.Resources.ButtonPolling;
-            this.pictureBoxPolling.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureBoxPolling.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxPolling.TabStop = false;
             this.pictureBoxPolling.Location = new System.Drawing.Point(364, 20);
             this.pictureBoxPolling.Name = "pictureBoxPolling";
@@ -411,7 +411,7 @@ namespace SeqUSB.View
             this.pictureBoxLoopback.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pictureBoxLoopback.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBoxLoopback.Image = global::SeqUSB.Properties.Resources.ButtonLoopback;
-            this.pictureBoxLoopback.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.pictureBoxLoopback.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxLoopback.TabStop = false;
             this.pictureBoxLoopback.Location = new System.Drawing.Point(538, 20);
             this.pictureBoxLoopback.Name = "pictureBoxLoopback";
