@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Framework;
 using Framework.Param;
 using Framework.Transaction;
-using Framework.Utl;
 using ElleVan.Controller;
 using ElleVan.Model.Param;
 
@@ -28,7 +27,7 @@ namespace ElleVan.Model
         private string m_saveReportValue;
 
         //---[1]------コンストラクタ/デストラクタ------------------------------------
-        public Model_Report(string key) : base(true, SyncType.LASTACCESS, key)
+        public Model_Report(string key) : base(true, SyncType.Off, key)
         {
             // Empty means no preview exists; IsExistPreviewData and SaveReport rely on this text.
             m_saveReportValue = string.Empty;
