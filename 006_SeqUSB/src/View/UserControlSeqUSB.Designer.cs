@@ -110,9 +110,9 @@ namespace SeqUSB.View
             this.numericUpDownUsbSeqG2PIdleMrr = new System.Windows.Forms.NumericUpDown();
             this.groupBoxBerMeasurement = new System.Windows.Forms.GroupBox();
             this.label38 = new System.Windows.Forms.Label();
+            this.label39 = new System.Windows.Forms.Label();
             this.numericUpDownUSBBerMeasTimeGen1 = new System.Windows.Forms.NumericUpDown();
             this.numericUpDownUSBBerMeasTimeGen2 = new System.Windows.Forms.NumericUpDown();
-            this.label39 = new System.Windows.Forms.Label();
             this.numericUpDownErrorCountThreshold = new System.Windows.Forms.NumericUpDown();
             this.label40 = new System.Windows.Forms.Label();
             this.numericUpDownIPAddress1 = new System.Windows.Forms.NumericUpDown();
@@ -208,7 +208,7 @@ namespace SeqUSB.View
             this.groupBoxOperation.Controls.Add(this.checkBoxUSBWaitLFPS);
             this.groupBoxOperation.Location = new System.Drawing.Point(8, 8);
             this.groupBoxOperation.Name = "groupBoxOperation";
-            this.groupBoxOperation.Size = new System.Drawing.Size(430, 112);
+            this.groupBoxOperation.Size = new System.Drawing.Size(430, 104);
             this.groupBoxOperation.TabIndex = 0;
             this.groupBoxOperation.Text = "Operation";
             // 
@@ -299,15 +299,15 @@ namespace SeqUSB.View
             this.groupBoxSequence.Controls.Add(this.buttonErrorAddition);
             this.groupBoxSequence.Location = new System.Drawing.Point(446, 8);
             this.groupBoxSequence.Name = "groupBoxSequence";
-            this.groupBoxSequence.Size = new System.Drawing.Size(440, 112);
+            this.groupBoxSequence.Size = new System.Drawing.Size(202, 104);
             this.groupBoxSequence.TabIndex = 11;
             this.groupBoxSequence.Text = "Link Sequence";
             // 
             // buttonSeqStart
             // 
-            this.buttonSeqStart.Location = new System.Drawing.Point(8, 24);
+            this.buttonSeqStart.Location = new System.Drawing.Point(8, 18);
             this.buttonSeqStart.Name = "buttonSeqStart";
-            this.buttonSeqStart.Size = new System.Drawing.Size(140, 34);
+            this.buttonSeqStart.Size = new System.Drawing.Size(186, 26);
             this.buttonSeqStart.TabIndex = 12;
             this.buttonSeqStart.Text = "Sequence Start";
             // 
@@ -316,17 +316,17 @@ namespace SeqUSB.View
             this.radioButtonTransmitTestPattern.Appearance = System.Windows.Forms.Appearance.Button;
             this.radioButtonTransmitTestPattern.AutoCheck = false;
             this.radioButtonTransmitTestPattern.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.radioButtonTransmitTestPattern.Location = new System.Drawing.Point(156, 24);
+            this.radioButtonTransmitTestPattern.Location = new System.Drawing.Point(8, 46);
             this.radioButtonTransmitTestPattern.Name = "radioButtonTransmitTestPattern";
-            this.radioButtonTransmitTestPattern.Size = new System.Drawing.Size(110, 34);
+            this.radioButtonTransmitTestPattern.Size = new System.Drawing.Size(186, 26);
             this.radioButtonTransmitTestPattern.TabIndex = 13;
             this.radioButtonTransmitTestPattern.Text = "Transmit";
             // 
             // buttonErrorAddition
             // 
-            this.buttonErrorAddition.Location = new System.Drawing.Point(274, 24);
+            this.buttonErrorAddition.Location = new System.Drawing.Point(8, 74);
             this.buttonErrorAddition.Name = "buttonErrorAddition";
-            this.buttonErrorAddition.Size = new System.Drawing.Size(110, 34);
+            this.buttonErrorAddition.Size = new System.Drawing.Size(186, 26);
             this.buttonErrorAddition.TabIndex = 14;
             this.buttonErrorAddition.Text = "Error Addition";
             // 
@@ -340,9 +340,9 @@ namespace SeqUSB.View
             this.groupBoxLtssm.Controls.Add(this.label6);
             this.groupBoxLtssm.Controls.Add(this.pictureBoxLoopback);
             this.groupBoxLtssm.Controls.Add(this.label7);
-            this.groupBoxLtssm.Location = new System.Drawing.Point(8, 126);
+            this.groupBoxLtssm.Location = new System.Drawing.Point(656, 8);
             this.groupBoxLtssm.Name = "groupBoxLtssm";
-            this.groupBoxLtssm.Size = new System.Drawing.Size(878, 84);
+            this.groupBoxLtssm.Size = new System.Drawing.Size(328, 104);
             this.groupBoxLtssm.TabIndex = 15;
             this.groupBoxLtssm.Text = "LTSSM";
             // 
@@ -353,15 +353,15 @@ namespace SeqUSB.View
             this.pictureBoxeSSInactive.Image = global::SeqUSB.Properties.Resources.ButtoneSS_Inactive;
             this.pictureBoxeSSInactive.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxeSSInactive.TabStop = false;
-            this.pictureBoxeSSInactive.Location = new System.Drawing.Point(16, 20);
+            this.pictureBoxeSSInactive.Location = new System.Drawing.Point(8, 20);
             this.pictureBoxeSSInactive.Name = "pictureBoxeSSInactive";
-            this.pictureBoxeSSInactive.Size = new System.Drawing.Size(150, 36);
+            this.pictureBoxeSSInactive.Size = new System.Drawing.Size(72, 40);
             this.pictureBoxeSSInactive.TabIndex = 16;
             // 
             // label4
             // 
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(16, 60);
+            this.label4.Location = new System.Drawing.Point(8, 64);
             this.label4.Name = "label4";
             this.label4.TabIndex = 17;
             this.label4.Text = "eSS.Inactive";
@@ -373,15 +373,15 @@ namespace SeqUSB.View
             this.pictureBoxRxDetect.Image = global::SeqUSB.Properties.Resources.ButtonRxDetect;
             this.pictureBoxRxDetect.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxRxDetect.TabStop = false;
-            this.pictureBoxRxDetect.Location = new System.Drawing.Point(190, 20);
+            this.pictureBoxRxDetect.Location = new System.Drawing.Point(88, 20);
             this.pictureBoxRxDetect.Name = "pictureBoxRxDetect";
-            this.pictureBoxRxDetect.Size = new System.Drawing.Size(150, 36);
+            this.pictureBoxRxDetect.Size = new System.Drawing.Size(72, 40);
             this.pictureBoxRxDetect.TabIndex = 18;
             // 
             // label5
             // 
             this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(190, 60);
+            this.label5.Location = new System.Drawing.Point(88, 64);
             this.label5.Name = "label5";
             this.label5.TabIndex = 19;
             this.label5.Text = "Rx.Detect";
@@ -393,15 +393,15 @@ namespace SeqUSB.View
             this.pictureBoxPolling.Image = global::SeqUSB.Properties.Resources.ButtonPolling;
             this.pictureBoxPolling.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxPolling.TabStop = false;
-            this.pictureBoxPolling.Location = new System.Drawing.Point(364, 20);
+            this.pictureBoxPolling.Location = new System.Drawing.Point(168, 20);
             this.pictureBoxPolling.Name = "pictureBoxPolling";
-            this.pictureBoxPolling.Size = new System.Drawing.Size(150, 36);
+            this.pictureBoxPolling.Size = new System.Drawing.Size(72, 40);
             this.pictureBoxPolling.TabIndex = 20;
             // 
             // label6
             // 
             this.label6.AutoSize = true;
-            this.label6.Location = new System.Drawing.Point(364, 60);
+            this.label6.Location = new System.Drawing.Point(168, 64);
             this.label6.Name = "label6";
             this.label6.TabIndex = 21;
             this.label6.Text = "Polling";
@@ -413,15 +413,15 @@ namespace SeqUSB.View
             this.pictureBoxLoopback.Image = global::SeqUSB.Properties.Resources.ButtonLoopback;
             this.pictureBoxLoopback.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxLoopback.TabStop = false;
-            this.pictureBoxLoopback.Location = new System.Drawing.Point(538, 20);
+            this.pictureBoxLoopback.Location = new System.Drawing.Point(248, 20);
             this.pictureBoxLoopback.Name = "pictureBoxLoopback";
-            this.pictureBoxLoopback.Size = new System.Drawing.Size(150, 36);
+            this.pictureBoxLoopback.Size = new System.Drawing.Size(72, 40);
             this.pictureBoxLoopback.TabIndex = 22;
             // 
             // label7
             // 
             this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(538, 60);
+            this.label7.Location = new System.Drawing.Point(248, 64);
             this.label7.Name = "label7";
             this.label7.TabIndex = 23;
             this.label7.Text = "Loopback";
@@ -437,7 +437,7 @@ namespace SeqUSB.View
             this.panelSequenceEdit.Controls.Add(this.panelGen2Polling);
             this.panelSequenceEdit.Controls.Add(this.panelGen2Summary);
             this.panelSequenceEdit.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panelSequenceEdit.Location = new System.Drawing.Point(8, 216);
+            this.panelSequenceEdit.Location = new System.Drawing.Point(8, 118);
             this.panelSequenceEdit.Name = "panelSequenceEdit";
             this.panelSequenceEdit.Size = new System.Drawing.Size(640, 250);
             this.panelSequenceEdit.TabIndex = 24;
@@ -477,10 +477,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG1RxDetectActive
             // 
-            this.numericUpDownUsbSeqG1RxDetectActive.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1RxDetectActive.Location = new System.Drawing.Point(318, 8);
+            this.numericUpDownUsbSeqG1RxDetectActive.Location = new System.Drawing.Point(308, 8);
             this.numericUpDownUsbSeqG1RxDetectActive.Name = "numericUpDownUsbSeqG1RxDetectActive";
-            this.numericUpDownUsbSeqG1RxDetectActive.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1RxDetectActive.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1RxDetectActive.TabIndex = 29;
             // 
             // panelGen1Polling
@@ -506,14 +505,13 @@ namespace SeqUSB.View
             this.label9.Location = new System.Drawing.Point(8, 12);
             this.label9.Name = "label9";
             this.label9.TabIndex = 31;
-            this.label9.Text = "Polling.LFPS";
+            this.label9.Text = "LFPS";
             // 
             // numericUpDownUsbSeqG1PLfps
             // 
-            this.numericUpDownUsbSeqG1PLfps.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PLfps.Location = new System.Drawing.Point(118, 8);
+            this.numericUpDownUsbSeqG1PLfps.Location = new System.Drawing.Point(108, 8);
             this.numericUpDownUsbSeqG1PLfps.Name = "numericUpDownUsbSeqG1PLfps";
-            this.numericUpDownUsbSeqG1PLfps.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PLfps.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PLfps.TabIndex = 32;
             // 
             // label10
@@ -522,14 +520,13 @@ namespace SeqUSB.View
             this.label10.Location = new System.Drawing.Point(8, 38);
             this.label10.Name = "label10";
             this.label10.TabIndex = 33;
-            this.label10.Text = "Polling.RxEQ";
+            this.label10.Text = "RxEQ";
             // 
             // numericUpDownUsbSeqG1PRxeq
             // 
-            this.numericUpDownUsbSeqG1PRxeq.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PRxeq.Location = new System.Drawing.Point(118, 34);
+            this.numericUpDownUsbSeqG1PRxeq.Location = new System.Drawing.Point(108, 34);
             this.numericUpDownUsbSeqG1PRxeq.Name = "numericUpDownUsbSeqG1PRxeq";
-            this.numericUpDownUsbSeqG1PRxeq.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PRxeq.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PRxeq.TabIndex = 34;
             // 
             // label11
@@ -538,14 +535,13 @@ namespace SeqUSB.View
             this.label11.Location = new System.Drawing.Point(8, 64);
             this.label11.Name = "label11";
             this.label11.TabIndex = 35;
-            this.label11.Text = "Polling.Active";
+            this.label11.Text = "Active";
             // 
             // numericUpDownUsbSeqG1PActive
             // 
-            this.numericUpDownUsbSeqG1PActive.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PActive.Location = new System.Drawing.Point(118, 60);
+            this.numericUpDownUsbSeqG1PActive.Location = new System.Drawing.Point(108, 60);
             this.numericUpDownUsbSeqG1PActive.Name = "numericUpDownUsbSeqG1PActive";
-            this.numericUpDownUsbSeqG1PActive.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PActive.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PActive.TabIndex = 36;
             // 
             // label12
@@ -554,14 +550,13 @@ namespace SeqUSB.View
             this.label12.Location = new System.Drawing.Point(8, 90);
             this.label12.Name = "label12";
             this.label12.TabIndex = 37;
-            this.label12.Text = "Polling.Configuration";
+            this.label12.Text = "Configuration";
             // 
             // numericUpDownUsbSeqG1PConfiguration
             // 
-            this.numericUpDownUsbSeqG1PConfiguration.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PConfiguration.Location = new System.Drawing.Point(118, 86);
+            this.numericUpDownUsbSeqG1PConfiguration.Location = new System.Drawing.Point(108, 86);
             this.numericUpDownUsbSeqG1PConfiguration.Name = "numericUpDownUsbSeqG1PConfiguration";
-            this.numericUpDownUsbSeqG1PConfiguration.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PConfiguration.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PConfiguration.TabIndex = 38;
             // 
             // label13
@@ -570,14 +565,13 @@ namespace SeqUSB.View
             this.label13.Location = new System.Drawing.Point(8, 116);
             this.label13.Name = "label13";
             this.label13.TabIndex = 39;
-            this.label13.Text = "Polling.Idle";
+            this.label13.Text = "Idle";
             // 
             // numericUpDownUsbSeqG1PIdle
             // 
-            this.numericUpDownUsbSeqG1PIdle.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PIdle.Location = new System.Drawing.Point(118, 112);
+            this.numericUpDownUsbSeqG1PIdle.Location = new System.Drawing.Point(108, 112);
             this.numericUpDownUsbSeqG1PIdle.Name = "numericUpDownUsbSeqG1PIdle";
-            this.numericUpDownUsbSeqG1PIdle.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PIdle.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PIdle.TabIndex = 40;
             // 
             // panelGen1Summary
@@ -609,10 +603,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG1RxDetectActiveMrr
             // 
-            this.numericUpDownUsbSeqG1RxDetectActiveMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1RxDetectActiveMrr.Location = new System.Drawing.Point(318, 8);
+            this.numericUpDownUsbSeqG1RxDetectActiveMrr.Location = new System.Drawing.Point(308, 8);
             this.numericUpDownUsbSeqG1RxDetectActiveMrr.Name = "numericUpDownUsbSeqG1RxDetectActiveMrr";
-            this.numericUpDownUsbSeqG1RxDetectActiveMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1RxDetectActiveMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1RxDetectActiveMrr.TabIndex = 43;
             // 
             // label15
@@ -625,10 +618,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG1PLfpsMrr
             // 
-            this.numericUpDownUsbSeqG1PLfpsMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PLfpsMrr.Location = new System.Drawing.Point(318, 34);
+            this.numericUpDownUsbSeqG1PLfpsMrr.Location = new System.Drawing.Point(308, 34);
             this.numericUpDownUsbSeqG1PLfpsMrr.Name = "numericUpDownUsbSeqG1PLfpsMrr";
-            this.numericUpDownUsbSeqG1PLfpsMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PLfpsMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PLfpsMrr.TabIndex = 45;
             // 
             // label16
@@ -641,10 +633,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG1PRxeqMrr
             // 
-            this.numericUpDownUsbSeqG1PRxeqMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PRxeqMrr.Location = new System.Drawing.Point(318, 60);
+            this.numericUpDownUsbSeqG1PRxeqMrr.Location = new System.Drawing.Point(308, 60);
             this.numericUpDownUsbSeqG1PRxeqMrr.Name = "numericUpDownUsbSeqG1PRxeqMrr";
-            this.numericUpDownUsbSeqG1PRxeqMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PRxeqMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PRxeqMrr.TabIndex = 47;
             // 
             // label17
@@ -657,10 +648,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG1PActiveMrr
             // 
-            this.numericUpDownUsbSeqG1PActiveMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PActiveMrr.Location = new System.Drawing.Point(318, 86);
+            this.numericUpDownUsbSeqG1PActiveMrr.Location = new System.Drawing.Point(308, 86);
             this.numericUpDownUsbSeqG1PActiveMrr.Name = "numericUpDownUsbSeqG1PActiveMrr";
-            this.numericUpDownUsbSeqG1PActiveMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PActiveMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PActiveMrr.TabIndex = 49;
             // 
             // label18
@@ -673,10 +663,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG1PConfigurationMrr
             // 
-            this.numericUpDownUsbSeqG1PConfigurationMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PConfigurationMrr.Location = new System.Drawing.Point(318, 112);
+            this.numericUpDownUsbSeqG1PConfigurationMrr.Location = new System.Drawing.Point(308, 112);
             this.numericUpDownUsbSeqG1PConfigurationMrr.Name = "numericUpDownUsbSeqG1PConfigurationMrr";
-            this.numericUpDownUsbSeqG1PConfigurationMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PConfigurationMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PConfigurationMrr.TabIndex = 51;
             // 
             // label19
@@ -689,10 +678,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG1PIdleMrr
             // 
-            this.numericUpDownUsbSeqG1PIdleMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG1PIdleMrr.Location = new System.Drawing.Point(318, 138);
+            this.numericUpDownUsbSeqG1PIdleMrr.Location = new System.Drawing.Point(308, 138);
             this.numericUpDownUsbSeqG1PIdleMrr.Name = "numericUpDownUsbSeqG1PIdleMrr";
-            this.numericUpDownUsbSeqG1PIdleMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG1PIdleMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG1PIdleMrr.TabIndex = 53;
             // 
             // panelGen2Inactive
@@ -714,10 +702,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2RxDetectActive
             // 
-            this.numericUpDownUsbSeqG2RxDetectActive.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2RxDetectActive.Location = new System.Drawing.Point(318, 8);
+            this.numericUpDownUsbSeqG2RxDetectActive.Location = new System.Drawing.Point(308, 8);
             this.numericUpDownUsbSeqG2RxDetectActive.Name = "numericUpDownUsbSeqG2RxDetectActive";
-            this.numericUpDownUsbSeqG2RxDetectActive.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2RxDetectActive.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2RxDetectActive.TabIndex = 56;
             // 
             // panelGen2Polling
@@ -749,14 +736,13 @@ namespace SeqUSB.View
             this.label21.Location = new System.Drawing.Point(8, 12);
             this.label21.Name = "label21";
             this.label21.TabIndex = 58;
-            this.label21.Text = "Polling.LFPS SCD1";
+            this.label21.Text = "LFPS SCD1";
             // 
             // numericUpDownUsbSeqG2PScd1
             // 
-            this.numericUpDownUsbSeqG2PScd1.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PScd1.Location = new System.Drawing.Point(126, 8);
+            this.numericUpDownUsbSeqG2PScd1.Location = new System.Drawing.Point(116, 8);
             this.numericUpDownUsbSeqG2PScd1.Name = "numericUpDownUsbSeqG2PScd1";
-            this.numericUpDownUsbSeqG2PScd1.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PScd1.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PScd1.TabIndex = 59;
             // 
             // label22
@@ -765,14 +751,13 @@ namespace SeqUSB.View
             this.label22.Location = new System.Drawing.Point(8, 38);
             this.label22.Name = "label22";
             this.label22.TabIndex = 60;
-            this.label22.Text = "Polling.LFPS SCD2";
+            this.label22.Text = "LFPS SCD2";
             // 
             // numericUpDownUsbSeqG2PLfpsPlus
             // 
-            this.numericUpDownUsbSeqG2PLfpsPlus.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PLfpsPlus.Location = new System.Drawing.Point(126, 34);
+            this.numericUpDownUsbSeqG2PLfpsPlus.Location = new System.Drawing.Point(116, 34);
             this.numericUpDownUsbSeqG2PLfpsPlus.Name = "numericUpDownUsbSeqG2PLfpsPlus";
-            this.numericUpDownUsbSeqG2PLfpsPlus.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PLfpsPlus.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PLfpsPlus.TabIndex = 61;
             // 
             // label23
@@ -781,14 +766,13 @@ namespace SeqUSB.View
             this.label23.Location = new System.Drawing.Point(8, 64);
             this.label23.Name = "label23";
             this.label23.TabIndex = 62;
-            this.label23.Text = "Polling.PortMatch";
+            this.label23.Text = "PortMatch";
             // 
             // numericUpDownUsbSeqG2PPortMatch
             // 
-            this.numericUpDownUsbSeqG2PPortMatch.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PPortMatch.Location = new System.Drawing.Point(126, 60);
+            this.numericUpDownUsbSeqG2PPortMatch.Location = new System.Drawing.Point(116, 60);
             this.numericUpDownUsbSeqG2PPortMatch.Name = "numericUpDownUsbSeqG2PPortMatch";
-            this.numericUpDownUsbSeqG2PPortMatch.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PPortMatch.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PPortMatch.TabIndex = 63;
             // 
             // label24
@@ -797,14 +781,13 @@ namespace SeqUSB.View
             this.label24.Location = new System.Drawing.Point(8, 90);
             this.label24.Name = "label24";
             this.label24.TabIndex = 64;
-            this.label24.Text = "Polling.PortConfig";
+            this.label24.Text = "PortConfig";
             // 
             // numericUpDownUsbSeqG2PPortConfig
             // 
-            this.numericUpDownUsbSeqG2PPortConfig.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PPortConfig.Location = new System.Drawing.Point(126, 86);
+            this.numericUpDownUsbSeqG2PPortConfig.Location = new System.Drawing.Point(116, 86);
             this.numericUpDownUsbSeqG2PPortConfig.Name = "numericUpDownUsbSeqG2PPortConfig";
-            this.numericUpDownUsbSeqG2PPortConfig.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PPortConfig.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PPortConfig.TabIndex = 65;
             // 
             // label25
@@ -813,14 +796,13 @@ namespace SeqUSB.View
             this.label25.Location = new System.Drawing.Point(8, 116);
             this.label25.Name = "label25";
             this.label25.TabIndex = 66;
-            this.label25.Text = "Polling.RxEQ";
+            this.label25.Text = "RxEQ";
             // 
             // numericUpDownUsbSeqG2PRxeq
             // 
-            this.numericUpDownUsbSeqG2PRxeq.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PRxeq.Location = new System.Drawing.Point(126, 112);
+            this.numericUpDownUsbSeqG2PRxeq.Location = new System.Drawing.Point(116, 112);
             this.numericUpDownUsbSeqG2PRxeq.Name = "numericUpDownUsbSeqG2PRxeq";
-            this.numericUpDownUsbSeqG2PRxeq.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PRxeq.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PRxeq.TabIndex = 67;
             // 
             // label26
@@ -829,14 +811,13 @@ namespace SeqUSB.View
             this.label26.Location = new System.Drawing.Point(8, 142);
             this.label26.Name = "label26";
             this.label26.TabIndex = 68;
-            this.label26.Text = "Polling.Active";
+            this.label26.Text = "Active";
             // 
             // numericUpDownUsbSeqG2PActive
             // 
-            this.numericUpDownUsbSeqG2PActive.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PActive.Location = new System.Drawing.Point(126, 138);
+            this.numericUpDownUsbSeqG2PActive.Location = new System.Drawing.Point(116, 138);
             this.numericUpDownUsbSeqG2PActive.Name = "numericUpDownUsbSeqG2PActive";
-            this.numericUpDownUsbSeqG2PActive.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PActive.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PActive.TabIndex = 69;
             // 
             // label27
@@ -845,14 +826,13 @@ namespace SeqUSB.View
             this.label27.Location = new System.Drawing.Point(8, 168);
             this.label27.Name = "label27";
             this.label27.TabIndex = 70;
-            this.label27.Text = "Polling.Configuration";
+            this.label27.Text = "Configuration";
             // 
             // numericUpDownUsbSeqG2PConfiguration
             // 
-            this.numericUpDownUsbSeqG2PConfiguration.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PConfiguration.Location = new System.Drawing.Point(126, 164);
+            this.numericUpDownUsbSeqG2PConfiguration.Location = new System.Drawing.Point(116, 164);
             this.numericUpDownUsbSeqG2PConfiguration.Name = "numericUpDownUsbSeqG2PConfiguration";
-            this.numericUpDownUsbSeqG2PConfiguration.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PConfiguration.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PConfiguration.TabIndex = 71;
             // 
             // label28
@@ -861,14 +841,13 @@ namespace SeqUSB.View
             this.label28.Location = new System.Drawing.Point(8, 194);
             this.label28.Name = "label28";
             this.label28.TabIndex = 72;
-            this.label28.Text = "Polling.Idle";
+            this.label28.Text = "Idle";
             // 
             // numericUpDownUsbSeqG2PIdle
             // 
-            this.numericUpDownUsbSeqG2PIdle.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PIdle.Location = new System.Drawing.Point(126, 190);
+            this.numericUpDownUsbSeqG2PIdle.Location = new System.Drawing.Point(116, 190);
             this.numericUpDownUsbSeqG2PIdle.Name = "numericUpDownUsbSeqG2PIdle";
-            this.numericUpDownUsbSeqG2PIdle.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PIdle.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PIdle.TabIndex = 73;
             // 
             // panelGen2Summary
@@ -906,10 +885,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2RxDetectActiveMrr
             // 
-            this.numericUpDownUsbSeqG2RxDetectActiveMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2RxDetectActiveMrr.Location = new System.Drawing.Point(318, 8);
+            this.numericUpDownUsbSeqG2RxDetectActiveMrr.Location = new System.Drawing.Point(308, 8);
             this.numericUpDownUsbSeqG2RxDetectActiveMrr.Name = "numericUpDownUsbSeqG2RxDetectActiveMrr";
-            this.numericUpDownUsbSeqG2RxDetectActiveMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2RxDetectActiveMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2RxDetectActiveMrr.TabIndex = 76;
             // 
             // label30
@@ -922,10 +900,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PScd1Mrr
             // 
-            this.numericUpDownUsbSeqG2PScd1Mrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PScd1Mrr.Location = new System.Drawing.Point(318, 34);
+            this.numericUpDownUsbSeqG2PScd1Mrr.Location = new System.Drawing.Point(308, 34);
             this.numericUpDownUsbSeqG2PScd1Mrr.Name = "numericUpDownUsbSeqG2PScd1Mrr";
-            this.numericUpDownUsbSeqG2PScd1Mrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PScd1Mrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PScd1Mrr.TabIndex = 78;
             // 
             // label31
@@ -938,10 +915,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PLfpsPlusMrr
             // 
-            this.numericUpDownUsbSeqG2PLfpsPlusMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PLfpsPlusMrr.Location = new System.Drawing.Point(318, 60);
+            this.numericUpDownUsbSeqG2PLfpsPlusMrr.Location = new System.Drawing.Point(308, 60);
             this.numericUpDownUsbSeqG2PLfpsPlusMrr.Name = "numericUpDownUsbSeqG2PLfpsPlusMrr";
-            this.numericUpDownUsbSeqG2PLfpsPlusMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PLfpsPlusMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PLfpsPlusMrr.TabIndex = 80;
             // 
             // label32
@@ -954,10 +930,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PPortMatchMrr
             // 
-            this.numericUpDownUsbSeqG2PPortMatchMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PPortMatchMrr.Location = new System.Drawing.Point(318, 86);
+            this.numericUpDownUsbSeqG2PPortMatchMrr.Location = new System.Drawing.Point(308, 86);
             this.numericUpDownUsbSeqG2PPortMatchMrr.Name = "numericUpDownUsbSeqG2PPortMatchMrr";
-            this.numericUpDownUsbSeqG2PPortMatchMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PPortMatchMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PPortMatchMrr.TabIndex = 82;
             // 
             // label33
@@ -970,10 +945,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PPortConfigMrr
             // 
-            this.numericUpDownUsbSeqG2PPortConfigMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PPortConfigMrr.Location = new System.Drawing.Point(318, 112);
+            this.numericUpDownUsbSeqG2PPortConfigMrr.Location = new System.Drawing.Point(308, 112);
             this.numericUpDownUsbSeqG2PPortConfigMrr.Name = "numericUpDownUsbSeqG2PPortConfigMrr";
-            this.numericUpDownUsbSeqG2PPortConfigMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PPortConfigMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PPortConfigMrr.TabIndex = 84;
             // 
             // label34
@@ -986,10 +960,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PRxeqMrr
             // 
-            this.numericUpDownUsbSeqG2PRxeqMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PRxeqMrr.Location = new System.Drawing.Point(318, 138);
+            this.numericUpDownUsbSeqG2PRxeqMrr.Location = new System.Drawing.Point(308, 138);
             this.numericUpDownUsbSeqG2PRxeqMrr.Name = "numericUpDownUsbSeqG2PRxeqMrr";
-            this.numericUpDownUsbSeqG2PRxeqMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PRxeqMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PRxeqMrr.TabIndex = 86;
             // 
             // label35
@@ -1002,10 +975,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PActiveMrr
             // 
-            this.numericUpDownUsbSeqG2PActiveMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PActiveMrr.Location = new System.Drawing.Point(318, 164);
+            this.numericUpDownUsbSeqG2PActiveMrr.Location = new System.Drawing.Point(308, 164);
             this.numericUpDownUsbSeqG2PActiveMrr.Name = "numericUpDownUsbSeqG2PActiveMrr";
-            this.numericUpDownUsbSeqG2PActiveMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PActiveMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PActiveMrr.TabIndex = 88;
             // 
             // label36
@@ -1018,10 +990,9 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PConfigurationMrr
             // 
-            this.numericUpDownUsbSeqG2PConfigurationMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PConfigurationMrr.Location = new System.Drawing.Point(318, 190);
+            this.numericUpDownUsbSeqG2PConfigurationMrr.Location = new System.Drawing.Point(308, 190);
             this.numericUpDownUsbSeqG2PConfigurationMrr.Name = "numericUpDownUsbSeqG2PConfigurationMrr";
-            this.numericUpDownUsbSeqG2PConfigurationMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PConfigurationMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PConfigurationMrr.TabIndex = 90;
             // 
             // label37
@@ -1034,18 +1005,17 @@ namespace SeqUSB.View
             // 
             // numericUpDownUsbSeqG2PIdleMrr
             // 
-            this.numericUpDownUsbSeqG2PIdleMrr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUsbSeqG2PIdleMrr.Location = new System.Drawing.Point(318, 216);
+            this.numericUpDownUsbSeqG2PIdleMrr.Location = new System.Drawing.Point(308, 216);
             this.numericUpDownUsbSeqG2PIdleMrr.Name = "numericUpDownUsbSeqG2PIdleMrr";
-            this.numericUpDownUsbSeqG2PIdleMrr.Size = new System.Drawing.Size(110, 23);
+            this.numericUpDownUsbSeqG2PIdleMrr.Size = new System.Drawing.Size(120, 23);
             this.numericUpDownUsbSeqG2PIdleMrr.TabIndex = 92;
             // 
             // groupBoxBerMeasurement
             // 
             this.groupBoxBerMeasurement.Controls.Add(this.label38);
+            this.groupBoxBerMeasurement.Controls.Add(this.label39);
             this.groupBoxBerMeasurement.Controls.Add(this.numericUpDownUSBBerMeasTimeGen1);
             this.groupBoxBerMeasurement.Controls.Add(this.numericUpDownUSBBerMeasTimeGen2);
-            this.groupBoxBerMeasurement.Controls.Add(this.label39);
             this.groupBoxBerMeasurement.Controls.Add(this.numericUpDownErrorCountThreshold);
             this.groupBoxBerMeasurement.Controls.Add(this.label40);
             this.groupBoxBerMeasurement.Controls.Add(this.numericUpDownIPAddress1);
@@ -1056,48 +1026,45 @@ namespace SeqUSB.View
             this.groupBoxBerMeasurement.Controls.Add(this.checkBoxBerMonitor);
             this.groupBoxBerMeasurement.Controls.Add(this.buttonBerMeasStart);
             this.groupBoxBerMeasurement.Controls.Add(this.panelBerMeasurement);
-            this.groupBoxBerMeasurement.Location = new System.Drawing.Point(8, 472);
+            this.groupBoxBerMeasurement.Location = new System.Drawing.Point(8, 374);
             this.groupBoxBerMeasurement.Name = "groupBoxBerMeasurement";
-            this.groupBoxBerMeasurement.Size = new System.Drawing.Size(878, 222);
+            this.groupBoxBerMeasurement.Size = new System.Drawing.Size(976, 162);
             this.groupBoxBerMeasurement.TabIndex = 93;
             this.groupBoxBerMeasurement.Text = "BER Measurement";
             // 
             // label38
             // 
             this.label38.AutoSize = true;
-            this.label38.Location = new System.Drawing.Point(8, 20);
+            this.label38.Location = new System.Drawing.Point(8, 18);
             this.label38.Name = "label38";
             this.label38.TabIndex = 94;
-            this.label38.Text = "Measurement time [s]";
-            // 
-            // numericUpDownUSBBerMeasTimeGen1
-            // 
-            this.numericUpDownUSBBerMeasTimeGen1.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUSBBerMeasTimeGen1.Location = new System.Drawing.Point(8, 38);
-            this.numericUpDownUSBBerMeasTimeGen1.Name = "numericUpDownUSBBerMeasTimeGen1";
-            this.numericUpDownUSBBerMeasTimeGen1.Size = new System.Drawing.Size(100, 23);
-            this.numericUpDownUSBBerMeasTimeGen1.TabIndex = 95;
-            // 
-            // numericUpDownUSBBerMeasTimeGen2
-            // 
-            this.numericUpDownUSBBerMeasTimeGen2.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownUSBBerMeasTimeGen2.Location = new System.Drawing.Point(8, 38);
-            this.numericUpDownUSBBerMeasTimeGen2.Name = "numericUpDownUSBBerMeasTimeGen2";
-            this.numericUpDownUSBBerMeasTimeGen2.Size = new System.Drawing.Size(100, 23);
-            this.numericUpDownUSBBerMeasTimeGen2.TabIndex = 96;
+            this.label38.Text = "Meas. time [s]";
             // 
             // label39
             // 
             this.label39.AutoSize = true;
-            this.label39.Location = new System.Drawing.Point(8, 64);
+            this.label39.Location = new System.Drawing.Point(116, 18);
             this.label39.Name = "label39";
-            this.label39.TabIndex = 97;
-            this.label39.Text = "Error count threshold";
+            this.label39.TabIndex = 95;
+            this.label39.Text = "EC threshold";
+            // 
+            // numericUpDownUSBBerMeasTimeGen1
+            // 
+            this.numericUpDownUSBBerMeasTimeGen1.Location = new System.Drawing.Point(8, 34);
+            this.numericUpDownUSBBerMeasTimeGen1.Name = "numericUpDownUSBBerMeasTimeGen1";
+            this.numericUpDownUSBBerMeasTimeGen1.Size = new System.Drawing.Size(100, 23);
+            this.numericUpDownUSBBerMeasTimeGen1.TabIndex = 96;
+            // 
+            // numericUpDownUSBBerMeasTimeGen2
+            // 
+            this.numericUpDownUSBBerMeasTimeGen2.Location = new System.Drawing.Point(8, 34);
+            this.numericUpDownUSBBerMeasTimeGen2.Name = "numericUpDownUSBBerMeasTimeGen2";
+            this.numericUpDownUSBBerMeasTimeGen2.Size = new System.Drawing.Size(100, 23);
+            this.numericUpDownUSBBerMeasTimeGen2.TabIndex = 97;
             // 
             // numericUpDownErrorCountThreshold
             // 
-            this.numericUpDownErrorCountThreshold.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownErrorCountThreshold.Location = new System.Drawing.Point(8, 82);
+            this.numericUpDownErrorCountThreshold.Location = new System.Drawing.Point(116, 34);
             this.numericUpDownErrorCountThreshold.Name = "numericUpDownErrorCountThreshold";
             this.numericUpDownErrorCountThreshold.Size = new System.Drawing.Size(100, 23);
             this.numericUpDownErrorCountThreshold.TabIndex = 98;
@@ -1105,39 +1072,35 @@ namespace SeqUSB.View
             // label40
             // 
             this.label40.AutoSize = true;
-            this.label40.Location = new System.Drawing.Point(8, 108);
+            this.label40.Location = new System.Drawing.Point(8, 62);
             this.label40.Name = "label40";
             this.label40.TabIndex = 99;
             this.label40.Text = "BER counter IP address";
             // 
             // numericUpDownIPAddress1
             // 
-            this.numericUpDownIPAddress1.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownIPAddress1.Location = new System.Drawing.Point(8, 126);
+            this.numericUpDownIPAddress1.Location = new System.Drawing.Point(8, 78);
             this.numericUpDownIPAddress1.Name = "numericUpDownIPAddress1";
             this.numericUpDownIPAddress1.Size = new System.Drawing.Size(48, 23);
             this.numericUpDownIPAddress1.TabIndex = 100;
             // 
             // numericUpDownIPAddress2
             // 
-            this.numericUpDownIPAddress2.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownIPAddress2.Location = new System.Drawing.Point(60, 126);
+            this.numericUpDownIPAddress2.Location = new System.Drawing.Point(60, 78);
             this.numericUpDownIPAddress2.Name = "numericUpDownIPAddress2";
             this.numericUpDownIPAddress2.Size = new System.Drawing.Size(48, 23);
             this.numericUpDownIPAddress2.TabIndex = 101;
             // 
             // numericUpDownIPAddress3
             // 
-            this.numericUpDownIPAddress3.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownIPAddress3.Location = new System.Drawing.Point(112, 126);
+            this.numericUpDownIPAddress3.Location = new System.Drawing.Point(112, 78);
             this.numericUpDownIPAddress3.Name = "numericUpDownIPAddress3";
             this.numericUpDownIPAddress3.Size = new System.Drawing.Size(48, 23);
             this.numericUpDownIPAddress3.TabIndex = 102;
             // 
             // numericUpDownIPAddress4
             // 
-            this.numericUpDownIPAddress4.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.numericUpDownIPAddress4.Location = new System.Drawing.Point(164, 126);
+            this.numericUpDownIPAddress4.Location = new System.Drawing.Point(164, 78);
             this.numericUpDownIPAddress4.Name = "numericUpDownIPAddress4";
             this.numericUpDownIPAddress4.Size = new System.Drawing.Size(48, 23);
             this.numericUpDownIPAddress4.TabIndex = 103;
@@ -1145,7 +1108,7 @@ namespace SeqUSB.View
             // comboBoxMeasurementCycle
             // 
             this.comboBoxMeasurementCycle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxMeasurementCycle.Location = new System.Drawing.Point(8, 154);
+            this.comboBoxMeasurementCycle.Location = new System.Drawing.Point(8, 106);
             this.comboBoxMeasurementCycle.Name = "comboBoxMeasurementCycle";
             this.comboBoxMeasurementCycle.Size = new System.Drawing.Size(100, 23);
             this.comboBoxMeasurementCycle.TabIndex = 104;
@@ -1153,16 +1116,16 @@ namespace SeqUSB.View
             // checkBoxBerMonitor
             // 
             this.checkBoxBerMonitor.AutoSize = true;
-            this.checkBoxBerMonitor.Location = new System.Drawing.Point(116, 156);
+            this.checkBoxBerMonitor.Location = new System.Drawing.Point(116, 108);
             this.checkBoxBerMonitor.Name = "checkBoxBerMonitor";
             this.checkBoxBerMonitor.TabIndex = 105;
             this.checkBoxBerMonitor.Text = "Result";
             // 
             // buttonBerMeasStart
             // 
-            this.buttonBerMeasStart.Location = new System.Drawing.Point(8, 182);
+            this.buttonBerMeasStart.Location = new System.Drawing.Point(8, 132);
             this.buttonBerMeasStart.Name = "buttonBerMeasStart";
-            this.buttonBerMeasStart.Size = new System.Drawing.Size(212, 32);
+            this.buttonBerMeasStart.Size = new System.Drawing.Size(212, 26);
             this.buttonBerMeasStart.TabIndex = 106;
             this.buttonBerMeasStart.Text = "Start BER Measurement";
             // 
@@ -1184,15 +1147,15 @@ namespace SeqUSB.View
             this.panelBerMeasurement.Controls.Add(this.checkBoxBERMonitorMode);
             this.panelBerMeasurement.Controls.Add(this.ProgressBerMeasurement);
             this.panelBerMeasurement.Visible = false;
-            this.panelBerMeasurement.Location = new System.Drawing.Point(226, 14);
+            this.panelBerMeasurement.Location = new System.Drawing.Point(226, 12);
             this.panelBerMeasurement.Name = "panelBerMeasurement";
-            this.panelBerMeasurement.Size = new System.Drawing.Size(644, 202);
+            this.panelBerMeasurement.Size = new System.Drawing.Size(740, 146);
             this.panelBerMeasurement.TabIndex = 107;
             // 
             // labelRevision
             // 
             this.labelRevision.AutoSize = true;
-            this.labelRevision.Location = new System.Drawing.Point(8, 8);
+            this.labelRevision.Location = new System.Drawing.Point(8, 6);
             this.labelRevision.Name = "labelRevision";
             this.labelRevision.TabIndex = 108;
             this.labelRevision.Text = "USB3.1 Gen1";
@@ -1200,7 +1163,7 @@ namespace SeqUSB.View
             // label41
             // 
             this.label41.AutoSize = true;
-            this.label41.Location = new System.Drawing.Point(8, 36);
+            this.label41.Location = new System.Drawing.Point(8, 30);
             this.label41.Name = "label41";
             this.label41.TabIndex = 109;
             this.label41.Text = "Judge";
@@ -1208,7 +1171,7 @@ namespace SeqUSB.View
             // textBoxBerMeasurementJudge
             // 
             this.textBoxBerMeasurementJudge.ReadOnly = true;
-            this.textBoxBerMeasurementJudge.Location = new System.Drawing.Point(110, 32);
+            this.textBoxBerMeasurementJudge.Location = new System.Drawing.Point(110, 26);
             this.textBoxBerMeasurementJudge.Name = "textBoxBerMeasurementJudge";
             this.textBoxBerMeasurementJudge.Size = new System.Drawing.Size(160, 23);
             this.textBoxBerMeasurementJudge.TabIndex = 110;
@@ -1216,7 +1179,7 @@ namespace SeqUSB.View
             // label42
             // 
             this.label42.AutoSize = true;
-            this.label42.Location = new System.Drawing.Point(8, 62);
+            this.label42.Location = new System.Drawing.Point(8, 56);
             this.label42.Name = "label42";
             this.label42.TabIndex = 111;
             this.label42.Text = "BER";
@@ -1224,7 +1187,7 @@ namespace SeqUSB.View
             // textBoxBerMeasurementBer
             // 
             this.textBoxBerMeasurementBer.ReadOnly = true;
-            this.textBoxBerMeasurementBer.Location = new System.Drawing.Point(110, 58);
+            this.textBoxBerMeasurementBer.Location = new System.Drawing.Point(110, 52);
             this.textBoxBerMeasurementBer.Name = "textBoxBerMeasurementBer";
             this.textBoxBerMeasurementBer.Size = new System.Drawing.Size(160, 23);
             this.textBoxBerMeasurementBer.TabIndex = 112;
@@ -1232,7 +1195,7 @@ namespace SeqUSB.View
             // label43
             // 
             this.label43.AutoSize = true;
-            this.label43.Location = new System.Drawing.Point(8, 88);
+            this.label43.Location = new System.Drawing.Point(8, 82);
             this.label43.Name = "label43";
             this.label43.TabIndex = 113;
             this.label43.Text = "Error count";
@@ -1240,7 +1203,7 @@ namespace SeqUSB.View
             // textBoxBerMeasurementEc
             // 
             this.textBoxBerMeasurementEc.ReadOnly = true;
-            this.textBoxBerMeasurementEc.Location = new System.Drawing.Point(110, 84);
+            this.textBoxBerMeasurementEc.Location = new System.Drawing.Point(110, 78);
             this.textBoxBerMeasurementEc.Name = "textBoxBerMeasurementEc";
             this.textBoxBerMeasurementEc.Size = new System.Drawing.Size(160, 23);
             this.textBoxBerMeasurementEc.TabIndex = 114;
@@ -1248,7 +1211,7 @@ namespace SeqUSB.View
             // label44
             // 
             this.label44.AutoSize = true;
-            this.label44.Location = new System.Drawing.Point(8, 114);
+            this.label44.Location = new System.Drawing.Point(8, 108);
             this.label44.Name = "label44";
             this.label44.TabIndex = 115;
             this.label44.Text = "Bits";
@@ -1256,7 +1219,7 @@ namespace SeqUSB.View
             // textBoxBerMeasurementBits
             // 
             this.textBoxBerMeasurementBits.ReadOnly = true;
-            this.textBoxBerMeasurementBits.Location = new System.Drawing.Point(110, 110);
+            this.textBoxBerMeasurementBits.Location = new System.Drawing.Point(110, 104);
             this.textBoxBerMeasurementBits.Name = "textBoxBerMeasurementBits";
             this.textBoxBerMeasurementBits.Size = new System.Drawing.Size(160, 23);
             this.textBoxBerMeasurementBits.TabIndex = 116;
@@ -1264,7 +1227,7 @@ namespace SeqUSB.View
             // label45
             // 
             this.label45.AutoSize = true;
-            this.label45.Location = new System.Drawing.Point(290, 36);
+            this.label45.Location = new System.Drawing.Point(290, 30);
             this.label45.Name = "label45";
             this.label45.TabIndex = 117;
             this.label45.Text = "Current BER";
@@ -1272,7 +1235,7 @@ namespace SeqUSB.View
             // textBoxCurrentBER
             // 
             this.textBoxCurrentBER.ReadOnly = true;
-            this.textBoxCurrentBER.Location = new System.Drawing.Point(392, 32);
+            this.textBoxCurrentBER.Location = new System.Drawing.Point(392, 26);
             this.textBoxCurrentBER.Name = "textBoxCurrentBER";
             this.textBoxCurrentBER.Size = new System.Drawing.Size(160, 23);
             this.textBoxCurrentBER.TabIndex = 118;
@@ -1280,7 +1243,7 @@ namespace SeqUSB.View
             // label46
             // 
             this.label46.AutoSize = true;
-            this.label46.Location = new System.Drawing.Point(290, 62);
+            this.label46.Location = new System.Drawing.Point(290, 56);
             this.label46.Name = "label46";
             this.label46.TabIndex = 119;
             this.label46.Text = "Sync loss";
@@ -1288,7 +1251,7 @@ namespace SeqUSB.View
             // pictureBoxSyncChecker
             // 
             this.pictureBoxSyncChecker.TabStop = false;
-            this.pictureBoxSyncChecker.Location = new System.Drawing.Point(392, 62);
+            this.pictureBoxSyncChecker.Location = new System.Drawing.Point(392, 56);
             this.pictureBoxSyncChecker.Name = "pictureBoxSyncChecker";
             this.pictureBoxSyncChecker.Size = new System.Drawing.Size(12, 12);
             this.pictureBoxSyncChecker.TabIndex = 120;
@@ -1296,16 +1259,16 @@ namespace SeqUSB.View
             // checkBoxBERMonitorMode
             // 
             this.checkBoxBERMonitorMode.AutoSize = true;
-            this.checkBoxBERMonitorMode.Location = new System.Drawing.Point(290, 112);
+            this.checkBoxBERMonitorMode.Location = new System.Drawing.Point(290, 82);
             this.checkBoxBERMonitorMode.Name = "checkBoxBERMonitorMode";
             this.checkBoxBERMonitorMode.TabIndex = 121;
             this.checkBoxBERMonitorMode.Text = "BER monitor window";
             // 
             // ProgressBerMeasurement
             // 
-            this.ProgressBerMeasurement.Location = new System.Drawing.Point(8, 146);
+            this.ProgressBerMeasurement.Location = new System.Drawing.Point(290, 110);
             this.ProgressBerMeasurement.Name = "ProgressBerMeasurement";
-            this.ProgressBerMeasurement.Size = new System.Drawing.Size(544, 20);
+            this.ProgressBerMeasurement.Size = new System.Drawing.Size(262, 20);
             this.ProgressBerMeasurement.TabIndex = 122;
             // 
             // UserControlSeqUSB
@@ -1317,7 +1280,7 @@ namespace SeqUSB.View
             this.Controls.Add(this.groupBoxBerMeasurement);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Name = "UserControlSeqUSB";
-            this.Size = new System.Drawing.Size(896, 700);
+            this.Size = new System.Drawing.Size(992, 539);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxeSSInactive)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxRxDetect)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxPolling)).EndInit();
@@ -1483,9 +1446,9 @@ namespace SeqUSB.View
         public System.Windows.Forms.NumericUpDown numericUpDownUsbSeqG2PIdleMrr;
         private System.Windows.Forms.GroupBox groupBoxBerMeasurement;
         private System.Windows.Forms.Label label38;
+        private System.Windows.Forms.Label label39;
         public System.Windows.Forms.NumericUpDown numericUpDownUSBBerMeasTimeGen1;
         public System.Windows.Forms.NumericUpDown numericUpDownUSBBerMeasTimeGen2;
-        private System.Windows.Forms.Label label39;
         public System.Windows.Forms.NumericUpDown numericUpDownErrorCountThreshold;
         private System.Windows.Forms.Label label40;
         public System.Windows.Forms.NumericUpDown numericUpDownIPAddress1;
