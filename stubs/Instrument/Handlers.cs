@@ -26,6 +26,8 @@ namespace Instrument
             // auto search / auto adjust
             { ":SENS:MEAS:ASE:STAT", Busy("ASE") },
             { ":SENS:MEAS:AADJ32:STAT", Busy("AADJ32") },
+            // USB link sequence (UsbLink.cs)
+            { ":LTR:SEQ:LTSS:MON", UsbLink.Ltssm },
         };
 
         /// <summary>Runs on "&lt;header&gt; [arg]" before it is stored; false rejects it (an error is queued).</summary>
@@ -43,6 +45,9 @@ namespace Instrument
             { ":SENS:MEAS:ASE:STOP", Stop("ASE") },
             { ":SENS:MEAS:AADJ32:STAR", Run("AADJ32") },
             { ":SENS:MEAS:AADJ32:STOP", Stop("AADJ32") },
+            { ":LTR:SEQ:DES", UsbLink.Step },
+            { ":LTR:LINK:TRY", UsbLink.Try },
+            { ":LTR:TRAN:ERR:REQ", UsbLink.ErrorRequest },
         };
 
         public static string Execute(Module m, string header, string arg, bool query)

@@ -5,6 +5,7 @@
 //
 //   Instrument <port>=<model>[/<option>...][:<entry>.<slot>=<module>[/<option>...],...] ...
 //   The names are handed back by *IDN?, from which the program reads each unit's and module's type.
+//   <port>=BERCOUNTER is the USB plug-in's BER counter instead (UsbLink.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +34,7 @@ namespace Instrument
                 listener.Start();
                 Console.WriteLine("listening on 127.0.0.1:{0} ({1})", unit.Port, arg);
 
-                var thread = new Thread(() => Accept(listener, unit));
+                var thread = unit.Self.Name == UsbLink.BerCounter ? new Thread(() => UsbLink.Accept(listener)) : new Thread(() => Accept(listener, unit));
                 thread.Start();
                 threads.Add(thread);
             }

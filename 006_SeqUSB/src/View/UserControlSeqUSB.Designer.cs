@@ -28,7 +28,7 @@ namespace SeqUSB.View
             this.checkBoxUSBWaitLFPS = new System.Windows.Forms.CheckBox();
             this.groupBoxSequence = new System.Windows.Forms.GroupBox();
             this.buttonSeqStart = new System.Windows.Forms.Button();
-            this.radioButtonTransmitTestPattern = new System.Windows.Forms.RadioButton();
+            this.radioButtonTransmitTestPattern = new System.Windows.Forms.CheckBox();
             this.buttonErrorAddition = new System.Windows.Forms.Button();
             this.groupBoxLtssm = new System.Windows.Forms.GroupBox();
             this.pictureBoxeSSInactive = new System.Windows.Forms.PictureBox();
@@ -1364,7 +1364,7 @@ namespace SeqUSB.View
         public System.Windows.Forms.CheckBox checkBoxUSBWaitLFPS;
         private System.Windows.Forms.GroupBox groupBoxSequence;
         public System.Windows.Forms.Button buttonSeqStart;
-        public System.Windows.Forms.RadioButton radioButtonTransmitTestPattern;
+        public System.Windows.Forms.CheckBox radioButtonTransmitTestPattern;
         public System.Windows.Forms.Button buttonErrorAddition;
         private System.Windows.Forms.GroupBox groupBoxLtssm;
         public System.Windows.Forms.PictureBox pictureBoxeSSInactive;
