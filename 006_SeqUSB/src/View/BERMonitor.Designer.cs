@@ -99,12 +99,12 @@ namespace SeqUSB.View
             this.Controls.Add(this.textBoxTotalBits);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.textBoxCurrentBER);
-            this.ClientSize = new System.Drawing.Size(304, 136);
             this.ControlBox = false;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Name = "BERMonitor";
             this.ShowInTaskbar = false;
             this.Text = "BER Monitor";
+            this.ClientSize = new System.Drawing.Size(304, 136);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
