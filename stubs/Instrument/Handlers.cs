@@ -23,6 +23,9 @@ namespace Instrument
             { ":SENS:MEAS:EAL:STAT", (m, a) => (m.Running && Elapsed(m) < Period(m)) ? "1" : "0" },
             { ":CALC:DATA:EAL", ErrorAlarmData },
             { ":CALC:DATA:MON", (m, a) => "Not Occur" },   // no clock or sync loss
+            // jitter generator ranges: "max,min"
+            { ":SOUR:JITT:SJ:FREQ:RANG", (m, a) => "250000000,10" },
+            { ":SOUR:JITT:SJ:AMPL:RANG", SjAmplitudeRange },
             // auto search / auto adjust
             { ":SENS:MEAS:ASE:STAT", Busy("ASE") },
             { ":SENS:MEAS:AADJ32:STAT", Busy("AADJ32") },
@@ -133,6 +136,13 @@ namespace Instrument
             double amplitude = j.Number(":SOUR:JITT:SJ:AMPL");
             double limit = 0.5 + 1e5 / Math.Max(j.Number(":SOUR:JITT:SJ:FREQ"), 1);
             return amplitude > limit ? Math.Min(0.5, 1e-6 * amplitude / limit) : 0;
+        }
+
+        /// <summary>SJ amplitude range (UIp-p) at the frequency asked: 2000 up to 7.5 kHz, falling as 1/f to 1 UI.</summary>
+        static string SjAmplitudeRange(Module m, string arg)
+        {
+            double max = Math.Max(1, Math.Min(2000, 1.5e7 / Math.Max(Scpi.Number(arg), 1)));
+            return max.ToString("0.###", CultureInfo.InvariantCulture) + ",0";
         }
 
         /// <summary>":CALC:DATA:EAL? \"CURR:ER:TOT\"" etc.; "-------" before anything was counted.</summary>
