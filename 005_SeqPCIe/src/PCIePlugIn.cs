@@ -13,8 +13,7 @@ namespace SeqPCIe {
             var control = new View.UserControlSeqPCIe();
 
             // PlugIn登録
-            JTLPlugIn.Create("MX183000A - PCIe Link Sequence",
-                JTLPlugIn.RequiredType.LinkSequence, control, null);
+            JTLPlugIn.Create("MX183000A - PCIe Link Sequence", control);
 
             // 画面登録
             Conts.SetUserControl("UserControlSeqPCIe", control);
@@ -49,7 +48,7 @@ namespace SeqPCIe {
             Models.AddScpiPack(new SCPI.ScpiPackSeqPCIe("SeqPCIe"));
 
             // リンクアップ有無を示すステートを無しにしておく
-            Meas.SetLinkState(Meas.LState.IDLE);
+            Meas.SetLinkState(Meas.LState.L_None);
 
             // リンクシーケンス用ステート追加
             Meas.Add(new Measure.Sequence.StateIdle());
@@ -57,10 +56,13 @@ namespace SeqPCIe {
             Meas.Add(new Measure.Sequence.StateSet());
 
             // BER測定保守用ステートを無しにしておく
-            Meas.SetBerMeasState(Meas.BState.IDLE);
+            Meas.SetBerMeasState(Meas.BState.B_None);
             // BER測定用ステート追加
             Meas.Add(new Measure.BerMeas.StateIdle());
             Meas.Add(new Measure.BerMeas.StateMeasure());
+
+            // 起動時に、このアプリケーションからSQA設定を行う
+            Models.GetModel("SetSQA").ExecuteTransaction("ChangeCDRParameterConditionForOpt22");
 
             // The delegates are set last, after the states and the SCPI pack are registered.
             JTLPlugIn.SetCustomMeasureDelegate(StartSequence);

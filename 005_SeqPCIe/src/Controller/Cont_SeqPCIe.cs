@@ -6,9 +6,6 @@ using Framework;
 using SeqPCIe.View;
 using SeqPCIe;
 using ElleVan.Model;
-using ElleVan.Control;
-using ElleVan.Clock;
-using ElleVan.Common;
 
 namespace SeqPCIe.Controller
 {
@@ -115,7 +112,7 @@ namespace SeqPCIe.Controller
             {
                 // BER may start only while the link is in Locked_L0 and the JState is not Running.
                 // Any other link state keeps the start button blocked.
-                if ((Meas.LState)Framework.Meas.GetLinkState() == Meas.LState.Locked_L0 && Framework.Meas.GetJtolkState() != Meas.JState.Running)
+                if ((Meas.LState)Framework.Meas.GetLinkState() == Meas.LState.L_Linked && Framework.Meas.GetJtolkState() != Meas.JState.J_Measure)
                     return true;
                 else return false;
             });
@@ -436,8 +433,6 @@ namespace SeqPCIe.Controller
         private void _comboBoxSrisOnOff_IndexChanged(object sender, EventArgs e)
         {
             ComboBox comboBox = (ComboBox)sender;
-            // Runs on every SRIS selection change, whatever the new index.
-            Models.ModuleManager.checkSiEdModule();
         }
 
 

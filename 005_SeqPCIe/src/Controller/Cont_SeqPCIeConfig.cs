@@ -83,7 +83,7 @@ namespace SeqPCIe.Controller
                 {
                     // Only the exact text "0" hides the BER controls and disables their
                     // parameters. Any other value, not just "1", shows and enables them.
-                    Meas.SetBerMeasState(Meas.BState.OFF);
+                    Meas.SetBerMeasState(Meas.BState.B_None);
                     m_UCtrlSeqPCIe.buttonBerMeasStart.Hide();
                     m_UCtrlSeqPCIe.checkBoxBerMonitor.Hide();
                     m_FormOption.checkBoxSeqAutoSearch.Hide();
@@ -92,7 +92,7 @@ namespace SeqPCIe.Controller
                 }
                 else
                 {
-                    Meas.SetBerMeasState(Meas.BState.ON);
+                    Meas.SetBerMeasState(Meas.BState.B_Idle);
                     m_UCtrlSeqPCIe.buttonBerMeasStart.Show();
                     m_UCtrlSeqPCIe.checkBoxBerMonitor.Show();
                     m_FormOption.checkBoxSeqAutoSearch.Show();
@@ -149,10 +149,10 @@ namespace SeqPCIe.Controller
                 // The reset commands go through the model bound to this controller. Each setting
                 // is sent to both ModType targets so they agree on PRBS length 15.
                 ModelBase model = Models.GetModel(m_Model.GetModelName());
-                model.Send(":SOURce:PATTern:TYPE PRBS", ParamBase.ModType.HANDLER_OPTION);
-                model.Send(":SENSe:PATTern:TYPE PRBS", ParamBase.ModType.ED_OPTION);
-                model.Send(":SOURce:PATTern:PRBS:LENGth 15", ParamBase.ModType.HANDLER_OPTION);
-                model.Send(":SENSe:PATTern:PRBS:LENGth 15", ParamBase.ModType.ED_OPTION);
+                model.Send(":SOURce:PATTern:TYPE PRBS", ParamBase.ModType.PPG);
+                model.Send(":SENSe:PATTern:TYPE PRBS", ParamBase.ModType.ED);
+                model.Send(":SOURce:PATTern:PRBS:LENGth 15", ParamBase.ModType.PPG);
+                model.Send(":SENSe:PATTern:PRBS:LENGth 15", ParamBase.ModType.ED);
             }
         }
 
@@ -222,9 +222,9 @@ namespace SeqPCIe.Controller
         private void SetCombination()
         {
             string before_combi = Models.GetModel("SetSQA").Query(":MCOMBination:OPERation:SETTing?",
-                                                                   ParamBase.ModType.ED_OPTION, 30000);
+                                                                   ParamBase.ModType.ED, 30000);
             string after_combi = Models.GetModel("SetSQA").Query(":MCOMBination:OPERation:SETTing?",
-                                                                 ParamBase.ModType.HANDLER_OPTION, 30000);
+                                                                 ParamBase.ModType.PPG, 30000);
             bool execFlag = false;
 
             // Any reply other than exactly "0" triggers a write. That includes an empty reply or
@@ -232,14 +232,14 @@ namespace SeqPCIe.Controller
             if (before_combi != "0")
             {
                 Models.GetModel("SeqPCIeConfig").Send(":MCOMBination:OPERation:SETTing 0",
-                                                      ParamBase.ModType.ED_OPTION);
+                                                      ParamBase.ModType.ED);
                 execFlag = true;
             }
 
             if (after_combi != "0")
             {
                 Models.GetModel("SeqPCIeConfig").Send(":MCOMBination:OPERation:SETTing 0",
-                                                      ParamBase.ModType.HANDLER_OPTION);
+                                                      ParamBase.ModType.PPG);
                 execFlag = true;
             }
 

@@ -1,6 +1,5 @@
 using Framework;
 
-using ElleVan.Inst;
 using ElleVan.View;
 using SeqPCIe.Model;
 using SeqPCIe.View;

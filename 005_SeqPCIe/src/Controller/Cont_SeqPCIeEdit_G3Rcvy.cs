@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using ElleVan.View;
 
 using Framework;
-using Framework.Event;
-using Framework.Share;
 
 
 namespace SeqPCIe.Controller

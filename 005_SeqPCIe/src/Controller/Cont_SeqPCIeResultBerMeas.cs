@@ -4,8 +4,6 @@ using System.Drawing;
 
 using ElleVan.View;
 using Framework;
-using Framework.Event;
-using Framework.Share;
 using Framework.Param;
 
 

@@ -5,8 +5,6 @@ using ElleVan.Controller;
 using ElleVan.View;
 
 using Framework;
-using Framework.Event;
-using Framework.Share;
 
 
 namespace SeqPCIe.Controller

@@ -67,8 +67,8 @@ namespace SeqPCIe.Measure
             Meas.StopTimers();
 
             // 測定状態を前に戻す
-            Meas.SetCurrentState(State.Idle);
-            Meas.SetLinkState(LState.UnLink);
+            Meas.SetCurrentState(State.S_Idle);
+            Meas.SetLinkState(LState.L_Unlinked);
 
             Abort();
         }
@@ -150,7 +150,7 @@ namespace SeqPCIe.Measure
 
             Models.GetParam("SeqPCIe", "SkpInsert").SetEnable(enbl);
             // SkpRemove is toggled only when the SiPpg module check passes.
-            if (ModuleManager.checkSiPpgModule())
+            if ((ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 Models.GetParam("SeqPCIe", "SkpRemove").SetEnable(enbl);
             }
@@ -179,8 +179,6 @@ namespace SeqPCIe.Measure
                 Models.GetParam("SeqPCIe", "InsertDelaySymbolCPtn").SetEnable(enbl);
                 Models.GetParam("SeqPCIe", "DisableScrambling").SetEnable(enbl);
             }
-
-            ModuleManager.checkSiPpgModule();
         }
 
         /// <summary>
@@ -193,7 +191,7 @@ namespace SeqPCIe.Measure
 
             Models.GetParam("SeqPCIe", "UserTestTxPtn").SetEnable(enbl);
             Models.GetParam("SeqPCIe", "UserTestTxPtnPrbs").SetEnable(enbl);
-            if (ModuleManager.checkSiPpgModule())
+            if ((ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 ParamBase LoopbackPresetEnable = Models.GetParam("SeqPCIe", "LoopbackPresetEnable");
                 LoopbackPresetEnable.SetEnable(enbl);

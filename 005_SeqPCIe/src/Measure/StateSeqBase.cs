@@ -49,7 +49,7 @@ namespace SeqPCIe.Measure
         public override void Unlink()
         {
             //ステート更新
-            Meas.SetCurrentState(Meas.State.State_MeasBer);
+            Meas.SetCurrentState(Meas.State.S_Measure);
 
             //停止処理
             StopMeas();
@@ -120,9 +120,9 @@ namespace SeqPCIe.Measure
 
             Meas.StopTimers();
 
-            Meas.SetCurrentState(Meas.State.State_MeasIdle);
+            Meas.SetCurrentState(Meas.State.S_Idle);
 
-            Meas.SetLinkState(Meas.LState.LState_Unlinked);
+            Meas.SetLinkState(Meas.LState.L_Unlinked);
 
             // Abort comes last, after the timers, state and link state have all been updated.
             Abort();
@@ -135,7 +135,7 @@ namespace SeqPCIe.Measure
         {
             // The monitor text is left as it is while the Jtolk state is Execute. The sequence is
             // still finished either way.
-            if (Meas.GetJtolkState() != Meas.JState.JState_Execute)
+            if (Meas.GetJtolkState() != Meas.JState.J_CustomProcessing)
             {
                 BERResultForStatus result = queryBerResult();
 
@@ -148,7 +148,7 @@ namespace SeqPCIe.Measure
             // the link Unlinked.
             Meas.StopTimers();
 
-            Meas.SetCurrentState(Meas.State.State_MeasIdle);
+            Meas.SetCurrentState(Meas.State.S_Idle);
 
             Abort();
         }
@@ -158,7 +158,7 @@ namespace SeqPCIe.Measure
         /// </summary>
         public void StartSequcence()
         {
-            if (Meas.GetJtolkState() != Meas.JState.JState_Execute)
+            if (Meas.GetJtolkState() != Meas.JState.J_CustomProcessing)
             {
                 UpdateLoopbackMonitor("StateJtl", "LoopbackMonitor", " Sequence Started", Color.White);
             }
@@ -190,8 +190,8 @@ namespace SeqPCIe.Measure
         /// </summary>
         public void EdMeasStart()
         {
-            Send(":SENSe:MEASure:STARt");
-            Query(":SENSe:MEASure:EALarm:STATe?"); // wait complete ED measure start
+            Send(":SENSe:MEASure:STARt", ParamBase.ModType.ED);
+            Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED); // wait complete ED measure start
         }
 
         /// <summary>
@@ -199,8 +199,8 @@ namespace SeqPCIe.Measure
         /// </summary>
         public void EdMeasStop()
         {
-            Send(":SENSe:MEASure:STOP");
-            Query(":SENSe:MEASure:EALarm:STATe?"); // wait complete ED measure stop
+            Send(":SENSe:MEASure:STOP", ParamBase.ModType.ED);
+            Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED); // wait complete ED measure stop
         }
 
         public void UpdateProgressBar(int num)
@@ -270,7 +270,7 @@ namespace SeqPCIe.Measure
             Models.GetParam("SeqPCIe", "SkpInsert").SetEnable(enbl);
             // SkpRemove is touched only when the SiPpg module check passes. Otherwise it keeps its
             // current enable state.
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 Models.GetParam("SeqPCIe", "SkpRemove").SetEnable(enbl);
             }
@@ -310,7 +310,7 @@ namespace SeqPCIe.Measure
                 Models.GetParam("SeqPCIe", "DisableScrambling").SetEnable(enbl);
             }
 
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 // for 16G
                 Framework.Param.ParamBase lpPresetEnParam = Models.GetParam("SeqPCIe", "LoopbackPresetEnable");
@@ -330,8 +330,8 @@ namespace SeqPCIe.Measure
 
             // SetCTLEValue is touched only with ED option 11 or 21 and an OperationBitrate of 2 or
             // 3. This reads OperationBitrate, not OperationBitratePpg.
-            if (Models.ModuleManager.checkSiEdModuleOption(11) ||
-                Models.ModuleManager.checkSiEdModuleOption(21))
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(11)) ||
+                (Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(21)))
             {
                 Framework.Param.ParamBase operationBitrateParam = Models.GetParam("SeqPCIe", "OperationBitrate");
                 if (operationBitrateParam.ToString() == "2" ||  // Gen3 == 2
@@ -354,15 +354,15 @@ namespace SeqPCIe.Measure
             if (index == "0")
             {
                 //Edit rate Port 
-                Send(":LTR:LINK:TARG:DRAT REV2");
+                Send(":LTR:LINK:TARG:DRAT REV2", ParamBase.ModType.PPG);
             }
             else
             {
-                Send(":LTR:LINK:TARG:DRAT REV1");
+                Send(":LTR:LINK:TARG:DRAT REV1", ParamBase.ModType.PPG);
             }
 
             //PPG rate Port 
-            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(index) + 1).ToString());
+            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(index) + 1).ToString(), ParamBase.ModType.PPG);
         }
 
         /// <summary>
@@ -434,8 +434,8 @@ namespace SeqPCIe.Measure
                 m_Repeating = true;
             }
 
-            Meas.SetBerMeasState(Meas.BState.BState_Active);
-            Meas.SetCurrentState(Meas.State.State_MeasBer);
+            Meas.SetBerMeasState(Meas.BState.B_Measure);
+            Meas.SetCurrentState(Meas.State.S_Measure);
         }
 
         public int GetCurrentBerMeasKey()
@@ -474,7 +474,7 @@ namespace SeqPCIe.Measure
             Models.GetParam("SeqPCIe", "ComplianceTestPtnSel").SetEnable(enbl);
             Models.GetParam("SeqPCIe", "UserTestTxPtn").SetEnable(enbl);
             Models.GetParam("SeqPCIe", "UserTestTxPtnPrbs").SetEnable(enbl);
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 Framework.Param.ParamBase lpPresetEnParam = Models.GetParam("SeqPCIe", "LoopbackPresetEnable");
                 lpPresetEnParam.SetEnable(enbl);
@@ -484,8 +484,8 @@ namespace SeqPCIe.Measure
                 }
             }
 
-            if (Models.ModuleManager.checkSiEdModuleOption(11) ||
-                Models.ModuleManager.checkSiEdModuleOption(21))
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(11)) ||
+                (Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(21)))
             {
                 Framework.Param.ParamBase operationBitrateParam = Models.GetParam("SeqPCIe", "OperationBitrate");
                 if (operationBitrateParam.ToString() == "2" ||  // Gen3 == 2

@@ -2,27 +2,21 @@ using System;
 using System.Windows.Forms;
 using Framework;
 using Framework.Param;
-using Framework.Param.Setting;
 
-using Framework.Param.Setting.ParamValidator;
-using Framework.Util;
 
-using Framework.Param.Setting.Main;
-using static Framework.Util.Log;
-using Framework.Param.Setting.Environment;
 
 namespace SeqPCIe.Model {
     /// <summary>
     /// Parameter model for the PCIe link-training sequence. Each parameter pairs a selectable value
     /// with the SCPI command that carries it to the FPGA, EDE or BNC module. Conditions decide
     /// whether a command is sent, and dependency handlers keep related parameters consistent. The
-    /// model is immutable and synced to both main and sub.
+    /// model is saved with the settings and synced with the unit.
     /// </summary>
     class Model_SeqPCIe : ModelBase {
         // オブジェクト生成，初期化
 
         public Model_SeqPCIe(string key)
-            : base(immutableModel: true, syncType: SyncType.MAIN | SyncType.SUB, key: key) {
+            : base(xmlSave: true, stype: SyncType.On, name: key) {
             //----------------------------
             // パラメータ生成
             //----------------------------
@@ -31,7 +25,7 @@ namespace SeqPCIe.Model {
             // This parameter has a single item, so it always sends 'Variable' with the quotes
             // included.
             debugParamBitrateStandard.AddItem("Variable", "'Variable'");
-            debugParamBitrateStandard.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":OUTP:DATA:STAN");
+            debugParamBitrateStandard.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":OUTP:DATA:STAN");
             // The combination condition is read from the Measure model each time the command is
             // about to go out. A later change there takes effect without rebuilding this model.
             debugParamBitrateStandard.SetScpiSetCommandCondition((pb, moduleElement) => {
@@ -43,15 +37,15 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamSelectPciUsb = new ParamEnum("SelectPciUsb");
             debugParamSelectPciUsb.AddItem("PCIe", "0");
             debugParamSelectPciUsb.AddItem("USB", "1");
-            debugParamSelectPciUsb.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SYST:SEL:COMP");
+            debugParamSelectPciUsb.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SYST:SEL:COMP");
             Add(debugParamSelectPciUsb);
 
             ParamULong debugParamLinkNumber = new ParamULong("LinkNumber", 1, 255, 0, 1);
-            debugParamLinkNumber.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:LNKN");
+            debugParamLinkNumber.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:LNKN");
             Add(debugParamLinkNumber);
 
             ParamULong debugParamLaneNumber = new ParamULong("LaneNumber", 0, 255, 0, 1);
-            debugParamLaneNumber.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:LANN");
+            debugParamLaneNumber.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:LANN");
             Add(debugParamLaneNumber);
 
             ParamEnum debugParamOperationBitratePpg = new ParamEnum("OperationBitratePpg", 2);
@@ -62,7 +56,7 @@ namespace SeqPCIe.Model {
             debugParamOperationBitratePpg.SetSyncEnabled(false);
             // The format chains two commands, so the data standard is set to "Variable" before
             // every bitrate write. The item value, such as "8.0", is the bitrate that is sent.
-            debugParamOperationBitratePpg.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":OUTPut:DATA:STANdard \"Variable\";:OUTP:DATA:BITR");
+            debugParamOperationBitratePpg.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":OUTPut:DATA:STANdard \"Variable\";:OUTP:DATA:BITR");
             debugParamOperationBitratePpg.SetScpiSetCommandCondition((pb, moduleElement) => {
                 return Models.GetParamEnum("Measure", "Ppg_CombinationCondition").ToString() == "2" ||
                     Models.GetParamEnum("Measure", "Ppg_CombinationCondition").ToString() == "3";
@@ -141,7 +135,7 @@ namespace SeqPCIe.Model {
             debugParamOperationBitrate.AddItem("2.0(5.0 GT/s)", "REV2");
             debugParamOperationBitrate.AddItem("3.0/3.1(8.0 GT/s)", "REV3");
             debugParamOperationBitrate.AddItem("4.0(16.0 GT/s)", "REV4");
-            debugParamOperationBitrate.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:TARG:DRAT");
+            debugParamOperationBitrate.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:TARG:DRAT");
             // Both bitrate enums list the same four speeds in the same order, so copying the PPG
             // index keeps them on the same speed. Reordering either list breaks this.
             debugParamOperationBitrate.SetDependentParamChanged((pb, m, k, t) => {
@@ -168,7 +162,7 @@ namespace SeqPCIe.Model {
             debugParamPpgOutputBitrateSel.AddItem("HIGH", "HIGH");
             debugParamPpgOutputBitrateSel.AddItem("HIGH1", "HIGH1");
             debugParamPpgOutputBitrateSel.SetScpiWait(1000);
-            debugParamPpgOutputBitrateSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":SYST:OUTP:BITR");
+            debugParamPpgOutputBitrateSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":SYST:OUTP:BITR");
             debugParamPpgOutputBitrateSel.SetIgnoreInitialize(true);
             debugParamPpgOutputBitrateSel.SetSyncEnabled(false);
             debugParamPpgOutputBitrateSel.SetScpiSetCommandCondition((pb, moduleElement) => {
@@ -224,7 +218,7 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamLoopbackThrough = new ParamEnum("LoopbackThrough");
             debugParamLoopbackThrough.AddItem("Configuration", "CONF");
             debugParamLoopbackThrough.AddItem("Recovery", "REC");
-            debugParamLoopbackThrough.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:STAT:LPBK:THRU");
+            debugParamLoopbackThrough.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:STAT:LPBK:THRU");
             // At 2.5 GT/s (OperationBitrate index 0), loopback-through Recovery is not allowed, so
             // a change to that speed forces Configuration. At other speeds the value is kept and
             // false is returned.
@@ -258,13 +252,13 @@ namespace SeqPCIe.Model {
             debugParamTransLtssmState.AddItem("HotReset", "HOTR;:LTR:STAT:LPBK:THRU OFF");
             debugParamTransLtssmState.AddItem("Disabled", "DIS;:LTR:STAT:LPBK:THRU OFF");
             debugParamTransLtssmState.AddItem("PollingComliance", "PCOM;:LTR:STAT:LPBK:THRU OFF");
-            debugParamTransLtssmState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:STAT:REQ");
+            debugParamTransLtssmState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:STAT:REQ");
             Add(debugParamTransLtssmState);
 
             ParamEnum paramDisableScrambling = new ParamEnum("DisableScrambling");
             paramDisableScrambling.AddItem("De-asserted", "0");
             paramDisableScrambling.AddItem("Asserted", "1");
-            paramDisableScrambling.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:SCR:GEN1_2");
+            paramDisableScrambling.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:SCR:GEN1_2");
             // Scrambling control applies only to 2.5 and 5.0 GT/s (indices 0 and 1), matching the
             // GEN1_2 command, and is greyed out at other speeds.
             paramDisableScrambling.SetDependentParamChanged((pb, m, k, t) => {
@@ -281,26 +275,26 @@ namespace SeqPCIe.Model {
             Add(paramDisableScrambling);
 
             ParamULong debugParamFtsNumber = new ParamULong("FtsNumber", 127, 255, 0, 1);
-            debugParamFtsNumber.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SEQ:FTS");
+            debugParamFtsNumber.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SEQ:FTS");
             Add(debugParamFtsNumber);
 
             ParamULong debugParamFullSwing = new ParamULong("FullSwing", 24, 63, 12, 1);
-            debugParamFullSwing.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:FSW");
+            debugParamFullSwing.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:FSW");
             Add(debugParamFullSwing);
 
             ParamULong debugParamLowFrequency = new ParamULong("LowFrequency", 12, 63, 12, 1);
-            debugParamLowFrequency.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:LFR");
+            debugParamLowFrequency.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:LFR");
             Add(debugParamLowFrequency);
 
             ParamEnum debugParamSrisOnOff = new ParamEnum("SrisOnOff");
             debugParamSrisOnOff.AddItem("Disable", "0");
             debugParamSrisOnOff.AddItem("Enable", "1");
-            debugParamSrisOnOff.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:TRAN:LPBK:MCPS");
+            debugParamSrisOnOff.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:TRAN:LPBK:MCPS");
             debugParamSrisOnOff.SetScpiSetCommandCondition((pb, moduleElement) => {
                 // The check has a side effect: without an SI PPG module it disables the parameter
                 // as well as skipping the send. The same pattern repeats for the other SI-PPG-only
                 // parameters below.
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -315,17 +309,17 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamSkpInsert = new ParamEnum("SkpInsert");
             debugParamSkpInsert.AddItem("Enable", "0");
             debugParamSkpInsert.AddItem("Disable", "1");
-            debugParamSkpInsert.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:SKP:OFF");
+            debugParamSkpInsert.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:SKP:OFF");
             Add(debugParamSkpInsert);
 
             ParamEnum debugParamSkpRemove = new ParamEnum("SkpRemove");
             debugParamSkpRemove.AddItem("Disable", "0");
             debugParamSkpRemove.AddItem("Enable", "1");
-            debugParamSkpRemove.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":LTR:LINK:SKP:REM");
+            debugParamSkpRemove.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":LTR:LINK:SKP:REM");
             debugParamSkpRemove.SetScpiSetCommandCondition((pb, moduleElement) => {
                 // Checked against the SI ED module. This command goes to the EDE side, not the
                 // FPGA.
-                if (Models.ModuleManager.checkSiEdModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -341,19 +335,19 @@ namespace SeqPCIe.Model {
             debugParamSkpLengthG3_4.AddItem("16 Symbols", "2");
             debugParamSkpLengthG3_4.AddItem("20 Symbols", "3");
             debugParamSkpLengthG3_4.AddItem("24 Symbols", "4");
-            debugParamSkpLengthG3_4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:SKP:LENG:GEN3_4");
+            debugParamSkpLengthG3_4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:SKP:LENG:GEN3_4");
             Add(debugParamSkpLengthG3_4);
 
             ParamULong debugParamSkpIntervalG3_4 = new ParamULong("SkpIntervalG3_4", 375, 750, 20, 1);
-            debugParamSkpIntervalG3_4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:SKP:INTV:GEN3_4");
+            debugParamSkpIntervalG3_4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:SKP:INTV:GEN3_4");
             Add(debugParamSkpIntervalG3_4);
 
             ParamEnum debugParamSkpDoubleG3_4 = new ParamEnum("SkpDoubleG3_4");
             debugParamSkpDoubleG3_4.AddItem("OFF", "0");
             debugParamSkpDoubleG3_4.AddItem("ON", "1");
-            debugParamSkpDoubleG3_4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SKP:DOUB:GEN3_4");
+            debugParamSkpDoubleG3_4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SKP:DOUB:GEN3_4");
             debugParamSkpDoubleG3_4.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -369,11 +363,11 @@ namespace SeqPCIe.Model {
             debugParamSkpLengthG1_2.AddItem("COM + 3", "2");
             debugParamSkpLengthG1_2.AddItem("COM + 4", "3");
             debugParamSkpLengthG1_2.AddItem("COM + 5", "4");
-            debugParamSkpLengthG1_2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:SKP:LENG:GEN1_2");
+            debugParamSkpLengthG1_2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:SKP:LENG:GEN1_2");
             Add(debugParamSkpLengthG1_2);
 
             ParamULong debugParamSkpIntervalG1_2 = new ParamULong("SkpIntervalG1_2", 1538, 3076, 80, 2);
-            debugParamSkpIntervalG1_2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:SKP:INTV:GEN1_2");
+            debugParamSkpIntervalG1_2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:SKP:INTV:GEN1_2");
             // The unit takes half the displayed interval, so 1538 sends 769. Integer division
             // drops the remainder of an odd value.
             debugParamSkpIntervalG1_2.SetScpiSetCommandArgFormat(x => {
@@ -384,9 +378,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamSkpDoubleG1_2 = new ParamEnum("SkpDoubleG1_2");
             debugParamSkpDoubleG1_2.AddItem("OFF", "0");
             debugParamSkpDoubleG1_2.AddItem("ON", "1");
-            debugParamSkpDoubleG1_2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SKP:DOUB:GEN1_2");
+            debugParamSkpDoubleG1_2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SKP:DOUB:GEN1_2");
             debugParamSkpDoubleG1_2.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -398,7 +392,7 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamTransLtssmTestPtn = new ParamEnum("LoopbackTestPtn");
             debugParamTransLtssmTestPtn.AddItem("Compliance", "COMP");
             debugParamTransLtssmTestPtn.AddItem("PRBS", "PRBS");
-            debugParamTransLtssmTestPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:TRAN:LPBK:ACT:PATT");
+            debugParamTransLtssmTestPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:TRAN:LPBK:ACT:PATT");
             // Reports a change on every OperationBitrate change without touching its own value.
             debugParamTransLtssmTestPtn.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "OperationBitrate") {
@@ -411,18 +405,13 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamInsertDelaySymbolCPtn = new ParamEnum("InsertDelaySymbolCPtn");
             debugParamInsertDelaySymbolCPtn.AddItem("Disable", "0");
             debugParamInsertDelaySymbolCPtn.AddItem("Enable", "1");
-            debugParamInsertDelaySymbolCPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:TRAN:LPBK:DEL");
+            debugParamInsertDelaySymbolCPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:TRAN:LPBK:DEL");
             Add(debugParamInsertDelaySymbolCPtn);
 
-            // This parameter has two item lists. List 1 holds CP and MCP; list 0 adds Jitter Meas
-            // at index 2. The dependency below switches between the lists, so index 2 is valid
-            // only while list 0 is active. The default is index 1 (MCP).
+            // CP and MCP are always offered; Jitter Meas at index 2 is shown or hidden by the
+            // dependency below, so index 2 is valid only while it is shown. The default is index
+            // 1 (MCP).
             ParamEnum debugParamTransPollingCTestPtn = new ParamEnum("ComplianceTestPtnSel", 1);
-            debugParamTransPollingCTestPtn.SetNumberOfMultiEnum(2, 0);
-            debugParamTransPollingCTestPtn.SetIndexOfMultiEnum(1);
-            debugParamTransPollingCTestPtn.AddItem("CP", "CP");
-            debugParamTransPollingCTestPtn.AddItem("MCP", "MCP");
-            debugParamTransPollingCTestPtn.SetIndexOfMultiEnum(0);
             debugParamTransPollingCTestPtn.AddItem("CP", "CP");
             debugParamTransPollingCTestPtn.AddItem("MCP", "MCP");
             debugParamTransPollingCTestPtn.AddItem("Jitter Meas", "JTMP");
@@ -435,9 +424,9 @@ namespace SeqPCIe.Model {
                         return true;
                     }
                 } else if (m == "SeqPCIe" && k == "PpgOutputBitrateSel") {
-                    // Without the SI PPG module only list 1 is offered.
-                    if (!Models.ModuleManager.checkSiPpgModule()) {
-                        (pb as ParamEnum).SetIndexOfMultiEnum(1);
+                    // Without the SI PPG module Jitter Meas is hidden.
+                    if (!(Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
+                        (pb as ParamEnum).SetItemVisible(2, false);
                         return true;
                     }
                     ParamEnum paramOperationBitratePpg = GetParamEnum("OperationBitratePpg");
@@ -445,20 +434,19 @@ namespace SeqPCIe.Model {
                     // or 16.0 GT/s) with the SI PPG module present.
                     if (paramOperationBitratePpg.ToString() == "2" ||
                         paramOperationBitratePpg.ToString() == "3") {
-                        (pb as ParamEnum).SetIndexOfMultiEnum(0);
+                        (pb as ParamEnum).SetItemVisible(2, true);
                     } else {
-                        // The value moves off Jitter Meas to MCP before the switch to list 1,
-                        // because list 1 has no index 2.
+                        // The value moves off Jitter Meas to MCP before Jitter Meas is hidden.
                         if (pb.ToString() == "2") {
                             pb.SetText("1");
                         }
-                        (pb as ParamEnum).SetIndexOfMultiEnum(1);
+                        (pb as ParamEnum).SetItemVisible(2, false);
                     }
                     return true;
                 }
                 return false;
             });
-            debugParamTransPollingCTestPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:TRAN:PCOM:PATT");
+            debugParamTransPollingCTestPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:TRAN:PCOM:PATT");
             Add(debugParamTransPollingCTestPtn);
 
             ParamEnum debugParamSeqAutoSearch = new ParamEnum("SeqAutoSearch", 1);
@@ -476,7 +464,7 @@ namespace SeqPCIe.Model {
             debugParamUserTestTxPtn.AddItem("ZSUB", "ZSUB");
             debugParamUserTestTxPtn.AddItem("DATA", "DATA");
             debugParamUserTestTxPtn.AddItem("MIXD", "MIXD");
-            debugParamUserTestTxPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":SOUR:PATT:TYPE");
+            debugParamUserTestTxPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":SOUR:PATT:TYPE");
             Add(debugParamUserTestTxPtn);
 
             // The default, index 6, is PRBS23. The Rx list below copies this index, so both lists
@@ -502,7 +490,7 @@ namespace SeqPCIe.Model {
                 return false;
             });
             // The pattern type is set to PRBS before the length in the same command.
-            debugParamUserTestTxPtnPrbs.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":SOUR:PATT:TYPE PRBS;:SOUR:PATT:PRBS:LENG");
+            debugParamUserTestTxPtnPrbs.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":SOUR:PATT:TYPE PRBS;:SOUR:PATT:PRBS:LENG");
             Add(debugParamUserTestTxPtnPrbs);
 
             // The default is DATA. A Compliance loopback pattern selects DATA (2), so the file in
@@ -513,10 +501,10 @@ namespace SeqPCIe.Model {
             debugParamUserTestRxPtn.AddItem("ZSUB", "ZSUB");
             debugParamUserTestRxPtn.AddItem("DATA", "DATA");
             debugParamUserTestRxPtn.AddItem("MIXD", "MIXD");
-            debugParamUserTestRxPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SENS:PATT:TYPE");
+            debugParamUserTestRxPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SENS:PATT:TYPE");
             debugParamUserTestRxPtn.SetScpiSetCommandCondition((pb, moduleElement) => {
                 // Nothing is sent without an EDE module.
-                return Models.ModuleManager.GetModuleElement(ParamBase.ModType.EDE) != null;
+                return Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED) != null;
             });
             debugParamUserTestRxPtn.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "LoopbackTestPtn") {
@@ -598,10 +586,10 @@ namespace SeqPCIe.Model {
             debugParamUserTestRxPtnMCP.AddItem("128b130b_CP_GEN4_P8", "'Pattern Files\\PCIe\\128b130b_CP_L0_GEN4_P8',BIN");
             debugParamUserTestRxPtnMCP.AddItem("128b130b_CP_GEN4_P9", "'Pattern Files\\PCIe\\128b130b_CP_L0_GEN4_P9',BIN");
             debugParamUserTestRxPtnMCP.AddItem("128b130b_CP_GEN4_P10", "'Pattern Files\\PCIe\\128b130b_CP_L0_GEN4_P10',BIN");
-            debugParamUserTestRxPtnMCP.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SENS:PATT:TYPE DATA;:SYST:MMEM:PATT:REC");
+            debugParamUserTestRxPtnMCP.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SENS:PATT:TYPE DATA;:SYST:MMEM:PATT:REC");
             debugParamUserTestRxPtnMCP.SetScpiSetCommandCondition((pb, moduleElement) => {
                 // ED-E搭載かつRXparamがDATAの場合
-                return Models.ModuleManager.GetModuleElement(ParamBase.ModType.EDE) != null && GetParamEnum("UserTestRxPtn").ToString() == "2";
+                return Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED) != null && GetParamEnum("UserTestRxPtn").ToString() == "2";
             });
             // Chooses the Rx compliance pattern file from these inputs: loopback pattern, bitrate,
             // CP or MCP, delay symbol, SKP and SRIS settings, and the active Tx preset. It acts
@@ -659,7 +647,7 @@ namespace SeqPCIe.Model {
                                 //Gen3, Gen4(EIEOS Less than Rev0.7)
                                 if (paramPollingComTestPtnSel.GetItemText() == "CP") {
                                     //CP
-                                    if (!Models.ModuleManager.checkSiPpgModule() || Models.GetParamEnum("SeqPCIeConfig", "CpPatternManual").GetItemIndex() != "0") {
+                                    if (!(Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true) || Models.GetParamEnum("SeqPCIeConfig", "CpPatternManual").GetItemIndex() != "0") {
                                         // The fixed Gen3 P0 file at index 4 is used instead of the
                                         // preset-driven one in two cases: without the SI PPG
                                         // module, or when SeqPCIeConfig CpPatternManual is at any
@@ -749,7 +737,7 @@ namespace SeqPCIe.Model {
                                 //Gen4(EIEOS Rev0.7 or higher)
                                 if (paramPollingComTestPtnSel.GetItemText() == "CP") {
                                     //CP
-                                    if (!Models.ModuleManager.checkSiPpgModule() || Models.GetParamEnum("SeqPCIeConfig", "CpPatternManual").GetItemIndex() != "0") {
+                                    if (!(Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true) || Models.GetParamEnum("SeqPCIeConfig", "CpPatternManual").GetItemIndex() != "0") {
                                         // The fixed Gen4 P0 file at index 5 is used under the same
                                         // conditions as in the Gen3 case.
                                         setText = "5";
@@ -837,10 +825,10 @@ namespace SeqPCIe.Model {
             debugParamUserTestRxPtnPrbs.AddItem("PRBS20", "20");
             debugParamUserTestRxPtnPrbs.AddItem("PRBS23", "23");
             debugParamUserTestRxPtnPrbs.AddItem("PRBS31", "31");
-            debugParamUserTestRxPtnPrbs.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SENS:PATT:TYPE PRBS;:SENS:PATT:PRBS:LENG");
+            debugParamUserTestRxPtnPrbs.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SENS:PATT:TYPE PRBS;:SENS:PATT:PRBS:LENG");
             debugParamUserTestRxPtnPrbs.SetScpiSetCommandCondition((pb, moduleElement) => {
                 // ED-E搭載かつRXparamがPRBSの場合
-                return Models.ModuleManager.GetModuleElement(ParamBase.ModType.EDE) != null && GetParamEnum("UserTestRxPtn").ToString() == "0";
+                return Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED) != null && GetParamEnum("UserTestRxPtn").ToString() == "0";
             });
             // The Rx PRBS length copies the Tx index, so both ends use the same PRBS length.
             debugParamUserTestRxPtnPrbs.SetDependentParamChanged((pb, m, k, t) => {
@@ -856,27 +844,27 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamLoopbackEntryTsPtn = new ParamEnum("LoopbackEntryTsPtn");
             debugParamLoopbackEntryTsPtn.AddItem("TS1", "0");
             debugParamLoopbackEntryTsPtn.AddItem("EQTS1", "1");
-            debugParamLoopbackEntryTsPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:TRAN:LPBK:ENTR:PATT");
+            debugParamLoopbackEntryTsPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:TRAN:LPBK:ENTR:PATT");
             Add(debugParamLoopbackEntryTsPtn);
 
             ParamEnum debugParamPollingActiveTsPtn = new ParamEnum("PollingActiveTsPtn");
             debugParamPollingActiveTsPtn.AddItem("TS1", "0");
             debugParamPollingActiveTsPtn.AddItem("EQTS1", "1");
-            debugParamPollingActiveTsPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:TRAN:POLL:ACT:PATT");
+            debugParamPollingActiveTsPtn.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:TRAN:POLL:ACT:PATT");
             Add(debugParamPollingActiveTsPtn);
 
             ParamEnum debugParamResetEieosInterval = new ParamEnum("ResetEieosInterval");
             debugParamResetEieosInterval.AddItem("Disable", "0");
             debugParamResetEieosInterval.AddItem("Enable", "1");
-            debugParamResetEieosInterval.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:RES:INTV:EIE");
+            debugParamResetEieosInterval.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:RES:INTV:EIE");
             Add(debugParamResetEieosInterval);
 
             ParamEnum debugParamEieosFor16G = new ParamEnum("EieosFor16G", 1);
             debugParamEieosFor16G.AddItem("Less than Rev0.7 ", "0");
             debugParamEieosFor16G.AddItem("Rev0.7 or higher", "1");
-            debugParamEieosFor16G.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:EIE:SEL");
+            debugParamEieosFor16G.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:EIE:SEL");
             debugParamEieosFor16G.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -888,13 +876,13 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamSequenceSel = new ParamEnum("SequenceSel", 1);
             debugParamSequenceSel.AddItem("OFF", "0");
             debugParamSequenceSel.AddItem("ON", "1");
-            debugParamSequenceSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SEQ:SEL");
+            debugParamSequenceSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SEQ:SEL");
             Add(debugParamSequenceSel);
 
             ParamEnum debugParamSequenceStartSel = new ParamEnum("SequenceStartSel");
             debugParamSequenceStartSel.AddItem("Device", "0");
             debugParamSequenceStartSel.AddItem("Host", "1");
-            debugParamSequenceStartSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SEQ:STAR:SEL");
+            debugParamSequenceStartSel.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SEQ:STAR:SEL");
             Add(debugParamSequenceStartSel);
 
             ParamEnum debugParamSequenceState = new ParamEnum("SequenceState");
@@ -902,17 +890,17 @@ namespace SeqPCIe.Model {
             debugParamSequenceState.AddItem("ON", "1");
             // This is a Query-type command, so the state is read from the unit rather than
             // written.
-            debugParamSequenceState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query, ParamBase.ModType.FPGA, ":LTR:SEQ:TRY");
+            debugParamSequenceState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:TRY");
             Add(debugParamSequenceState);
 
             // A single item, so it always sends 0.
             ParamEnum debugParamLinkTryCnt = new ParamEnum("LinkTryCnt", 0);
             debugParamLinkTryCnt.AddItem("Repeat", "0");
-            debugParamLinkTryCnt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:TRYC");
+            debugParamLinkTryCnt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:TRYC");
             Add(debugParamLinkTryCnt);
 
             ParamULong debugParamSequenceLoopCnt = new ParamULong("SeqLoopCnt", 0, 0xffffffff, 0, 1);
-            debugParamSequenceLoopCnt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SEQ:LOOP");
+            debugParamSequenceLoopCnt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SEQ:LOOP");
             // Sent as eight hex digits: 255 gives "#H000000FF". The upper bound 0xffffffff still
             // fits the uint cast and gives "#HFFFFFFFF".
             debugParamSequenceLoopCnt.SetScpiSetCommandArgFormat(x => {
@@ -921,7 +909,7 @@ namespace SeqPCIe.Model {
             Add(debugParamSequenceLoopCnt);
 
             ParamULong debugParamSequenceReset = new ParamULong("SeqReset", 63, 128, 0, 1);
-            debugParamSequenceReset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:SEQ:DES");
+            debugParamSequenceReset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // The value goes out twice, first in decimal and then as five hex digits, with fixed
             // fields between: 63 gives "63,#H00,0,#H0003F".
             debugParamSequenceReset.SetScpiSetCommandArgFormat(x => {
@@ -938,7 +926,7 @@ namespace SeqPCIe.Model {
             paramJitterSubrateClock.AddItem("Gen2", "50");
             paramJitterSubrateClock.AddItem("Gen3", "80");
             paramJitterSubrateClock.AddItem("Gen4", "80");
-            paramJitterSubrateClock.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.BNC, ":OUTP:AUX:SUBR");
+            paramJitterSubrateClock.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.JITTER, ":OUTP:AUX:SUBR");
             paramJitterSubrateClock.SetScpiSetCommandCondition((pb, moduleElement) =>
             {
                 ModelBase modelBNC = Models.GetModel("Measure");
@@ -946,7 +934,7 @@ namespace SeqPCIe.Model {
                 // a stored value. This adds a round trip every time the condition is checked.
                 modelBNC.SendScpiQueryCommand("PpgClockOutputSel", 30000u);
                 string ppgClockOutput = modelBNC.GetParamEnum("PpgClockOutputSel").ToString();
-                return (Models.ModuleManager.GetModuleElement(ParamBase.ModType.BNC) != null) && ppgClockOutput == "1";
+                return (Models.ModuleManager.GetModuleElement(ParamBase.ModType.JITTER) != null) && ppgClockOutput == "1";
             });
             paramJitterSubrateClock.SetDependentParamChanged((pb, m, k, t) => {
                 ParamEnum jitterSubrateClock = (ParamEnum)pb;
@@ -965,12 +953,12 @@ namespace SeqPCIe.Model {
             paramJitterSubrateClockHalf.AddItem("Gen2", "25");
             paramJitterSubrateClockHalf.AddItem("Gen3", "40");
             paramJitterSubrateClockHalf.AddItem("Gen4", "80");
-            paramJitterSubrateClockHalf.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.BNC, ":OUTP:AUX:SUBR");
+            paramJitterSubrateClockHalf.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.JITTER, ":OUTP:AUX:SUBR");
             paramJitterSubrateClockHalf.SetScpiSetCommandCondition((pb, moduleElement) => {
                 ModelBase modelBNC = Models.GetModel("Measure");
                 modelBNC.SendScpiQueryCommand("PpgClockOutputSel", 30000u);
                 string ppgClockOutput = modelBNC.GetParamEnum("PpgClockOutputSel").ToString();
-                return (Models.ModuleManager.GetModuleElement(ParamBase.ModType.BNC) != null) && ppgClockOutput == "0";
+                return (Models.ModuleManager.GetModuleElement(ParamBase.ModType.JITTER) != null) && ppgClockOutput == "0";
             });
             paramJitterSubrateClockHalf.SetDependentParamChanged((pb, m, k, t) => {
                 ParamEnum jitterSubrateClock = (ParamEnum)pb;
@@ -994,7 +982,7 @@ namespace SeqPCIe.Model {
             debugParamHostTxPresetGen3.AddItem("P8 : -3.5, 3.5", "P8");
             debugParamHostTxPresetGen3.AddItem("P9 : 0.0, 3.5", "P9");
             debugParamHostTxPresetGen3.AddItem("P10 : 0.0, 0.0", "P10");
-            debugParamHostTxPresetGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:PRES:GEN3");
+            debugParamHostTxPresetGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:PRES:GEN3");
             Add(debugParamHostTxPresetGen3);
 
             ParamEnum debugParamHostRxPresetHintGen3 = new ParamEnum("HostRxPresetHintGen3");
@@ -1005,39 +993,39 @@ namespace SeqPCIe.Model {
             debugParamHostRxPresetHintGen3.AddItem("-10 dB", "-10DB");
             debugParamHostRxPresetHintGen3.AddItem("-11 dB", "-11DB");
             debugParamHostRxPresetHintGen3.AddItem("-12 dB", "-12DB");
-            debugParamHostRxPresetHintGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:PREH:GEN3");
+            debugParamHostRxPresetHintGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:PREH:GEN3");
             Add(debugParamHostRxPresetHintGen3);
             
             ParamLong debugParamHostTxPrecursorGen3 = new ParamLong("HostTxPrecursorGen3", 0, 127, 0, 1);
-            debugParamHostTxPrecursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:PREC:GEN3");
+            debugParamHostTxPrecursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:PREC:GEN3");
             debugParamHostTxPrecursorGen3.SetEnable(false);
             Add(debugParamHostTxPrecursorGen3);
 
             ParamLong debugParamHostTxCursorGen3 = new ParamLong("HostTxCursorGen3", 0, 127, 0, 1);
-            debugParamHostTxCursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:CURS:GEN3");
+            debugParamHostTxCursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:CURS:GEN3");
             debugParamHostTxCursorGen3.SetEnable(false);
             Add(debugParamHostTxCursorGen3);
 
             ParamLong debugParamHostTxPostcursorGen3 = new ParamLong("HostTxPostcursorGen3", 0, 127, 0, 1);
-            debugParamHostTxPostcursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:POST:GEN3");
+            debugParamHostTxPostcursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:POST:GEN3");
             debugParamHostTxPostcursorGen3.SetEnable(false);
             Add(debugParamHostTxPostcursorGen3);
 
             ParamEnum debugParamDUTUsePresetGen3 = new ParamEnum("DUTUsePresetGen3", 1);
             debugParamDUTUsePresetGen3.AddItem("Cursor", "1");
             debugParamDUTUsePresetGen3.AddItem("Preset", "2");
-            debugParamDUTUsePresetGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:USEP:GEN3");
+            debugParamDUTUsePresetGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:USEP:GEN3");
             // On the SI PPG module, the normal command is sent. On the 32G PPG module, the command
             // is sent directly with the item index (0 or 1) instead of the item value (1 or 2),
             // and returning false suppresses the normal send. Any other module gets nothing.
             debugParamDUTUsePresetGen3.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
-                } else if (Models.ModuleManager.check32gPpgModule()) {
+                } else if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU18302") == true)) {
                     if (Models.GetParamEnum("SeqPCIe", "DUTUsePresetGen3").ToString() == "0") {
-                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN3 0", ParamBase.ModType.FPGA);
+                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN3 0", ParamBase.ModType.PPG);
                     } else if (Models.GetParamEnum("SeqPCIe", "DUTUsePresetGen3").ToString() == "1") {
-                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN3 1", ParamBase.ModType.FPGA);
+                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN3 1", ParamBase.ModType.PPG);
                     }
                     return false;
                 } else {
@@ -1058,7 +1046,7 @@ namespace SeqPCIe.Model {
             debugParamDUTTxPresetGen3.AddItem("P8 : -3.5, 3.5", "P8");
             debugParamDUTTxPresetGen3.AddItem("P9 : 0.0, 3.5", "P9");
             debugParamDUTTxPresetGen3.AddItem("P10 : 0.0, 0.0", "P10");
-            debugParamDUTTxPresetGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:PRES:GEN3");
+            debugParamDUTTxPresetGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:PRES:GEN3");
             // Preset and preset hint are editable only with Preset (index 1). The cursor fields
             // below are editable only with Cursor (index 0), so exactly one group is active at a
             // time.
@@ -1084,7 +1072,7 @@ namespace SeqPCIe.Model {
             debugParamDUTRxPresetHintGen3.AddItem("-10 dB", "-10DB");
             debugParamDUTRxPresetHintGen3.AddItem("-11 dB", "-11DB");
             debugParamDUTRxPresetHintGen3.AddItem("-12 dB", "-12DB");
-            debugParamDUTRxPresetHintGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:PREH:GEN3");
+            debugParamDUTRxPresetHintGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:PREH:GEN3");
             debugParamDUTRxPresetHintGen3.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen3") {
                     ParamEnum paramDUTRxPresetHintGen3 = (ParamEnum)pb;
@@ -1100,7 +1088,7 @@ namespace SeqPCIe.Model {
             Add(debugParamDUTRxPresetHintGen3);
             
             ParamLong debugParamDUTTxPrecursorGen3 = new ParamLong("DUTTxPrecursorGen3", 0, 127, 0, 1);
-            debugParamDUTTxPrecursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:PREC:GEN3");
+            debugParamDUTTxPrecursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:PREC:GEN3");
             // Starts disabled to match the default choice, Preset.
             debugParamDUTTxPrecursorGen3.SetEnable(false);
             debugParamDUTTxPrecursorGen3.SetDependentParamChanged((pb, m, k, t) => {
@@ -1118,7 +1106,7 @@ namespace SeqPCIe.Model {
             Add(debugParamDUTTxPrecursorGen3);
 
             ParamLong debugParamDUTTxCursorGen3 = new ParamLong("DUTTxCursorGen3", 0, 127, 0, 1);
-            debugParamDUTTxCursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:CURS:GEN3");
+            debugParamDUTTxCursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:CURS:GEN3");
             debugParamDUTTxCursorGen3.SetEnable(false);
             debugParamDUTTxCursorGen3.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen3") {
@@ -1135,7 +1123,7 @@ namespace SeqPCIe.Model {
             Add(debugParamDUTTxCursorGen3);
 
             ParamLong debugParamDUTTxPostcursorGen3 = new ParamLong("DUTTxPostcursorGen3", 0, 127, 0, 1);
-            debugParamDUTTxPostcursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:POST:GEN3");
+            debugParamDUTTxPostcursorGen3.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:POST:GEN3");
             debugParamDUTTxPostcursorGen3.SetEnable(false);
             debugParamDUTTxPostcursorGen3.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen3") {
@@ -1163,7 +1151,7 @@ namespace SeqPCIe.Model {
             debugParamHostTxPresetGen4.AddItem("P8 : -3.5, 3.5", "P8");
             debugParamHostTxPresetGen4.AddItem("P9 : 0.0, 3.5", "P9");
             debugParamHostTxPresetGen4.AddItem("P10 : 0.0, 0.0", "P10");
-            debugParamHostTxPresetGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:PRES:GEN4");
+            debugParamHostTxPresetGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:PRES:GEN4");
             Add(debugParamHostTxPresetGen4);
 
             ParamEnum debugParamHostRxPresetHintGen4 = new ParamEnum("HostRxPresetHintGen4");
@@ -1175,38 +1163,38 @@ namespace SeqPCIe.Model {
             debugParamHostRxPresetHintGen4.AddItem("-11 dB", "-11DB");
             debugParamHostRxPresetHintGen4.AddItem("-12 dB", "-12DB");
             debugParamHostRxPresetHintGen4.SetEnable(false);
-            debugParamHostRxPresetHintGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:PREH:GEN4");
+            debugParamHostRxPresetHintGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:PREH:GEN4");
             Add(debugParamHostRxPresetHintGen4);
 
             ParamLong debugParamHostTxPrecursorGen4 = new ParamLong("HostTxPrecursorGen4", 0, 127, 0, 1);
-            debugParamHostTxPrecursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:PREC:GEN4");
+            debugParamHostTxPrecursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:PREC:GEN4");
             debugParamHostTxPrecursorGen4.SetEnable(false);
             Add(debugParamHostTxPrecursorGen4);
 
             ParamLong debugParamHostTxCursorGen4 = new ParamLong("HostTxCursorGen4", 0, 127, 0, 1);
-            debugParamHostTxCursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:CURS:GEN4");
+            debugParamHostTxCursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:CURS:GEN4");
             debugParamHostTxCursorGen4.SetEnable(false);
             Add(debugParamHostTxCursorGen4);
 
             ParamLong debugParamHostTxPostcursorGen4 = new ParamLong("HostTxPostcursorGen4", 0, 127, 0, 1);
-            debugParamHostTxPostcursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:SET:POST:GEN4");
+            debugParamHostTxPostcursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:SET:POST:GEN4");
             debugParamHostTxPostcursorGen4.SetEnable(false);
             Add(debugParamHostTxPostcursorGen4);
 
             ParamEnum debugParamDUTUsePresetGen4 = new ParamEnum("DUTUsePresetGen4", 1);
             debugParamDUTUsePresetGen4.AddItem("Cursor", "1");
             debugParamDUTUsePresetGen4.AddItem("Preset", "2");
-            debugParamDUTUsePresetGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:USEP:GEN4");
+            debugParamDUTUsePresetGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:USEP:GEN4");
             // This is split the same way as DUTUsePresetGen3: it is sent directly by index on the
             // 32G PPG module.
             debugParamDUTUsePresetGen4.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
-                } else if (Models.ModuleManager.check32gPpgModule()) {
+                } else if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU18302") == true)) {
                     if (Models.GetParamEnum("SeqPCIe", "DUTUsePresetGen4").ToString() == "0") {
-                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN4 0", ParamBase.ModType.FPGA);
+                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN4 0", ParamBase.ModType.PPG);
                     } else if (Models.GetParamEnum("SeqPCIe", "DUTUsePresetGen4").ToString() == "1") {
-                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN4 1", ParamBase.ModType.FPGA);
+                        Models.GetModel("SetSQA").Send(":LEQ:REQ:USEP:GEN4 1", ParamBase.ModType.PPG);
                     }
                     return false;
                 } else {
@@ -1227,7 +1215,7 @@ namespace SeqPCIe.Model {
             debugParamDUTTxPresetGen4.AddItem("P8 : -3.5, 3.5", "P8");
             debugParamDUTTxPresetGen4.AddItem("P9 : 0.0, 3.5", "P9");
             debugParamDUTTxPresetGen4.AddItem("P10 : 0.0, 0.0", "P10");
-            debugParamDUTTxPresetGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:PRES:GEN4");
+            debugParamDUTTxPresetGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:PRES:GEN4");
             debugParamDUTTxPresetGen4.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen4") {
                     ParamEnum paramDUTTxPresetGen4 = (ParamEnum)pb;
@@ -1251,7 +1239,7 @@ namespace SeqPCIe.Model {
             debugParamDUTRxPresetHintGen4.AddItem("-11 dB", "-11DB");
             debugParamDUTRxPresetHintGen4.AddItem("-12 dB", "-12DB");
             debugParamDUTRxPresetHintGen4.SetEnable(false);
-            debugParamDUTRxPresetHintGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:PREH:GEN4");
+            debugParamDUTRxPresetHintGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:PREH:GEN4");
             debugParamDUTRxPresetHintGen4.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen4") {
                     ParamEnum paramDUTRxPresetHintGen4 = (ParamEnum)pb;
@@ -1267,7 +1255,7 @@ namespace SeqPCIe.Model {
             Add(debugParamDUTRxPresetHintGen4);
 
             ParamLong debugParamDUTTxPrecursorGen4 = new ParamLong("DUTTxPrecursorGen4", 0, 127, 0, 1);
-            debugParamDUTTxPrecursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:PREC:GEN4");
+            debugParamDUTTxPrecursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:PREC:GEN4");
             debugParamDUTTxPrecursorGen4.SetEnable(false);
             debugParamDUTTxPrecursorGen4.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen4") {
@@ -1284,7 +1272,7 @@ namespace SeqPCIe.Model {
             Add(debugParamDUTTxPrecursorGen4);
 
             ParamLong debugParamDUTTxCursorGen4 = new ParamLong("DUTTxCursorGen4", 0, 127, 0, 1);
-            debugParamDUTTxCursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:CURS:GEN4");
+            debugParamDUTTxCursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:CURS:GEN4");
             debugParamDUTTxCursorGen4.SetEnable(false);
             debugParamDUTTxCursorGen4.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen4") {
@@ -1301,7 +1289,7 @@ namespace SeqPCIe.Model {
             Add(debugParamDUTTxCursorGen4);
 
             ParamLong debugParamDUTTxPostcursorGen4 = new ParamLong("DUTTxPostcursorGen4", 0, 127, 0, 1);
-            debugParamDUTTxPostcursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LEQ:REQ:POST:GEN4");
+            debugParamDUTTxPostcursorGen4.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LEQ:REQ:POST:GEN4");
             debugParamDUTTxPostcursorGen4.SetEnable(false);
             debugParamDUTTxPostcursorGen4.SetDependentParamChanged((pb, m, k, t) => {
                 if (m == "SeqPCIe" && k == "DUTUsePresetGen4") {
@@ -1329,9 +1317,9 @@ namespace SeqPCIe.Model {
             debugParamTxDefaultPresetForGen1.AddItem("P8 : -3.5, 3.5", "P8");
             debugParamTxDefaultPresetForGen1.AddItem("P9 : 0.0, 3.5", "P9");
             debugParamTxDefaultPresetForGen1.AddItem("P10 : 0.0, 0.0", "P10");
-            debugParamTxDefaultPresetForGen1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:DEF:TPR");
+            debugParamTxDefaultPresetForGen1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:DEF:TPR");
             debugParamTxDefaultPresetForGen1.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -1343,9 +1331,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamLoopbackPresetEnable = new ParamEnum("LoopbackPresetEnable", 1);
             debugParamLoopbackPresetEnable.AddItem("Auto", "0");
             debugParamLoopbackPresetEnable.AddItem("Manual", "1");
-            debugParamLoopbackPresetEnable.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LPBK:TPR:ENAB");
+            debugParamLoopbackPresetEnable.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LPBK:TPR:ENAB");
             debugParamLoopbackPresetEnable.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -1366,9 +1354,9 @@ namespace SeqPCIe.Model {
             debugParamLoopbackPreset.AddItem("P8 : -3.5, 3.5", "P8");
             debugParamLoopbackPreset.AddItem("P9 : 0.0, 3.5", "P9");
             debugParamLoopbackPreset.AddItem("P10 : 0.0, 0.0", "P10");
-            debugParamLoopbackPreset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LPBK:TPR");
+            debugParamLoopbackPreset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LPBK:TPR");
             debugParamLoopbackPreset.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -1384,9 +1372,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamLinkLaneLinkLtssmUpstream = new ParamEnum("LinkLaneLinkLtssmUpstream");
             debugParamLinkLaneLinkLtssmUpstream.AddItem("Endpoint (AIC)", "0");
             debugParamLinkLaneLinkLtssmUpstream.AddItem("Root Complex (System)", "1");
-            debugParamLinkLaneLinkLtssmUpstream.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":SYST:LTSS:UPST");
+            debugParamLinkLaneLinkLtssmUpstream.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":SYST:LTSS:UPST");
             debugParamLinkLaneLinkLtssmUpstream.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -1398,9 +1386,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugParamDeemphasisForGen2 = new ParamEnum("DeemphasisForGen2");
             debugParamDeemphasisForGen2.AddItem("-6.0 dB", "0");
             debugParamDeemphasisForGen2.AddItem("-3.5 dB", "1");
-            debugParamDeemphasisForGen2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":LTR:LINK:SEL:DEMP");
+            debugParamDeemphasisForGen2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":LTR:LINK:SEL:DEMP");
             debugParamDeemphasisForGen2.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     return true;
                 } else {
                     pb.SetEnable(false);
@@ -1416,9 +1404,9 @@ namespace SeqPCIe.Model {
             debugEmphasisSettingForSIPPG.AddItem("PCIe2", "PCI_EX2");
             debugEmphasisSettingForSIPPG.AddItem("PCIe3", "PCI_EX3");
             debugEmphasisSettingForSIPPG.AddItem("PCIe4", "PCI_EX4");
-            debugEmphasisSettingForSIPPG.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.FPGA, ":SOUR:EMPH:STAN");
+            debugEmphasisSettingForSIPPG.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.PPG, ":SOUR:EMPH:STAN");
             debugEmphasisSettingForSIPPG.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiPpgModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) {
                     if (moduleElement.IsOption(11)
                         || moduleElement.IsOption(21)) {
                         return true;
@@ -1447,10 +1435,10 @@ namespace SeqPCIe.Model {
             debugSetCTLE.AddItem("OFF", "OFF");
             debugSetCTLE.AddItem("PCI_EX3", "PCI_EX3");
             debugSetCTLE.AddItem("PCI_EX4", "PCI_EX4");
-            debugSetCTLE.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":INP:DATA:EQU:SET");
+            debugSetCTLE.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":INP:DATA:EQU:SET");
             debugSetCTLE.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiEdModuleOption(11) ||
-                   Models.ModuleManager.checkSiEdModuleOption(21)) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(11)) ||
+                   (Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(21))) {
                     return true;
                 }
                 else {
@@ -1468,12 +1456,12 @@ namespace SeqPCIe.Model {
             Add(debugSetCTLE);
 
             ParamLong debugSetCTLEValue = new ParamLong("SetCTLEValue", 0, 0, -12, 1);
-            debugSetCTLEValue.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":INP:DATA:EQU:AMPL");
+            debugSetCTLEValue.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":INP:DATA:EQU:AMPL");
             // Sent only with an SI ED module option 11 or 21 at a Gen3 or Gen4 bitrate. In every
             // other case the check itself resets the value to 0 and disables it.
             debugSetCTLEValue.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiEdModuleOption(11) ||
-                    Models.ModuleManager.checkSiEdModuleOption(21)) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(11)) ||
+                    (Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true && Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED).IsOption(21))) {
                     ParamEnum debugParamOpBitrate = Models.GetParamEnum("SeqPCIe", "OperationBitrate");
                     if (debugParamOpBitrate.ToString() == "2" || debugParamOpBitrate.ToString() == "3") {
                         return true;
@@ -1502,9 +1490,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugControlSpeedAccess = new ParamEnum("ControlSpeedAccess");
             debugControlSpeedAccess.AddItem("Normal", "0");
             debugControlSpeedAccess.AddItem("Extended", "1");
-            debugControlSpeedAccess.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SYST:SPE:ACC");
+            debugControlSpeedAccess.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SYST:SPE:ACC");
             debugControlSpeedAccess.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiEdModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true)) {
                     return true;
                 } else {
                     return false;
@@ -1515,9 +1503,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugControl132ClkAuto = new ParamEnum("Control132ClkAuto");
             debugControl132ClkAuto.AddItem("ED", "0");
             debugControl132ClkAuto.AddItem("PCIe Logic", "1");
-            debugControl132ClkAuto.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SYST:CLOC:AUT");
+            debugControl132ClkAuto.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SYST:CLOC:AUT");
             debugControl132ClkAuto.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiEdModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true)) {
                     return true;
                 } else {
                     return false;
@@ -1528,9 +1516,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugControl132ClkIqfilter = new ParamEnum("Control132ClkIqfilter");
             debugControl132ClkIqfilter.AddItem("ED", "0");
             debugControl132ClkIqfilter.AddItem("PCIe Logic", "1");
-            debugControl132ClkIqfilter.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SYST:CLOC:IQF");
+            debugControl132ClkIqfilter.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SYST:CLOC:IQF");
             debugControl132ClkIqfilter.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiEdModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true)) {
                     return true;
                 } else {
                     return false;
@@ -1541,9 +1529,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugControlA02ClkModSet = new ParamEnum("ControlA02ClkModSet");
             debugControlA02ClkModSet.AddItem("ED", "0");
             debugControlA02ClkModSet.AddItem("PCIe Logic", "1");
-            debugControlA02ClkModSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SYST:CLOC:MSET");
+            debugControlA02ClkModSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SYST:CLOC:MSET");
             debugControlA02ClkModSet.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiEdModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true)) {
                     return true;
                 } else {
                     return false;
@@ -1554,9 +1542,9 @@ namespace SeqPCIe.Model {
             ParamEnum debugControlA02ClkPhaseSet = new ParamEnum("ControlA02ClkPhaseSet");
             debugControlA02ClkPhaseSet.AddItem("ED", "0");
             debugControlA02ClkPhaseSet.AddItem("PCIe Logic", "1");
-            debugControlA02ClkPhaseSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Common, ParamBase.ModType.EDE, ":SYST:CLOC:PSET");
+            debugControlA02ClkPhaseSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.ED, ":SYST:CLOC:PSET");
             debugControlA02ClkPhaseSet.SetScpiSetCommandCondition((pb, moduleElement) => {
-                if (Models.ModuleManager.checkSiEdModule()) {
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true)) {
                     return true;
                 } else {
                     return false;
@@ -1624,7 +1612,7 @@ namespace SeqPCIe.Model {
         /// when that entry is missing or of another type, and then nothing happens.
         /// </summary>
         public static void ClearJTL() {
-            ElleVan.Measure.JTL.StateMeasure st = Meas.Get(Meas.State.Single, "Meas_JTL") as ElleVan.Measure.JTL.StateMeasure;
+            ElleVan.Measure.JTL.StateMeasure st = Meas.Get(Meas.State.S_Measure, "Meas_JTL") as ElleVan.Measure.JTL.StateMeasure;
             if (st == null) { return; }
             st.ClearJTL();
         }

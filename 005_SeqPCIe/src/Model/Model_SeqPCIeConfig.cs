@@ -1,10 +1,6 @@
 using Framework;
-using Framework.Log;
-using Framework.Model;
 using Framework.Param;
 using Framework.ModuleElements;
-using Framework.Util;
-using ElleVan.IO;
 
 namespace SeqPCIe.Model
 {
@@ -18,7 +14,7 @@ namespace SeqPCIe.Model
         /// コンストラクタ
         /// </summary>
         /// <param name="key">モデルキー（[Model.ini]のセクション名）</param>
-        public Model_SeqPCIeConfig(string key) : base(false, SyncType.TransmitReceive, key)
+        public Model_SeqPCIeConfig(string key) : base(false, SyncType.On, key)
         {
 #region ========== 共通設定 ==========
 #region Emphasis機能
@@ -26,14 +22,14 @@ namespace SeqPCIe.Model
             var emphasisOutputONOFF = new ParamEnum("EmphasisOutputONOFF", 0);
             emphasisOutputONOFF.AddItem("OFF","0");
             emphasisOutputONOFF.AddItem("ON", "1");
-            emphasisOutputONOFF.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                                                       ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            emphasisOutputONOFF.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                                                       ParamBase.ModType.PPG,
                                                        ":SOUR:EMPH:ENAB");
             // The emphasis enable is sent only when the SiPpg module check passes and this module
             // element has option 11 or 21. Otherwise the command is skipped.
             emphasisOutputONOFF.SetScpiSetCommandCondition(delegate (ParamBase pb, ModuleElement moduleElement)
             {
-                if (Models.ModuleManager.checkSiPpgModule())
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
                 {
                     if (moduleElement.IsOption(11) || moduleElement.IsOption(21))
                     {
@@ -52,8 +48,8 @@ namespace SeqPCIe.Model
             var sequenceStart = new ParamEnum("SequenceStart", 0);
             sequenceStart.AddItem("OFF", "0");
             sequenceStart.AddItem("ON", "1");
-            sequenceStart.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                                                     ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            sequenceStart.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                                                     ParamBase.ModType.PPG,
                                                      ":LTR:LINK:TRY");
             Add(sequenceStart);
 
@@ -66,8 +62,8 @@ namespace SeqPCIe.Model
             blockReset.AddItem("Enable", "0");
             blockReset.AddItem("Disable", "1");
             // [2017.9.14 Added]
-            blockReset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                                               ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            blockReset.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                                               ParamBase.ModType.PPG,
                                                ":SYST:BLOC:RES");
             Add(blockReset);
 #endregion
@@ -77,8 +73,8 @@ namespace SeqPCIe.Model
             // default "#H00" matches the INITIAL code in Model_SeqPCIeEdit.
             var ReadOnlyCurrentLtssmState = new ParamString("PCIeCurrentLtssmState", "#H00");
             // [2017.9.14 Added]
-            ReadOnlyCurrentLtssmState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Query,
-                                                              ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            ReadOnlyCurrentLtssmState.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY,
+                                                              ParamBase.ModType.PPG,
                                                               ":LTR:SEQ:LTSS:MON");
             Add(ReadOnlyCurrentLtssmState);
 #endregion
@@ -98,8 +94,8 @@ namespace SeqPCIe.Model
             ParamAuxOutputSelSet.AddItem("NCL,64", "NCL,64");
             ParamAuxOutputSelSet.AddItem("PATT", "PATT");
             ParamAuxOutputSelSet.AddItem("OFF", "OFF");
-            ParamAuxOutputSelSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                                                         ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            ParamAuxOutputSelSet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                                                         ParamBase.ModType.PPG,
                                                          ":OUTP:SYNC:SOUR");
             Add(ParamAuxOutputSelSet);
 #endregion
@@ -108,12 +104,12 @@ namespace SeqPCIe.Model
             var veeSwitchEnable = new ParamEnum("VeeSwitchEnable", 0);
             veeSwitchEnable.AddItem("AUTO(FPGA)", "0");
             veeSwitchEnable.AddItem("MANUAL(SOFT)", "1");
-            veeSwitchEnable.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                                                   ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            veeSwitchEnable.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                                                   ParamBase.ModType.PPG,
                                                    ":EMPH:PRES:SWIT:ENAB");
             veeSwitchEnable.SetScpiSetCommandCondition(delegate (ParamBase pb, ModuleElement moduleElement)
             {
-                return Models.ModuleManager.checkSiPpgModule();
+                return (Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true);
             });
             Add(veeSwitchEnable);
 #endregion
@@ -122,12 +118,12 @@ namespace SeqPCIe.Model
             var ppgOffsetAc = new ParamEnum("PpgOffsetAc", /*ON*/1);
             ppgOffsetAc.AddItem("OFF", "0");
             ppgOffsetAc.AddItem("ON", "1");
-            ppgOffsetAc.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                                                 ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            ppgOffsetAc.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                                                 ParamBase.ModType.PPG,
                                                  ":OUTP:DATA:AOFF");
             ppgOffsetAc.SetScpiSetCommandCondition(delegate (ParamBase pb, ModuleElement moduleElement)
             {
-                return Models.ModuleManager.checkSiPpgModule();
+                return (Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true);
             });
             Add(ppgOffsetAc);
 #endregion
@@ -137,8 +133,8 @@ namespace SeqPCIe.Model
             edInputInt.AddItem("SING", "SING");
             edInputInt.AddItem("DIF50", "DIF50");
             edInputInt.AddItem("DIF100", "DIF100");
-            edInputInt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_COMPUTER_8CHBERT,
+            edInputInt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                ParamBase.ModType.ED,
                  ":INP:DATA:INT");
             Add(edInputInt);
 
@@ -146,22 +142,22 @@ namespace SeqPCIe.Model
             edInputDiff.AddItem("IND", "IND");
             edInputDiff.AddItem("TRAC", "TRAC");
             edInputDiff.AddItem("ALT", "ALT");
-            edInputDiff.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_COMPUTER_8CHBERT,
+            edInputDiff.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                ParamBase.ModType.ED,
                 ":INP:DATA:DIFF");
             Add(edInputDiff);
 
             // The differential threshold has bounds of 3 and -3. That is narrower than the 3.3 and
             // -3.5 of the single-ended thresholds below.
             var edInputThresholdDiffData = new ParamNum("EdInputThresholdDiffData", 0, 3, -3, 0, 0.001);
-            edInputThresholdDiffData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_COMPUTER_8CHBERT,
+            edInputThresholdDiffData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                ParamBase.ModType.ED,
                 ":INP:DATA:DIFF:THR");
             Add(edInputThresholdDiffData);
 
             var edInputThresholdData = new ParamNum("EdInputThresholdData", 0, 3.3, -3.5, 0, 0.001);
-            edInputThresholdData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_COMPUTER_8CHBERT,
+            edInputThresholdData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                ParamBase.ModType.ED,
                 ":INP:DATA:THR");
             // Both thresholds share ":INP:DATA:THR". The leading argument picks the input, so a
             // value of 0.5 here is sent as "DATA,0.5".
@@ -169,8 +165,8 @@ namespace SeqPCIe.Model
             Add(edInputThresholdData);
 
             var edInputThresholdXData = new ParamNum("EdInputThresholdXData", 0, 3.3, -3.5, 0, 0.001);
-            edInputThresholdXData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_COMPUTER_8CHBERT,
+            edInputThresholdXData.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                ParamBase.ModType.ED,
                 ":INP:DATA:THR");
             // Same command as EdInputThresholdData. The "XDAT," prefix sends this value to the
             // other input.
@@ -195,14 +191,14 @@ namespace SeqPCIe.Model
             cpPatternManual.AddItem("P8",  "24");
             cpPatternManual.AddItem("P9",  "25");
             cpPatternManual.AddItem("P10", "26");
-            cpPatternManual.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_COMPUTER_CCITTMODULATOR,
+            cpPatternManual.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                ParamBase.ModType.PPG,
                  ":LTR:LINK:CPAT:MAN");
             // Setting the pattern is only possible while the SiPpg module check passes.
             cpPatternManual.SetScpiSetCommandCondition(delegate (ParamBase pb, ModuleElement moduleElement)
             {
                 // PPGとEDが繋がっていた場合
-                if (Models.ModuleManager.checkSiPpgModule())
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
                 {
                     // CP表示
                     return true;
@@ -214,7 +210,7 @@ namespace SeqPCIe.Model
             cpPatternManual.SetScpiQueryCommandCondition(delegate (ParamBase pb, ModuleElement moduleElement)
             {
                 // PPGとEDが繋がっている場合
-                if (Models.ModuleManager.checkSiPpgModule())
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
                 {
                     // CP照会
                     return true;
@@ -228,7 +224,7 @@ namespace SeqPCIe.Model
             var JitterAuxSelection = new ParamEnum("JitterAuxSelection", 1);
             JitterAuxSelection.AddItem("EXT(with SSC)", "EXT");
             JitterAuxSelection.AddItem("INT(without SSC)", "INT");
-            JitterAuxSelection.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic, ParamBase.ModType.SCPI_COM_NETWORK_CD,
+            JitterAuxSelection.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL, ParamBase.ModType.JITTER,
                 ":OUTPut:AUX:SELect");
             // Runs when another parameter changes. Only OperationBitrate in the SeqPCIe model is
             // acted on, and any other model or key returns false without touching this value.
@@ -259,8 +255,8 @@ namespace SeqPCIe.Model
             var displayEnable = new ParamEnum("DisplayEnable", 1);
             displayEnable.AddItem("0", "0");
             displayEnable.AddItem("1", "1");
-            displayEnable.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                                                    ParamBase.ModType.SCPI_COM_COMPUTER_8CHBERT,
+            displayEnable.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ALL,
+                                                    ParamBase.ModType.ED,
                                                     ":LEQ:DISP:ENAB");
             // The set condition always returns false, so this value is never written to the
             // instrument.
@@ -273,7 +269,7 @@ namespace SeqPCIe.Model
             displayEnable.SetScpiQueryCommandCondition(delegate (ParamBase pb, ModuleElement moduleElement)
             {
                 // PPGとEDが繋がっていた場合
-                if (Models.ModuleManager.checkSiPpgModule())
+                if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
                 {
                     // 表示設定を照会
                     return true;

@@ -1,6 +1,4 @@
 using Framework;
-using Framework.Model;
-using Framework.Scpi;
 
 namespace SeqPCIe.Model
 {
@@ -77,7 +75,7 @@ namespace SeqPCIe.Model
         protected string HOT_RESET = "#H71";
 
         // コンストラクタ
-        public Model_SeqPCIeEdit(string key) : base(true, SyncType.TransmitReceive, key)
+        public Model_SeqPCIeEdit(string key) : base(true, SyncType.On, key)
         {
         }
 

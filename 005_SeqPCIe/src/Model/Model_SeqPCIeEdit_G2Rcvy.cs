@@ -1,10 +1,6 @@
 using Framework;
-using Framework.SocketServer;
 using Framework.Param;
-using Framework.Param.ParamState;
-using JTL_RS;
 
-using JTL_Library;
 
 namespace SeqPCIe.Model
 {
@@ -19,7 +15,7 @@ namespace SeqPCIe.Model
         {
             ParamULong dQuiet = new ParamULong("SeqG2ThrRcvyDQuiet", 1000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            dQuiet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            dQuiet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // The argument is "index,state,generation,#Hvalue". The value is cast to int and
             // written as at least five upper-case hex digits, so the default 1000 goes out as
             // "1,<state>,<gen>,#H003E8". Values above 0xFFFFF produce more than five digits.
@@ -29,14 +25,14 @@ namespace SeqPCIe.Model
 
             ParamULong dActive = new ParamULong("SeqG2ThrRcvyDActive", 12000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            dActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            dActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             dActive.SetScpiSetCommandArgFormat(deg => "2," + DETECT_ACTIVE + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(dActive);
 
             ParamULong pActive = new ParamULong("SeqG2ThrRcvyPActive", 4000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            pActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            pActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // The state is chosen from the item text of "PollingActiveTsPtn" in model "SeqPCIe"
             // each time the argument is built, not at construction. Only the exact text "TS1"
             // selects POLLING_ACTIVE_TS1; any other text selects POLLING_ACTIVE_EQTS1. The default
@@ -48,49 +44,49 @@ namespace SeqPCIe.Model
             // 49152 is 0xC000 and is padded to "#H0C000".
             ParamULong pConfig = new ParamULong("SeqG2ThrRcvyPConfig", 49152ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            pConfig.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            pConfig.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             pConfig.SetScpiSetCommandArgFormat(deg => "4," + POLLING_CONFIGURATION + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(pConfig);
 
             ParamULong cLinkwStart = new ParamULong("SeqG2ThrRcvyCLinkwStart", 40ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            cLinkwStart.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            cLinkwStart.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             cLinkwStart.SetScpiSetCommandArgFormat(deg => "5," + CONFIGURATION_LINKWIDTH_START + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(cLinkwStart);
 
             ParamULong cLinkwAccept = new ParamULong("SeqG2ThrRcvyCLinkwAccept", 2ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            cLinkwAccept.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            cLinkwAccept.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             cLinkwAccept.SetScpiSetCommandArgFormat(deg => "6," + CONFIGURATION_LINKWIDTH_ACCEPT + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(cLinkwAccept);
 
             ParamULong cLaneWait = new ParamULong("SeqG2ThrRcvyCLaneWait", 40ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            cLaneWait.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            cLaneWait.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             cLaneWait.SetScpiSetCommandArgFormat(deg => "7," + CONFIGURATION_LANE_WAIT + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(cLaneWait);
 
             ParamULong cLaneAccept = new ParamULong("SeqG2ThrRcvyCLaneAccept", 2ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            cLaneAccept.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            cLaneAccept.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             cLaneAccept.SetScpiSetCommandArgFormat(deg => "8," + CONFIGURATION_LANE_ACCEPT + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(cLaneAccept);
 
             ParamULong cComplete = new ParamULong("SeqG2ThrRcvyCComplete", 48ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            cComplete.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            cComplete.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             cComplete.SetScpiSetCommandArgFormat(deg => "9," + CONFIGURATION_COMPLETE + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(cComplete);
 
             ParamULong cIdle = new ParamULong("SeqG2ThrRcvyCIdle", 5ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            cIdle.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            cIdle.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             cIdle.SetScpiSetCommandArgFormat(deg => "10," + CONFIGURATION_IDLE + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(cIdle);
@@ -98,14 +94,14 @@ namespace SeqPCIe.Model
             // Steps 1 to 13 carry GEN1 and steps 14 to 17 carry GEN2.
             ParamULong rRLock1 = new ParamULong("SeqG2ThrRcvyRRLock_1", 60ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            rRLock1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            rRLock1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             rRLock1.SetScpiSetCommandArgFormat(deg => "11," + RECOVERY_RCVR_LOCK + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(rRLock1);
 
             ParamULong rRCfgEqts2 = new ParamULong("SeqG2ThrRcvyRRCfgEqts2", 60ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            rRCfgEqts2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            rRCfgEqts2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             rRCfgEqts2.SetScpiSetCommandArgFormat(deg => "12," + RECOVERY_RCVR_CFG_EQTS2 + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(rRCfgEqts2);
@@ -113,7 +109,7 @@ namespace SeqPCIe.Model
             // 363 is sent as "#H0016B".
             ParamULong rSpeed = new ParamULong("SeqG2ThrRcvyRSpeed", 363ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            rSpeed.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            rSpeed.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             rSpeed.SetScpiSetCommandArgFormat(deg => "13," + RECOVERY_SPEED + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(rSpeed);
@@ -123,21 +119,21 @@ namespace SeqPCIe.Model
             // commands apart.
             ParamULong rRLock2 = new ParamULong("SeqG2ThrRcvyRRLock_2", 40960ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            rRLock2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            rRLock2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             rRLock2.SetScpiSetCommandArgFormat(deg => "14," + RECOVERY_RCVR_LOCK + "," + GEN2 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(rRLock2);
 
             ParamULong rRCfgTs2 = new ParamULong("SeqG2ThrRcvyRRCfgTs2", 32ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            rRCfgTs2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            rRCfgTs2.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             rRCfgTs2.SetScpiSetCommandArgFormat(deg => "15," + RECOVERY_RCVR_CFG_TS2 + "," + GEN2 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(rRCfgTs2);
 
             ParamULong lEMasterTs1 = new ParamULong("SeqG2ThrRcvyLEMasterTs1", 35000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            lEMasterTs1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            lEMasterTs1.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // This step follows the same TS1/EQTS1 selection as step 3, but it reads
             // "LoopbackEntryTsPtn" instead. 35000 is sent as "#H088B8".
             lEMasterTs1.SetScpiSetCommandArgFormat(deg => (Models.GetParamEnum("SeqPCIe", "LoopbackEntryTsPtn").GetItemText() == "TS1") ? "16," + LOOPBACK_ENTRY_MASTER_TS1 + "," + GEN2 + ",#H" + ((int)deg).ToString("X5") : "16," + LOOPBACK_ENTRY_MASTER_EQTS1 + "," + GEN2 + ",#H" + ((int)deg).ToString("X5"));
@@ -146,7 +142,7 @@ namespace SeqPCIe.Model
 
             ParamULong lAMaster = new ParamULong("SeqG2ThrRcvyLAMaster", 1000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            lAMaster.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            lAMaster.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             lAMaster.SetScpiSetCommandArgFormat(deg => "17," + LOOPBACK_ACTIVE_MASTER + "," + GEN2 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(lAMaster);
@@ -157,7 +153,7 @@ namespace SeqPCIe.Model
             // the same way, and neither default changes by itself when steps are added or removed.
             ParamULong endAddress = new ParamULong("SeqEndAddress", 64ul, 508ul, 0ul, 1ul);
             #region [ Setting ]
-            endAddress.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:END:ADDR");
+            endAddress.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:END:ADDR");
             endAddress.SetScpiSetCommandArgFormat(deg => "#H" + ((int)deg).ToString("X3"));
             #endregion [ Setting ]
             this.Add(endAddress);

@@ -1,10 +1,6 @@
 using Framework;
-using Framework.SocketServer;
 using Framework.Param;
-using Framework.Param.ParamState;
-using JTL_RS;
 
-using JTL_Library;
 
 namespace SeqPCIe.Model
 {
@@ -20,14 +16,14 @@ namespace SeqPCIe.Model
         {
             ParamULong dQuiet = new ParamULong("SeqG3ThrCfgDQuiet", 1000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            dQuiet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            dQuiet.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             dQuiet.SetScpiSetCommandArgFormat(deg => "1," + DETECT_QUIET + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(dQuiet);
 
             ParamULong dActive = new ParamULong("SeqG3ThrCfgDActive", 12000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            dActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            dActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             dActive.SetScpiSetCommandArgFormat(deg => "2," + DETECT_ACTIVE + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(dActive);
@@ -36,21 +32,21 @@ namespace SeqPCIe.Model
             // chosen from "PollingActiveTsPtn" each time the argument is built.
             ParamULong pActive = new ParamULong("SeqG3ThrCfgPActive", 1100ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            pActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            pActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             pActive.SetScpiSetCommandArgFormat(deg => (Models.GetParamEnum("SeqPCIe", "PollingActiveTsPtn").GetItemText() == "TS1") ? "3," + POLLING_ACTIVE_TS1 + "," + GEN1 + ",#H" + ((int)deg).ToString("X5") : "3," + POLLING_ACTIVE_EQTS1 + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(pActive);
 
             ParamULong pConfig = new ParamULong("SeqG3ThrCfgPConfig", 49152ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            pConfig.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            pConfig.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             pConfig.SetScpiSetCommandArgFormat(deg => "4," + POLLING_CONFIGURATION + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(pConfig);
 
             ParamULong lEntry = new ParamULong("SeqG3ThrCfgLEntry", 20ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            lEntry.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            lEntry.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             // Only the exact text "TS1" of "LoopbackEntryTsPtn" selects the TS1 entry state. The
             // default 20 is sent as "#H00014".
             lEntry.SetScpiSetCommandArgFormat(deg => (Models.GetParamEnum("SeqPCIe", "LoopbackEntryTsPtn").GetItemText() == "TS1") ? "5," + LOOPBACK_ENTRY_MASTER_TS1 + "," + GEN1 + ",#H" + ((int)deg).ToString("X5") : "5," + LOOPBACK_ENTRY_MASTER_EQTS1 + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
@@ -59,7 +55,7 @@ namespace SeqPCIe.Model
 
             ParamULong lEChange = new ParamULong("SeqG3ThrCfgLEChange", 1000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            lEChange.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            lEChange.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             lEChange.SetScpiSetCommandArgFormat(deg => "6," + LOOPBACK_ENTRY_MASTER_CHANG + "," + GEN1 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(lEChange);
@@ -69,14 +65,14 @@ namespace SeqPCIe.Model
             // five-digit width.
             ParamULong lEntry8G = new ParamULong("SeqG3ThrCfgLEntry8G", 200000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            lEntry8G.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            lEntry8G.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             lEntry8G.SetScpiSetCommandArgFormat(deg => "7," + LOOPBACK_ENTRY_MASTER_TS1 + "," + GEN3 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(lEntry8G);
 
             ParamULong lActive = new ParamULong("SeqG3ThrCfgLActive", 1000ul, PTN_MAX, PTN_MIN, 1ul);
             #region [ Setting ]
-            lActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:DES");
+            lActive.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:DES");
             lActive.SetScpiSetCommandArgFormat(deg => "8," + LOOPBACK_ACTIVE_MASTER + "," + GEN3 + ",#H" + ((int)deg).ToString("X5"));
             #endregion [ Setting ]
             this.Add(lActive);
@@ -86,7 +82,7 @@ namespace SeqPCIe.Model
             // digits.
             ParamULong endAddress = new ParamULong("SeqEndAddress", 28ul, 508ul, 0ul, 1ul);
             #region [ Setting ]
-            endAddress.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.ENUM, ParamBase.ModType.PG, ":LTR:SEQ:END:ADDR");
+            endAddress.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":LTR:SEQ:END:ADDR");
             endAddress.SetScpiSetCommandArgFormat(deg => "#H" + ((int)deg).ToString("X3"));
             #endregion [ Setting ]
             this.Add(endAddress);

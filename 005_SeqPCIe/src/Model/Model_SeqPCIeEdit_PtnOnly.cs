@@ -1,6 +1,4 @@
-using Framework.Model;
 using Framework.Param;
-using ElleVan.IO;
 
 namespace SeqPCIe.Model
 {
@@ -11,9 +9,9 @@ namespace SeqPCIe.Model
     {
         public Model_SeqPCIeEdit_PtnOnly(string key) : base(key)
         {
-            var SeqTestPattern = new ParamULong("SeqTestPattern", PTN_MIN, PTN_MAX, PTN_MIN);
-            SeqTestPattern.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_MODULATOR23000,
+            var SeqTestPattern = new ParamULong("SeqTestPattern", PTN_MIN, PTN_MAX, PTN_MIN, 1);
+            SeqTestPattern.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG,
                 ":LTR:SEQ:DES");
             // The generation field is the current OperationBitrate item index, not a fixed GEN
             // code. For example, index 3 with the default length 1 sends "1,#H64,3,#H00001".
@@ -21,9 +19,9 @@ namespace SeqPCIe.Model
             Add(SeqTestPattern);
 
             // Default end address 0, for the one descriptor at step 1.
-            var SeqEndAddress = new ParamULong("SeqEndAddress", 0, 508, 0);
-            SeqEndAddress.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Basic,
-                ParamBase.ModType.SCPI_COM_MODULATOR23000,
+            var SeqEndAddress = new ParamULong("SeqEndAddress", 0, 508, 0, 1);
+            SeqEndAddress.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY,
+                ParamBase.ModType.PPG,
                 ":LTR:SEQ:END:ADDR");
             SeqEndAddress.SetScpiSetCommandArgFormat(x => "#H" + ((int)x).ToString("X3"));
             Add(SeqEndAddress);

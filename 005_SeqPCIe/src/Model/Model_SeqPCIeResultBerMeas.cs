@@ -89,11 +89,11 @@ namespace SeqPCIe.Model
 
         {
 
-            if (pb.ToString() == StateBase.BERResultPassFail.Pass.ToString())
+            if (pb.ToString() == StateBase.BERResultPassFail.PASS.ToString())
 
                 ((ParamString)pb).SetBackgroundColor(Color.LightGreen);
 
-            else if (pb.ToString() == StateBase.BERResultPassFail.Fail.ToString())
+            else if (pb.ToString() == StateBase.BERResultPassFail.FAIL.ToString())
 
                 ((ParamString)pb).SetBackgroundColor(Color.Red);
 
@@ -292,11 +292,11 @@ namespace SeqPCIe.Model
 
 
         /// <summary>
-        /// This handler reacts to OperationBitratePpg of TrainPCIe, not SeqPCIe.
+        /// Resets the clock loss lamp when OperationBitratePpg of SeqPCIe changes.
         /// </summary>
         private static ParamBase.DependentParamChanged ChangeClockLossCheckerOnOff = delegate(ParamBase pb, string m, string k, string t)
         {
-            if (m == "TrainPCIe" && k == "OperationBitratePpg")
+            if (m == "SeqPCIe" && k == "OperationBitratePpg")
             {
                 pb.SetText("0");
                 return true;
@@ -362,7 +362,7 @@ namespace SeqPCIe.Model
             this.judgeBERMonitorMode = bl;
         }
 
-        public Model_SeqPCIeResultBerMeas(string key) : base(true, SyncType.None, key)
+        public Model_SeqPCIeResultBerMeas(string key) : base(true, SyncType.Off, key)
         {
             ParamULong lr = new ParamULong("ProgressBerMeasurement", 0, 100, 0, 1);
             lr.SetDependentParamChanged(ChangeProgressBERMeas);
@@ -375,32 +375,32 @@ namespace SeqPCIe.Model
             // parameters send CALC PROG. Each pair uses the same query argument, so the
             // calculation mode is the only difference between them.
             ParamString lt = new ParamString("CurrentEC", "-------");
-            lt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC IMM;:CALC:DATA:EAL");
+            lt.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC IMM;:CALC:DATA:EAL");
             lt.SetScpiQueryCommandArg("\"CURR:EC:TOT\"");
             lt.SetDependentParamChanged(ChangeCurrentEC);
             Add(lt);
             ParamString lu = new ParamString("CurrentBits", "-------");
-            lu.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC IMM;:CALC:DATA:EAL");
+            lu.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC IMM;:CALC:DATA:EAL");
             lu.SetScpiQueryCommandArg("\"CURR:CC:TOT\"");
             lu.SetDependentParamChanged(ChangeCurrentBits);
             Add(lu);
             ParamString lv = new ParamString("CurrentBer", "-------");
-            lv.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC IMM;:CALC:DATA:EAL");
+            lv.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC IMM;:CALC:DATA:EAL");
             lv.SetScpiQueryCommandArg("\"CURR:ER:TOT\"");
             lv.SetDependentParamChanged(ChangeCurrentBer);
             Add(lv);
             ParamString lw = new ParamString("BerMeasurementBer", "-------");
-            lw.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC PROG;:CALC:DATA:EAL");
+            lw.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC PROG;:CALC:DATA:EAL");
             lw.SetScpiQueryCommandArg("\"CURR:ER:TOT\"");
             lw.SetDependentParamChanged(ChangeBerMeasurementBer);
             Add(lw);
             ParamString lx = new ParamString("BerMeasurementEc", "-------");
-            lx.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC PROG;:CALC:DATA:EAL");
+            lx.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC PROG;:CALC:DATA:EAL");
             lx.SetScpiQueryCommandArg("\"CURR:EC:TOT\"");
             lx.SetDependentParamChanged(ChangeBerMeasurementEc);
             Add(lx);
             ParamString ly = new ParamString("BerMeasurementBits", "-------");
-            ly.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC PROG;:CALC:DATA:EAL");
+            ly.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":DISP:RES:EAL:CALC PROG;:CALC:DATA:EAL");
             ly.SetScpiQueryCommandArg("\"CURR:CC:TOT\"");
             ly.SetDependentParamChanged(ChangeBerMeasurementBits);
             Add(ly);
@@ -429,7 +429,7 @@ namespace SeqPCIe.Model
 
             Add(la);
             ParamString lb = new ParamString("BerMeasElapsedTime", "0");
-            lb.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":SENS:MEAS:EAL:ELAP");
+            lb.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":SENS:MEAS:EAL:ELAP");
 
             lb.SetDependentParamChanged(ChangeBerMeasElapsedTime);
 
@@ -445,11 +445,11 @@ namespace SeqPCIe.Model
             // The sync loss and clock loss results have no dependent handler, so they keep their
             // last value when the bitrate changes.
             ParamString ld = new ParamString("BerMeasurementSyncLoss", "-------");
-            ld.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":CALC:DATA:EAL");
+            ld.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":CALC:DATA:EAL");
             ld.SetScpiQueryCommandArg("\"CURR:AINT:PSL\"");
             Add(ld);
             ParamString le = new ParamString("BerMeasurementClockLoss", "-------");
-            le.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":CALC:DATA:EAL");
+            le.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":CALC:DATA:EAL");
             le.SetScpiQueryCommandArg("\"CURR:AINT:CLOS\"");
             Add(le);
 

@@ -16,7 +16,7 @@ namespace SeqPCIe.Model
 
 
         /// <summary>
-        /// Preset values are written to the instrument only when checkSiEdModule reports true. In
+        /// Preset values are written to the instrument only when an SI ED module is connected. In
         /// every other case the write is skipped.
         /// </summary>
         private static ParamBase.ScpiCommandConditionChecker PresetConditionCheck = delegate(ParamBase pb, ModuleElement
@@ -25,7 +25,7 @@ namespace SeqPCIe.Model
 
         {
 
-            if (Models.ModuleManager.checkSiEdModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true))
 
                 return true;
 
@@ -37,12 +37,14 @@ namespace SeqPCIe.Model
 
         public Model_SeqPCIeResultLink(string key)
 
-            : base(true, SyncType.Master, key)
+            : base(true, SyncType.Off, key)
 
         {
             // Initial index 11 is the "-------" entry, which follows P0 to P10 at indexes 0 to 10.
             // The list starts on the placeholder until a resolved preset is read.
-            ParamEnum lf = new ParamEnum("DUTResolvedTxDwnPresetGen3", 11, true);
+            ParamEnum lf = new ParamEnum("DUTResolvedTxDwnPresetGen3", 11);
+
+            lf.SetSaveAsString(true);
 
             lf.AddItem("P0", "P0");
 
@@ -69,7 +71,7 @@ namespace SeqPCIe.Model
             // The placeholder is added without a value string, unlike P0 to P10.
             lf.AddItem("-------");
 
-            lf.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":LEQ:DRES:TPR:GEN3");
+            lf.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":LEQ:DRES:TPR:GEN3");
 
             lf.SetScpiSetCommandCondition(PresetConditionCheck);
 
@@ -77,7 +79,9 @@ namespace SeqPCIe.Model
 
             // This list and the other three preset lists must stay the same length and order for
             // index 11 to remain the placeholder.
-            ParamEnum lg = new ParamEnum("DUTResolvedTxUpPresetGen3", 11, true);
+            ParamEnum lg = new ParamEnum("DUTResolvedTxUpPresetGen3", 11);
+
+            lg.SetSaveAsString(true);
 
             lg.AddItem("P0", "P0");
 
@@ -103,13 +107,15 @@ namespace SeqPCIe.Model
 
             lg.AddItem("-------");
 
-            lg.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":LEQ:URES:TPR:GEN3");
+            lg.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":LEQ:URES:TPR:GEN3");
 
             lg.SetScpiSetCommandCondition(PresetConditionCheck);
 
             Add(lg);
 
-            ParamEnum lh = new ParamEnum("DUTResolvedTxDwnPresetGen4", 11, true);
+            ParamEnum lh = new ParamEnum("DUTResolvedTxDwnPresetGen4", 11);
+
+            lh.SetSaveAsString(true);
 
             lh.AddItem("P0", "P0");
 
@@ -135,13 +141,15 @@ namespace SeqPCIe.Model
 
             lh.AddItem("-------");
 
-            lh.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":LEQ:DRES:TPR:GEN4");
+            lh.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":LEQ:DRES:TPR:GEN4");
 
             lh.SetScpiSetCommandCondition(PresetConditionCheck);
 
             Add(lh);
 
-            ParamEnum li = new ParamEnum("DUTResolvedTxUpPresetGen4", 11, true);
+            ParamEnum li = new ParamEnum("DUTResolvedTxUpPresetGen4", 11);
+
+            li.SetSaveAsString(true);
 
             li.AddItem("P0", "P0");
 
@@ -167,7 +175,7 @@ namespace SeqPCIe.Model
 
             li.AddItem("-------");
 
-            li.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.INSTRUMENT_WRITE, ParamBase.ModType.ED, ":LEQ:URES:TPR:GEN4");
+            li.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.Q_ONLY, ParamBase.ModType.ED, ":LEQ:URES:TPR:GEN4");
 
             li.SetScpiSetCommandCondition(PresetConditionCheck);
 

@@ -17,7 +17,7 @@ namespace SeqPCIe.Model
 
         public Model_SeqPCIe_EquipmentSetup(string key)
 
-            : base(false, SyncType.None, key)
+            : base(false, SyncType.Off, key)
 
         {
 

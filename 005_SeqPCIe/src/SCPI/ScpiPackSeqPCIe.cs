@@ -89,26 +89,26 @@ namespace SeqPCIe.SCPI
             {
                 /* :LTR:SEQ:STAR */
                 var c = new CmdMeas(":LTR:SEQ:STAR", "Meas_SeqPCIe", CmdMeas.Type.START);
-                c.SetJtolLimit(CmdBase.J_LIM.SJ);
-                c.SetLinkLimit(CmdBase.L_LIM.SJ, CmdBase.L_LIM.EQUALIZATION);
+                c.SetJtolLimit(CmdBase.J_LIM.LIM_MEASURE);
+                c.SetLinkLimit(CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED);
                 AddCommand(c);
             }
             {
                 /* :LTR:SEQ:STOP */
                 var c = new CmdBase(":LTR:SEQ:STOP");
-                c.SetJtolLimit(CmdBase.J_LIM.SJ);
-                c.SetBERMeasLimit(CmdBase.B_LIM.MUTUAL);
+                c.SetJtolLimit(CmdBase.J_LIM.LIM_MEASURE);
+                c.SetBERMeasLimit(CmdBase.B_LIM.LIM_MEASURE);
                 c.Set_SetCallBack((arg) =>
                 {
                     // STOP takes no arguments.
-                    if (arg.Count != 0) { return CmdBase.RET.ERR_ARG_NUM_OVER; }
+                    if (arg.Count != 0) { return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
                     // The action depends on the link state. A sequence that has reached LINK is
                     // released with Unlink on the same measurement key that START uses, while a
                     // running one is stopped. In NONE, END or any other state there is nothing to
                     // stop, so the command is refused.
-                    if (Meas.GetLinkState() == Meas.LState.LINK) { Meas.Unlink("Meas_SeqPCIe"); return CmdBase.RET.NONE; }
-                    if (Meas.GetLinkState() == Meas.LState.RUN) { Meas.Stop(); return CmdBase.RET.NONE; }
-                    return CmdBase.RET.ERR_ILLEGAL_OPE;
+                    if (Meas.GetLinkState() == Meas.LState.L_Linked) { Meas.Unlink("Meas_SeqPCIe"); return CmdBase.RET.RT_OK; }
+                    if (Meas.GetLinkState() == Meas.LState.L_Training) { Meas.Stop(); return CmdBase.RET.RT_OK; }
+                    return CmdBase.RET.RT_E_SETTINGCONFLICT;
                 });
                 AddCommand(c);
             }
@@ -144,25 +144,25 @@ namespace SeqPCIe.SCPI
                 c.Set_QueryCallBack(QF_LTSEQ_LTHR);
                 c.Set_SetCallBack((arg) =>
                 {
-                    if (arg.Count != 1) { return CmdBase.RET.ERR_ARG_NUM_OVER; }
+                    if (arg.Count != 1) { return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
                     // There is no generation 1 recovery model (INIT only ever resets
                     // SeqPCIeEdit_G1Cfg), so REC is refused while the bitrate enum is at index 0.
                     // This check must come before the enum lookup so the refusal is an
                     // illegal-operation error rather than a range error.
                     if (Models.GetParamEnum("SeqPCIe", "OperationBitratePpg").ToString()=="0" & arg[0]=="REC")//Onoff
-                        {return CmdBase.RET.ERR_ILLEGAL_OPE;}
+                        {return CmdBase.RET.RT_E_SETTINGCONFLICT;}
 
                     // This is the usual enum set sequence. The parameter must be enabled; the text
                     // must resolve to an index (a null index is a range error); the item at that
                     // index must be visible; only then is the value written. If a step is dropped,
                     // a hidden or disabled choice can be set remotely.
                     ParamEnum pls = Models.GetParamEnum("SeqPCIe", "LoopbackThrough");
-                    if (!pls.GetEnable()) { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                    if (!pls.GetEnable()) { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                     string idx = pls.GetEnumItemFromText(arg[0]);
-                    if (idx == null) { return CmdBase.RET.ERR_ARG_RANGE_OVER; }
-                    if (!pls.IsItemVisible(int.Parse(idx))) { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                    if (idx == null) { return CmdBase.RET.RT_E_PARAMERROR; }
+                    if (!pls.IsItemVisible(int.Parse(idx))) { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                     pls.SetText(idx);
-                    return CmdBase.RET.NONE;
+                    return CmdBase.RET.RT_OK;
                 });
                 AddCommand(c);
             }
@@ -170,8 +170,8 @@ namespace SeqPCIe.SCPI
                 /* :LTR:SEQ:INIT */
                 var c = new CmdBase(":LTR:SEQ:INIT");
                 // INIT carries the same link and jitter-tolerance limits as START.
-                c.SetLinkLimit(CmdBase.L_LIM.SJ, CmdBase.L_LIM.EQUALIZATION);
-                c.SetJtolLimit(CmdBase.J_LIM.SJ);
+                c.SetLinkLimit(CmdBase.L_LIM.LIM_TRAINING, CmdBase.L_LIM.LIM_LINKED);
+                c.SetJtolLimit(CmdBase.J_LIM.LIM_MEASURE);
                 c.AddArgConvert("CONFiguration", "CONF");
                 c.AddArgConvert("RECovery", "REC");
                 c.Set_SetCallBack((arg) =>
@@ -187,7 +187,7 @@ namespace SeqPCIe.SCPI
                         Models.GetModel("SeqPCIeEdit_G3Rcvy").SetDefaultSettings();
                         Models.GetModel("SeqPCIeEdit_G4Cfg").SetDefaultSettings();
                         Models.GetModel("SeqPCIeEdit_G4Rcvy").SetDefaultSettings();
-                        return CmdBase.RET.NONE;
+                        return CmdBase.RET.RT_OK;
                     }
                     else if (arg.Count == 1)
                     {
@@ -197,29 +197,29 @@ namespace SeqPCIe.SCPI
                         if (arg[0] == "REV1" | arg[0] == "2.5G")
                         {
                             Models.GetModel("SeqPCIeEdit_G1Cfg").SetDefaultSettings();
-                            return CmdBase.RET.NONE;
+                            return CmdBase.RET.RT_OK;
                         }
                         else if (arg[0] == "REV2" | arg[0] == "5.0G")
                         {
                             Models.GetModel("SeqPCIeEdit_G2Cfg").SetDefaultSettings();
                             Models.GetModel("SeqPCIeEdit_G2Rcvy").SetDefaultSettings();
-                            return CmdBase.RET.NONE;
+                            return CmdBase.RET.RT_OK;
                         }
                         else if (arg[0] == "REV3" | arg[0] == "8.0G")
                         {
                             Models.GetModel("SeqPCIeEdit_G3Cfg").SetDefaultSettings();
                             Models.GetModel("SeqPCIeEdit_G3Rcvy").SetDefaultSettings();
-                            return CmdBase.RET.NONE;
+                            return CmdBase.RET.RT_OK;
                         }
                         else if (arg[0] == "REV4" | arg[0] == "16.0G")
                         {
                             Models.GetModel("SeqPCIeEdit_G4Cfg").SetDefaultSettings();
                             Models.GetModel("SeqPCIeEdit_G4Rcvy").SetDefaultSettings();
-                            return CmdBase.RET.NONE;
+                            return CmdBase.RET.RT_OK;
                         }
                         else
                         {
-                            return CmdBase.RET.ERR_ARG_RANGE_OVER;
+                            return CmdBase.RET.RT_E_PARAMERROR;
                         }
                     }
                     else if (arg.Count == 2)
@@ -229,7 +229,7 @@ namespace SeqPCIe.SCPI
                             if (arg[1] == "CONF")
                             {
                                 Models.GetModel("SeqPCIeEdit_G1Cfg").SetDefaultSettings();
-                                return CmdBase.RET.NONE;
+                                return CmdBase.RET.RT_OK;
                             }
                         }
                         if (arg[0] == "REV2" | arg[0] == "5.0G")
@@ -237,7 +237,7 @@ namespace SeqPCIe.SCPI
                             if (arg[1] == "CONF")
                             {
                                 Models.GetModel("SeqPCIeEdit_G2Cfg").SetDefaultSettings();
-                                return CmdBase.RET.NONE;
+                                return CmdBase.RET.RT_OK;
                             }
                         }
                         if (arg[0] == "REV2" | arg[0] == "5.0G")
@@ -245,7 +245,7 @@ namespace SeqPCIe.SCPI
                             if (arg[1] == "REC")
                             {
                                 Models.GetModel("SeqPCIeEdit_G2Rcvy").SetDefaultSettings();
-                                return CmdBase.RET.NONE;
+                                return CmdBase.RET.RT_OK;
                             }
                         }
                         if (arg[0] == "REV3" | arg[0] == "8.0G")
@@ -253,7 +253,7 @@ namespace SeqPCIe.SCPI
                             if (arg[1] == "CONF")
                             {
                                 Models.GetModel("SeqPCIeEdit_G3Cfg").SetDefaultSettings();
-                                return CmdBase.RET.NONE;
+                                return CmdBase.RET.RT_OK;
                             }
                         }
                         if (arg[0] == "REV3" | arg[0] == "8.0G")
@@ -261,7 +261,7 @@ namespace SeqPCIe.SCPI
                             if (arg[1] == "REC")
                             {
                                 Models.GetModel("SeqPCIeEdit_G3Rcvy").SetDefaultSettings();
-                                return CmdBase.RET.NONE;
+                                return CmdBase.RET.RT_OK;
                             }
                         }
                         if (arg[0] == "REV4" | arg[0] == "16.0G")
@@ -269,7 +269,7 @@ namespace SeqPCIe.SCPI
                             if (arg[1] == "CONF")
                             {
                                 Models.GetModel("SeqPCIeEdit_G4Cfg").SetDefaultSettings();
-                                return CmdBase.RET.NONE;
+                                return CmdBase.RET.RT_OK;
                             }
                         }
                         if (arg[0] == "REV4" | arg[0] == "16.0G")
@@ -277,13 +277,13 @@ namespace SeqPCIe.SCPI
                             if (arg[1] == "REC")
                             {
                                 Models.GetModel("SeqPCIeEdit_G4Rcvy").SetDefaultSettings();
-                                return CmdBase.RET.NONE;
+                                return CmdBase.RET.RT_OK;
                             }
                         }
-                        return CmdBase.RET.ERR_ARG_RANGE_OVER;
+                        return CmdBase.RET.RT_E_PARAMERROR;
                     }
                     // Three or more arguments are refused as too many.
-                    return CmdBase.RET.ERR_ARG_NUM_OVER;
+                    return CmdBase.RET.RT_E_PARAMNOTALLOWED;
                 });
                 AddCommand(c);
             }
@@ -550,7 +550,7 @@ namespace SeqPCIe.SCPI
                 c.Set_QueryCallBack(QF_DISP_RES_BER);
                 c.Set_SetCallBack((arg) =>
                 {
-                    if (arg.Count != 1) { return CmdBase.RET.ERR_ARG_NUM_OVER; }
+                    if (arg.Count != 1) { return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
                     Controller.Cont_SeqPCIeConfig cont = (Controller.Cont_SeqPCIeConfig)Conts.GetCont("SeqPCIeConfig");
 
                     // ON and OFF have already been converted to "1" and "0". Other text, including
@@ -568,9 +568,9 @@ namespace SeqPCIe.SCPI
                     }
                     else
                     {
-                        return CmdBase.RET.ERR_ARG_RANGE_OVER;
+                        return CmdBase.RET.RT_E_PARAMERROR;
                     }
-                    return CmdBase.RET.NONE;
+                    return CmdBase.RET.RT_OK;
                 });
                 AddCommand(c);
             }
@@ -590,18 +590,18 @@ namespace SeqPCIe.SCPI
             {
                 /* :SENS:MEAS:BER:STAR */
                 var c = new CmdMeas(":SENS:MEAS:BER:STAR", "Meas_BerMeas", CmdMeas.Type.START);
-                c.SetJtolLimit(CmdBase.J_LIM.SJ);
+                c.SetJtolLimit(CmdBase.J_LIM.LIM_MEASURE);
                 // BER start is registered under the Meas_BerMeas key, with its own link limits,
                 // separate from the sequence start.
-                c.SetLinkLimit(CmdBase.L_LIM.NONE, CmdBase.L_LIM.SURE, CmdBase.L_LIM.MUTUAL);
-                c.SetBERMeasLimit(CmdBase.B_LIM.MUTUAL);
+                c.SetLinkLimit(CmdBase.L_LIM.LIM_NONE, CmdBase.L_LIM.LIM_UNLINKED, CmdBase.L_LIM.LIM_TRAINING);
+                c.SetBERMeasLimit(CmdBase.B_LIM.LIM_MEASURE);
                 AddCommand(c);
             }
             {
                 /* :SENS:MEAS:BER:STOP */
-                var c = new CmdMeas(":SENS:MEAS:BER:STOP", "Meas_BerMeas", CmdMeas.Type.END);
+                var c = new CmdMeas(":SENS:MEAS:BER:STOP", "Meas_BerMeas", CmdMeas.Type.STOP);
                 // BER STOP and the STAT query are both marked as accepted while adjusting.
-                c.SetBERMeasLimit(CmdBase.B_LIM.SURE);
+                c.SetBERMeasLimit(CmdBase.B_LIM.LIM_IDLE);
                 c.SetAdjustingAccept(true);
                 AddCommand(c);
             }
@@ -618,7 +618,7 @@ namespace SeqPCIe.SCPI
                 c.Set_QueryCallBack(QF_BER_MEAS_TIME);
                 c.Set_SetCallBack((arg) =>
                 {
-                    if (arg.Count != 1) { return CmdBase.RET.ERR_ARG_NUM_OVER; }
+                    if (arg.Count != 1) { return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
                         // The bitrate enum index picks the per-generation time parameter: "0" is
                         // Gen1, "1" is Gen2, "2" is Gen3, and any other value falls to Gen4. The
                         // query QF_BER_MEAS_TIME uses the same mapping, and the two must change
@@ -628,33 +628,33 @@ namespace SeqPCIe.SCPI
                         {
                             if (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen1").GetEnable())
                             { 
-                                return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen1").CheckAndSetArgValue(arg[0]))? CmdBase.RET.NONE: CmdBase.RET.ERR_ARG_RANGE_OVER;
+                                return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen1").CheckAndSetArgValue(arg[0]))? CmdBase.RET.RT_OK: CmdBase.RET.RT_E_PARAMERROR;
                             }
-                            else { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                            else { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                         }
                         else if (Models.GetParamEnum("SeqPCIe", "OperationBitratePpg").ToString() == "1")
                         {
                             if (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen2").GetEnable())
                             {
-                            return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen2").CheckAndSetArgValue(arg[0]))? CmdBase.RET.NONE: CmdBase.RET.ERR_ARG_RANGE_OVER;
+                            return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen2").CheckAndSetArgValue(arg[0]))? CmdBase.RET.RT_OK: CmdBase.RET.RT_E_PARAMERROR;
                             }
-                            else { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                            else { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                         }
                         else if (Models.GetParamEnum("SeqPCIe", "OperationBitratePpg").ToString() == "2")
                         {
                             if (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen3").GetEnable())
                             {
-                            return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen3").CheckAndSetArgValue(arg[0]))? CmdBase.RET.NONE: CmdBase.RET.ERR_ARG_RANGE_OVER;
+                            return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen3").CheckAndSetArgValue(arg[0]))? CmdBase.RET.RT_OK: CmdBase.RET.RT_E_PARAMERROR;
                             }
-                            else { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                            else { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                         }
                         else
                         {
                             if (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen4").GetEnable())
                             {
-                            return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen4").CheckAndSetArgValue(arg[0]))? CmdBase.RET.NONE: CmdBase.RET.ERR_ARG_RANGE_OVER;
+                            return (Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen4").CheckAndSetArgValue(arg[0]))? CmdBase.RET.RT_OK: CmdBase.RET.RT_E_PARAMERROR;
                             }
-                            else { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                            else { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                         }
                 });
                 AddCommand(c);
@@ -931,7 +931,7 @@ namespace SeqPCIe.SCPI
                 c.AddRepConvert("1", "-3.5");
                 c.Set_SetCallBack((arg) =>
                 {
-                    if (arg.Count != 1) { return CmdBase.RET.ERR_ARG_NUM_OVER; }
+                    if (arg.Count != 1) { return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
                     float val = float.Parse(arg[0]);
                     // -6.0 and -3.5 are exact in float, so comparing the parsed float with these
                     // double literals matches only those two inputs. Any other number, such as
@@ -942,15 +942,15 @@ namespace SeqPCIe.SCPI
                         // The same enum set sequence as LTHR applies here: enabled, then
                         // resolvable, then visible, then set.
                         ParamEnum pls = Models.GetParamEnum("SeqPCIe", "DeemphasisForGen2");
-                        if (!pls.GetEnable()) { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                        if (!pls.GetEnable()) { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                         int arginfo = val == -6.0 ? 0 : 1;
                         string idx = pls.GetEnumItemFromText(arginfo.ToString());
-                        if (idx == null) { return CmdBase.RET.ERR_ARG_RANGE_OVER; }
-                        if (!pls.IsItemVisible(int.Parse(idx))) { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                        if (idx == null) { return CmdBase.RET.RT_E_PARAMERROR; }
+                        if (!pls.IsItemVisible(int.Parse(idx))) { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                         pls.SetText(idx);
-                        return CmdBase.RET.NONE;
+                        return CmdBase.RET.RT_OK;
                     }
-                    else { return CmdBase.RET.ERR_ARG_RANGE_OVER; }
+                    else { return CmdBase.RET.RT_E_PARAMERROR; }
                 });
                 AddCommand(c);
             }
@@ -961,22 +961,22 @@ namespace SeqPCIe.SCPI
                 c.Set_SetCallBack((arg) =>
                 {
                     // Single error insertion takes no arguments.
-                    if (arg.Count != 0) { return CmdBase.RET.ERR_ARG_NUM_OVER; }
-                    // This command needs the module accepted by checkSiPpgModule. Without it, the
+                    if (arg.Count != 0) { return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
+                    // This command needs an SI PPG module. Without it, the
                     // command is refused before the BER state is examined.
-                    if (!Models.ModuleManager.checkSiPpgModule()) { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                    if (!(Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true)) { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
 
                     // A single error can be inserted only while a BER measurement is running. If
                     // the controller reports that the insertion failed, that is also answered as
                     // an illegal operation.
-                    if (Meas.GetBerMeasState() == Meas.BState.RUN)
+                    if (Meas.GetBerMeasState() == Meas.BState.B_Measure)
                     {
                         Controller.Cont_SeqPCIe cont = (Controller.Cont_SeqPCIe)Conts.GetCont("SeqPCIe");
                         bool flag = cont.AddSingleError();
-                        if (!flag) { return CmdBase.RET.ERR_ILLEGAL_OPE; }
-                        return CmdBase.RET.NONE;
+                        if (!flag) { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
+                        return CmdBase.RET.RT_OK;
                     }
-                    else { return CmdBase.RET.ERR_ILLEGAL_OPE; }
+                    else { return CmdBase.RET.RT_E_SETTINGCONFLICT; }
                 });
                 AddCommand(c);
             }
@@ -1003,30 +1003,30 @@ namespace SeqPCIe.SCPI
             if (arg.Count != 0)
             {
                 reply = "";
-                return CmdBase.RET.ERR_ARG_NUM_OVER;
+                return CmdBase.RET.RT_E_PARAMNOTALLOWED;
             }
             // The link state is mapped to a reply: RUN gives "1", NONE or END gives "0", and LINK
             // gives "2". Any other state is an internal error with an empty reply.
-            if (Meas.GetLinkState() == Meas.LState.RUN)
+            if (Meas.GetLinkState() == Meas.LState.L_Training)
             { 
                 reply = "1";
-                return CmdBase.RET.NONE;
+                return CmdBase.RET.RT_OK;
             }
-            else if (Meas.GetLinkState() == Meas.LState.NONE | Meas.GetLinkState() == Meas.LState.END)
+            else if (Meas.GetLinkState() == Meas.LState.L_None | Meas.GetLinkState() == Meas.LState.L_Unlinked)
             {
                 reply = "0";
-                return CmdBase.RET.NONE;
+                return CmdBase.RET.RT_OK;
             }
-            else if (Meas.GetLinkState() == Meas.LState.LINK)
+            else if (Meas.GetLinkState() == Meas.LState.L_Linked)
             {
 
                 reply = "2";
-                return CmdBase.RET.NONE;
+                return CmdBase.RET.RT_OK;
             }
             else
             {
                 reply = "";
-                return CmdBase.RET.ERR_INTERNAL;
+                return CmdBase.RET.RT_E_SYSTEMERROR;
             }
         }
         /// <summary>
@@ -1037,12 +1037,12 @@ namespace SeqPCIe.SCPI
             if (arg.Count != 0)
             {
                 reply = "";
-                return CmdBase.RET.ERR_ARG_NUM_OVER;
+                return CmdBase.RET.RT_E_PARAMNOTALLOWED;
             }
             // The reply comes from the parameter's own remote-argument text, so it matches what
             // the set path accepts.
             reply = Models.GetParamEnum("SeqPCIe", "LoopbackThrough").GetScpiArg();
-            return CmdBase.RET.NONE;
+            return CmdBase.RET.RT_OK;
         }
         
 
@@ -1055,7 +1055,7 @@ namespace SeqPCIe.SCPI
             if (arg.Count != 0)
             {
                 reply = "";
-                return CmdBase.RET.ERR_ARG_NUM_OVER;
+                return CmdBase.RET.RT_E_PARAMNOTALLOWED;
             }
 
             Controller.Cont_SeqPCIeConfig cont = (Controller.Cont_SeqPCIeConfig)Conts.GetCont("SeqPCIeConfig");
@@ -1064,7 +1064,7 @@ namespace SeqPCIe.SCPI
             else
                 reply = "0";
 
-            return CmdBase.RET.NONE;
+            return CmdBase.RET.RT_OK;
         }
 
         /// <summary>
@@ -1075,7 +1075,7 @@ namespace SeqPCIe.SCPI
             if (arg.Count != 1)
             {
                 reply = "";
-                return CmdBase.RET.ERR_ARG_NUM_OVER;
+                return CmdBase.RET.RT_E_PARAMNOTALLOWED;
             }
             // Arguments arrive with their surrounding double quotes, so each case label includes
             // them. The converters above map the long forms, for example "\"JUDGe\"" to
@@ -1104,13 +1104,13 @@ namespace SeqPCIe.SCPI
                     break;
                 default:
                     reply = "";
-                    return CmdBase.RET.ERR_ARG_RANGE_OVER;
+                    return CmdBase.RET.RT_E_PARAMERROR;
             }
             // Every successful reply is wrapped in double quotes. For example, a clock-loss flag
             // of "1" is returned as "\"Occur\"". The default branch returns before this point, so
             // an error reply stays empty.
             reply = "\"" + reply + "\"";
-            return CmdBase.RET.NONE;
+            return CmdBase.RET.RT_OK;
         }
 
         /// <summary>
@@ -1122,15 +1122,15 @@ namespace SeqPCIe.SCPI
             Framework.ModuleElements.ConnectKey key = Models.ModuleManager.GetConnectKey(ParamBase.ModType.PPG);
             // The PPG connection is checked before the argument count. Without a PPG module, the
             // query answers illegal operation even when it is given the wrong number of arguments.
-            if (key == Framework.ModuleElements.ConnectKey.NONE) { reply = ""; return CmdBase.RET.ERR_ILLEGAL_OPE; }
+            if (key == Framework.ModuleElements.ConnectKey.NONE) { reply = ""; return CmdBase.RET.RT_E_SETTINGCONFLICT; }
 
-            if (arg.Count != 0) { reply = ""; return CmdBase.RET.ERR_ARG_NUM_OVER; }
+            if (arg.Count != 0) { reply = ""; return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
             // BER measurement state RUN gives "1" and END gives "0". Any other state is reported
             // as an internal error.
-            if (Meas.GetBerMeasState() == Meas.BState.RUN) { reply = "1"; return CmdBase.RET.NONE; }
-            if (Meas.GetBerMeasState() == Meas.BState.END) { reply = "0"; return CmdBase.RET.NONE; }
+            if (Meas.GetBerMeasState() == Meas.BState.B_Measure) { reply = "1"; return CmdBase.RET.RT_OK; }
+            if (Meas.GetBerMeasState() == Meas.BState.B_Idle) { reply = "0"; return CmdBase.RET.RT_OK; }
             reply = "";
-            return CmdBase.RET.ERR_INTERNAL;                
+            return CmdBase.RET.RT_E_SYSTEMERROR;                
         }
 
         /// <summary>
@@ -1139,7 +1139,7 @@ namespace SeqPCIe.SCPI
         /// </summary>
         private static CmdBase.RET QF_BER_MEAS_TIME(List<string> arg, out string reply)
         {
-            if (arg.Count != 0) { reply = ""; return CmdBase.RET.ERR_ARG_NUM_OVER; }
+            if (arg.Count != 0) { reply = ""; return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
             // This uses the same bitrate-index-to-generation mapping as the set callback of
             // :SENS:MEAS:BER:TIM, with any index other than 0 to 2 reading Gen4.
             if (Models.GetParamEnum("SeqPCIe", "OperationBitratePpg").ToString() == "0")
@@ -1158,7 +1158,7 @@ namespace SeqPCIe.SCPI
             {
                 reply = Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen4").ToString();
             }
-            return CmdBase.RET.NONE;
+            return CmdBase.RET.RT_OK;
         }
     }
 }

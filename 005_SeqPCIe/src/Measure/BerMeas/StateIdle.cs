@@ -11,7 +11,7 @@ namespace SeqPCIe.Measure.BerMeas
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public StateIdle() : base(Framework.Meas.State.State_MeasIdle, "Meas_BerMeas") { }
+        public StateIdle() : base(Framework.Meas.State.S_Idle, "Meas_BerMeas") { }
 
         /// <summary>
         /// 開始
@@ -30,8 +30,8 @@ namespace SeqPCIe.Measure.BerMeas
             // show the last run's progress.
             UpdateProgressBar(0);
 
-            Meas.SetBerMeasState(Framework.Meas.BState.BState_Active);
-            Meas.SetCurrentState(Framework.Meas.State.State_MeasBer);
+            Meas.SetBerMeasState(Framework.Meas.BState.B_Measure);
+            Meas.SetCurrentState(Framework.Meas.State.S_Measure);
 
             // Wait 1ms
             Meas.StartWaitingTimer(1);

@@ -1,5 +1,6 @@
 using Framework;
 using Framework.Param;
+using Param = Framework.Param;
 using SeqPCIe.Controller;
 using SeqPCIe.Model;
 using System;
@@ -32,7 +33,7 @@ namespace SeqPCIe.Measure.BerMeas
         /// Measure state constructor
         /// </summary>
         public StateMeasure()
-            : base(Meas.State.Measure, "Meas_BerMeas")
+            : base(Meas.State.S_Measure, "Meas_BerMeas")
         {
             m_Time = 0;
             m_SqaState = "";
@@ -65,14 +66,14 @@ namespace SeqPCIe.Measure.BerMeas
             base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", "---", Color.White);
             UpdateProgressBar(0);
             m_Time = 0;
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 ((Cont_SeqPCIe)Conts.GetCont("SeqPCIe")).SetEnableforAddErrorButtons(false);
             }
             // Cleared so that a manual stop does not restart a repeat cycle.
             m_Repeating = false;
-            Meas.SetBerMeasState(Meas.BState.Setting);
-            Meas.SetCurrentState(Meas.State.Idle);
+            Meas.SetBerMeasState(Meas.BState.B_Idle);
+            Meas.SetCurrentState(Meas.State.S_Idle);
             Meas.StopTimers();
             Abort();
         }
@@ -96,16 +97,16 @@ namespace SeqPCIe.Measure.BerMeas
             // measurement only after that.
             if(GetPatternLoadingState())
             {
-                base.UpdateLoopbackMonitor("StateJtl", "LoopbackMonitor", " Pattern Loading...");
+                base.UpdateLoopbackMonitor("StateJtl", "LoopbackMonitor", " Pattern Loading...", Models.GetParamString("StateJtl", "LoopbackMonitor").GetBackgroundColor());
                 Meas.StartWaitingTimer(400);
                 return;
             }
-            base.UpdateLoopbackMonitor("StateJtl", "LoopbackMonitor", m_SqaState);
+            base.UpdateLoopbackMonitor("StateJtl", "LoopbackMonitor", m_SqaState, Models.GetParamString("StateJtl", "LoopbackMonitor").GetBackgroundColor());
             StartBerMeasure();
             // The detector is set to a single, time-based measurement before the period is written
             // in SettlingTimer.
-            Send(":SENS:MEAS:EAL:MODE SING", ParamBase.ModType.SQA);
-            Send(":SENS:MEAS:EAL:UNIT TIME", ParamBase.ModType.SQA);
+            Send(":SENS:MEAS:EAL:MODE SING", ParamBase.ModType.ED);
+            Send(":SENS:MEAS:EAL:UNIT TIME", ParamBase.ModType.ED);
             EdMeasStop();
             Meas.StartSettlingTimer(10);
         }
@@ -128,7 +129,7 @@ namespace SeqPCIe.Measure.BerMeas
                 (((countMeasureKey % 3600) - (countMeasureKey % 60)) / 60).ToString() + "," +
                 (countMeasureKey % 60).ToString();
                 Send(":SENS:MEAS:EAL:UNIT TIME;:SENS:MEAS:EAL:PER " + measTime,
-                      ParamBase.ModType.SQA);
+                      ParamBase.ModType.ED);
             }
             catch
             {
@@ -136,7 +137,7 @@ namespace SeqPCIe.Measure.BerMeas
                 _FailedToConnectFinish();
             }
 
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 ((Cont_SeqPCIe)Conts.GetCont("SeqPCIe")).SetEnableforAddErrorButtons(true);
             }
@@ -268,7 +269,7 @@ namespace SeqPCIe.Measure.BerMeas
 
             // The later branches treat state 1 as "measurement still running". Any other value
             // falls through to the stop-plug-in check or the final judgement.
-            int eald_bin = int.Parse(Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.SQA));
+            int eald_bin = int.Parse(Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED));
 
             // PCIeSS-561 fixes start
             if ((eald_bin == 1) && (syncLoss <= 5) && (clockLoss <= 1))
@@ -345,8 +346,8 @@ namespace SeqPCIe.Measure.BerMeas
                 // restarts from WaitingTimer after 1 s.
                 if (Models.GetParamEnum("SeqPCIe", "MeasurementCycle").ToString() == "1")
                 {
-                    Meas.SetBerMeasState(Meas.BState.Measure);
-                    Meas.SetCurrentState(Meas.State.Measure);
+                    Meas.SetBerMeasState(Meas.BState.B_Measure);
+                    Meas.SetCurrentState(Meas.State.S_Measure);
                     Meas.StartWaitingTimer(1000);
                 }
             }
@@ -361,8 +362,8 @@ namespace SeqPCIe.Measure.BerMeas
                 m_Time = 0;
                 if (Models.GetParamEnum("SeqPCIe", "MeasurementCycle").ToString() == "1")
                 {
-                    Meas.SetBerMeasState(Meas.BState.Measure);
-                    Meas.SetCurrentState(Meas.State.Measure);
+                    Meas.SetBerMeasState(Meas.BState.B_Measure);
+                    Meas.SetCurrentState(Meas.State.S_Measure);
                     Meas.StartWaitingTimer(1000);
                 }
             }
@@ -410,7 +411,7 @@ namespace SeqPCIe.Measure.BerMeas
             if (clockLoss > 0)
             {
                 // ITS-16062849 Fix start 
-                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.Fail.ToString() + " - Clock Loss", Color.Red);
+                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.FAIL.ToString() + " - Clock Loss", Color.Red);
                 ((ParamEnum)(Models.GetParamEnum("SeqPCIeBerMeas", "ClockLossCheckerOnOff"))).SetText("1");
                 // ITS-16062849 Fix end 
             }
@@ -418,18 +419,18 @@ namespace SeqPCIe.Measure.BerMeas
             if (syncLoss > 0)
             {
                 // ITS-16062849 Fix start 
-                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.Fail.ToString() + " - Sync Loss", Color.Red);
+                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.FAIL.ToString() + " - Sync Loss", Color.Red);
                 ((ParamEnum)(Models.GetParamEnum("SeqPCIeBerMeas", "SyncCheckerOnOff"))).SetText("1");
                 // ITS-16062849 Fix end 
             }
             else
             if (ec > Models.GetParamNum("SeqPCIe", "ErrorCountThreshold").GetValue())
             {
-                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.Fail.ToString(), Color.Red);
+                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.FAIL.ToString(), Color.Red);
             }
             else
             {
-                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.Pass.ToString(), Color.LightGreen);
+                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.PASS.ToString(), Color.LightGreen);
             }
             /* ASYNC_SYNC_CLOCKLOSS_END */
             // PCIeSS-560 fixes end
@@ -441,10 +442,10 @@ namespace SeqPCIe.Measure.BerMeas
             EdMeasStop();
             
             Meas.StopTimers();
-            Meas.SetBerMeasState(Meas.BState.Setting);
-            Meas.SetCurrentState(Meas.State.Idle);
+            Meas.SetBerMeasState(Meas.BState.B_Idle);
+            Meas.SetCurrentState(Meas.State.S_Idle);
 
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 ((SeqPCIe.Controller.Cont_SeqPCIe)Conts.GetCont("SeqPCIe")).SetEnableforAddErrorButtons(false);
             }
@@ -460,7 +461,7 @@ namespace SeqPCIe.Measure.BerMeas
         private void _FailedToConnectFinish()
         {
             /* Judgement part */
-            base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.Failed.ToString(), Color.Red);
+            base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.FAIL.ToString(), Color.Red);
             Cont_SeqPCIeResultBerMeas cont = (Cont_SeqPCIeResultBerMeas)Conts.GetCont("SeqPCIeBerMeas");
             cont.ConnectionFailException();
 
@@ -471,7 +472,7 @@ namespace SeqPCIe.Measure.BerMeas
             ((ParamString)(Models.GetParamString("SeqPCIeBerMeas",    "CurrentEC")           )).SetText("-------");
             ((ParamString)(Models.GetParamString("SeqPCIeBerMeas",    "CurrentBits")         )).SetText("-------");
 
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 ((SeqPCIe.Controller.Cont_SeqPCIe)Conts.GetCont("SeqPCIe")).SetEnableforAddErrorButtons(false);
             }
@@ -479,8 +480,8 @@ namespace SeqPCIe.Measure.BerMeas
             UpdateProgressBar(100);
             SetEnableDisableForBerMeasParameter(true);
 
-            Meas.SetBerMeasState(Meas.BState.Setting);
-            Meas.SetCurrentState(Meas.State.Idle);
+            Meas.SetBerMeasState(Meas.BState.B_Idle);
+            Meas.SetCurrentState(Meas.State.S_Idle);
             Meas.StopTimers();
             Abort();
         }
@@ -495,11 +496,11 @@ namespace SeqPCIe.Measure.BerMeas
             /* Judgement part */
             if (int.Parse(p_ClockLoss.ToString()) > 0)
             {
-                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.Fail.ToString()  + " - Clock Loss", Color.Red);
+                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.FAIL.ToString()  + " - Clock Loss", Color.Red);
             }
             else
             {
-                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.Fail.ToString() + " - Sync Loss", Color.Red);
+                base.UpdateLoopbackMonitor("SeqPCIeBerMeas", "BerMeasurementJudge", BERResultPassFail.FAIL.ToString() + " - Sync Loss", Color.Red);
             }
             ((ParamString)(Models.GetParamString("SeqPCIeBerMeas",    "BerMeasurementBer")    )).SetText("-------");
             ((ParamString)(Models.GetParamString("SeqPCIeBerMeas",    "BerMeasurementEc")     )).SetText("-------");
@@ -509,15 +510,15 @@ namespace SeqPCIe.Measure.BerMeas
             ((ParamString)(Models.GetParamString("SeqPCIeBerMeas",    "CurrentBits")          )).SetText("-------");
             UpdateProgressBar(100);
 
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 ((SeqPCIe.Controller.Cont_SeqPCIe)Conts.GetCont("SeqPCIe")).SetEnableforAddErrorButtons(false);
             }
             SetEnableDisableForBerMeasParameter(true);
 
             /* Meas State */
-            Meas.SetBerMeasState(Meas.BState.Setting);
-            Meas.SetCurrentState(Meas.State.Idle);
+            Meas.SetBerMeasState(Meas.BState.B_Idle);
+            Meas.SetCurrentState(Meas.State.S_Idle);
             Meas.StopTimers();
             Abort();
         }
@@ -530,7 +531,7 @@ namespace SeqPCIe.Measure.BerMeas
         {
             // In active loopback only the pattern controls are toggled. Otherwise the whole
             // parameter set is enabled or disabled.
-            if (Meas.GetLinkState() == Meas.LState.Active_Loopback)
+            if (Meas.GetLinkState() == Meas.LState.L_Linked)
             {
                 SetEnableDisableForPattern(enable);
             }

@@ -15,7 +15,7 @@ namespace SeqPCIe.Measure.Sequence
         /// Class constructor
         /// </summary>
         public StateIdle()
-            : base(Meas.State.Idle, "Meas_SeqPCIe")
+            : base(Meas.State.S_Idle, "Meas_SeqPCIe")
         {
         }
 
@@ -28,15 +28,15 @@ namespace SeqPCIe.Measure.Sequence
             // Data output is switched on before training begins.
             model.SendScpiCommand("SystemDataOutputONOFF");
 
-            if (Models.ModuleManager.checkSiPpgModule())
+            if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.PPG)?.ModuleName.StartsWith("MU19502") == true))
             {
                 SetEmphasisForPreset15();
             }
 
             // Link state becomes Training and the sequence moves to Setting, whose WaitingTimer
             // runs after 200 ms.
-            Meas.SetLinkState(Meas.LState.Training);
-            Meas.SetCurrentState(Meas.State.Setting);
+            Meas.SetLinkState(Meas.LState.L_Training);
+            Meas.SetCurrentState(Meas.State.S_Set);
             Meas.StartWaitingTimer(200);
         }
 
@@ -105,7 +105,7 @@ namespace SeqPCIe.Measure.Sequence
         {
             // The amplitude is read in volts and compared in millivolts below. For example, 0.52 V
             // is 520 mV, which selects -7.0 for TAP6.
-            string txAmplitude = Query(":OUTP:DATA:AMPL? DATA", ParamBase.ModType.MP);
+            string txAmplitude = Query(":OUTP:DATA:AMPL? DATA", ParamBase.ModType.PPG);
             double tx_ampl = 1000 * Double.Parse(txAmplitude);
             double tx_mult = 0.10 / Double.Parse(txAmplitude);
             double log_f = Math.Log10(tx_mult);
@@ -163,9 +163,9 @@ namespace SeqPCIe.Measure.Sequence
             }
 
             // Values are sent with one decimal, for example "-8.8".
-            Send(":EMPH:DAC:TSW P15,TAP3," + emphasis_cur0.ToString("0.0"), ParamBase.ModType.MP);
-            Send(":EMPH:DAC:TSW P15,TAP5," + emphasis_cur1.ToString("0.0"), ParamBase.ModType.MP);
-            Send(":EMPH:DAC:TSW P15,TAP6," + emphasis_cur2.ToString("0.0"), ParamBase.ModType.MP);
+            Send(":EMPH:DAC:TSW P15,TAP3," + emphasis_cur0.ToString("0.0"), ParamBase.ModType.PPG);
+            Send(":EMPH:DAC:TSW P15,TAP5," + emphasis_cur1.ToString("0.0"), ParamBase.ModType.PPG);
+            Send(":EMPH:DAC:TSW P15,TAP6," + emphasis_cur2.ToString("0.0"), ParamBase.ModType.PPG);
 
         }
         // setting to be executed in case of SiPpgOpt 1.5 module end

@@ -17,7 +17,7 @@ namespace SeqPCIe.Measure.Sequence
         /// Measurement state constructor
         /// </summary>
         public StateMeasure()
-            : base(Meas.State.Measure, "Meas_SeqPCIe")
+            : base(Meas.State.S_Measure, "Meas_SeqPCIe")
         {
         }
 
@@ -35,7 +35,7 @@ namespace SeqPCIe.Measure.Sequence
         public override void Stop()
         {
             //  PCIeSS-1025 fixes start
-            if (Meas.GetJtolkState() == Meas.JState.JTOL)
+            if (Meas.GetJtolkState() == Meas.JState.J_CustomProcessing)
             {
                 Meas.StopTimers();
                 Abort();
@@ -58,7 +58,7 @@ namespace SeqPCIe.Measure.Sequence
             ((ParamEnum)(Models.GetParamEnum("SeqPCIeConfig", "SequenceStart"))).SetText("0");
             // In the JTOL state, the per-generation parameters and the FPGA data rate are not
             // resent.
-            if (Meas.GetJtolkState() != Meas.JState.JTOL)
+            if (Meas.GetJtolkState() != Meas.JState.J_CustomProcessing)
             {
                 _SendAllParameterForGenX();
                 _SetFpgaPort();
@@ -102,7 +102,7 @@ namespace SeqPCIe.Measure.Sequence
             string sqaSelectED = Models.GetParamEnum("Measure", "SQASelectED").ToString();
             // The sequence ends without pattern checks when no ED is selected or when in the JTOL
             // state.
-            if (sqaSelectED == "0" || Meas.GetJtolkState() == Meas.JState.JTOL)            // ADD for JTOL auto searchh  // PCIeSS-1069 fixes
+            if (sqaSelectED == "0" || Meas.GetJtolkState() == Meas.JState.J_CustomProcessing)            // ADD for JTOL auto searchh  // PCIeSS-1069 fixes
             {
                 FinishSequence();
             }
@@ -128,7 +128,7 @@ namespace SeqPCIe.Measure.Sequence
         {
             // PCIeSS-415 fixes start
 
-            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.SQA) == "1")
+            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED) == "1")
             {
                 Meas.StartFourthTimer(200);
                 return;
@@ -200,7 +200,7 @@ namespace SeqPCIe.Measure.Sequence
         /// </summary>
         public override void FifthTimer()
         {
-            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.SQA) == "1")
+            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED) == "1")
             {
                 Meas.StartFifthTimer(200);
                 return;
@@ -226,7 +226,7 @@ namespace SeqPCIe.Measure.Sequence
         public override void FinishSequence()
         {
             // PCIeSS-1002 fixes start
-            if (Meas.GetJtolkState() == Meas.JState.JTOL)
+            if (Meas.GetJtolkState() == Meas.JState.J_CustomProcessing)
             {
                 CallJtl();
             }
@@ -234,7 +234,7 @@ namespace SeqPCIe.Measure.Sequence
             {
                 SetEnableDisableForLoopbackActive(true);
                 // BitScande800 ITS#18130024
-                Meas.SetLinkState(Meas.LState.Active_Loopback);
+                Meas.SetLinkState(Meas.LState.L_Linked);
                 base.FinishSequence();
             }
             // PCIeSS-1002 fixes end
@@ -307,7 +307,7 @@ namespace SeqPCIe.Measure.Sequence
 
             // The *IDN? query follows the sync.
             model.SyncWithUnit();
-            model.Query("*IDN?");
+            model.Query("*IDN?", ParamBase.ModType.PPG);
         }
 
         private void _SetFpgaPort()
@@ -317,15 +317,15 @@ namespace SeqPCIe.Measure.Sequence
             if (OperationBitrate_Index == "0")
             {
 
-                Send(":LTR:LINK:TARG:DRAT REV2");
+                Send(":LTR:LINK:TARG:DRAT REV2", ParamBase.ModType.PPG);
             }
             else
             {
-                Send(":LTR:LINK:TARG:DRAT REV1");
+                Send(":LTR:LINK:TARG:DRAT REV1", ParamBase.ModType.PPG);
             }
             
 
-            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(OperationBitrate_Index) + 1));
+            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(OperationBitrate_Index) + 1), ParamBase.ModType.PPG);
         }
         //PCIeSS-1002 fixes end
 
@@ -340,7 +340,7 @@ namespace SeqPCIe.Measure.Sequence
         private void CallbackAutoSearchResultCheck(SubSequenceBase subsequence, SubSequenceBase.RunStatus status)
         {
             // Completed and Abend both continue to FifthTimer. Other statuses are ignored here.
-            if (status == SubSequenceBase.RunStatus.Completed || status == SubSequenceBase.RunStatus.Abend)
+            if (status == SubSequenceBase.RunStatus.COMPLETE || status == SubSequenceBase.RunStatus.FAILED)
             {
                 EdMeasStart();
                 EdMeasStop();
@@ -362,7 +362,7 @@ namespace SeqPCIe.Measure.Sequence
             {
                 if (ComplianceTestPtnSel == "CP" || ComplianceTestPtnSel == "MCP")
                 {
-                    if (Models.ModuleManager.checkSiEdModule())
+                    if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true))
                     {
                         Models.GetModel("SeqPCIeResultLink").SendScpiQueryCommands();
                     }

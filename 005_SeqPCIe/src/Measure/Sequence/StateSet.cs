@@ -14,7 +14,7 @@ namespace SeqPCIe.Measure.Sequence
         /// Measurement state constructor
         /// </summary>
         public StateSet()
-            : base(Meas.State.Setting, "Meas_SeqPCIe")
+            : base(Meas.State.S_Set, "Meas_SeqPCIe")
         {
         }
 
@@ -78,7 +78,7 @@ namespace SeqPCIe.Measure.Sequence
         public override void GaitingTimer()
         {
             // PCIeSS-441 fixes
-            Meas.SetCurrentState(Meas.State.Measure);
+            Meas.SetCurrentState(Meas.State.S_Measure);
             Meas.StartWaitingTimer(1);
             // PCIeSS-441 fixes
 

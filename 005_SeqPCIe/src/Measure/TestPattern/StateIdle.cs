@@ -13,7 +13,7 @@ namespace SeqPCIe.Measure.TestPattern
     class StateIdle : StateSendBase
     {
         public StateIdle()
-            : base(State.Idle, "Meas_SendTestPattern")
+            : base(State.S_Idle, "Meas_SendTestPattern")
         {
         }
 
@@ -42,8 +42,8 @@ namespace SeqPCIe.Measure.TestPattern
 
                 _SetFpgaPort();
 
-                Meas.SetLinkState(LState.LinkWithoutOrderSet);
-                Meas.SetCurrentState(State.Measure);
+                Meas.SetLinkState(LState.L_Training);
+                Meas.SetCurrentState(State.S_Measure);
 
                 
                 // Measure's WaitingTimer fires next and starts the sequence.
@@ -70,7 +70,7 @@ namespace SeqPCIe.Measure.TestPattern
             ModelBase model = Models.GetModel("SeqPCIeEdit_PtnOnly");
             model.SyncWithUnit();
             // Waits up to 30000 ms for the unit to answer after the sync.
-            model.Query("*IDN?", ParamBase.ModType.Unit, 30000);
+            model.Query("*IDN?", ParamBase.ModType.PPG, 30000);
         }
 
         void _SetFpgaPort()
@@ -78,15 +78,15 @@ namespace SeqPCIe.Measure.TestPattern
             string op_rate = Models.GetParamEnum("SeqPCIe", "OperationBitrate").GetItemIndex();
             if (op_rate == "0")
             {
-                Send(":LTR:LINK:TARG:DRAT REV2", ParamBase.ModType.Unit);
+                Send(":LTR:LINK:TARG:DRAT REV2", ParamBase.ModType.PPG);
             }
             else
             {
-                Send(":LTR:LINK:TARG:DRAT REV1", ParamBase.ModType.Unit);
+                Send(":LTR:LINK:TARG:DRAT REV1", ParamBase.ModType.PPG);
             }
             // The zero-based item index maps to REV index+1, so index 2 gives "REV3". A
             // non-numeric index makes int.Parse throw.
-            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(op_rate) + 1).ToString(), ParamBase.ModType.Unit);
+            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(op_rate) + 1).ToString(), ParamBase.ModType.PPG);
         }
 
     }

@@ -11,7 +11,7 @@ namespace SeqPCIe.Measure.TestPattern
     class StateMeasure : StateSendBase
     {
         public StateMeasure()
-            : base(State.Measure, "Meas_SendTestPattern")
+            : base(State.S_Measure, "Meas_SendTestPattern")
         {
         }
 
@@ -69,7 +69,7 @@ namespace SeqPCIe.Measure.TestPattern
             // Pattern selectors are unlocked and the link is marked LinkWithOrderSet before the
             // base stops the timers.
             SetEnableDisableForBERMeasPattern(true);
-            Meas.SetLinkState(LState.LinkWithOrderSet);
+            Meas.SetLinkState(LState.L_Linked);
             base.FinishSequence();
         }
     }

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Framework;
 using Framework.Param;
-using Framework.Remotes;
+using static Framework.Remotes;
 
 namespace SeqPCIe.Model.Transaction
 {
@@ -22,7 +22,7 @@ namespace SeqPCIe.Model.Transaction
 
                 // Reads the test pattern type from the SI module. Only the exact reply "SEQ"
                 // blocks the connection.
-                String patternType = this.Model.Query(":SOURce:PATTern:TYPE?", ParamBase.ModType.SI, 30000);
+                String patternType = this.Model.Query(":SOURce:PATTern:TYPE?", ParamBase.ModType.PPG, 30000);
 
                 if (patternType == "SEQ")
                 {
@@ -35,7 +35,7 @@ namespace SeqPCIe.Model.Transaction
                     }
                     // Throwing here stops the connection instead of continuing with the SI module
                     // in Sequence mode.
-                    throw new Models.ModuleManager.ModuleBadConditionException(ParamBase.ModType.SI, "Failed Sequence Editor Setting.");
+                    throw new Models.ModuleManager.ModuleBadConditionException(ParamBase.ModType.PPG, "Failed Sequence Editor Setting.");
                 }
             }
             catch (ScpiCommandException)

@@ -46,7 +46,7 @@ namespace SeqPCIe.Model.Transaction
         {
             // Any SI module sets the flag, and nothing clears it until the next clear. One SI
             // module is enough to select the MP1900A guide.
-            if (moduleElement.CheckSIModule())
+            if (moduleElement.ModuleName.StartsWith("MU195"))
             {
                 m_IsDetectMP1900A = true;
             }
@@ -71,11 +71,11 @@ namespace SeqPCIe.Model.Transaction
 
             // This check is independent of the name match above. A PPG can set both flags, and
             // then the name match wins in the branch order below.
-            if (moduleElement.GetModuleType() == ParamBase.ModType.PPG && moduleElement.CheckPAM4Module())
+            if (moduleElement.GetModuleType() == ParamBase.ModType.PPG && moduleElement.ModuleName.StartsWith("MU196"))
             {
                 isMU183040A = true;
             }
-            if (moduleElement.GetModuleType() == ParamBase.ModType.ED && moduleElement.CheckPAM4Module())
+            if (moduleElement.GetModuleType() == ParamBase.ModType.ED && moduleElement.ModuleName.StartsWith("MU196"))
             {
                 isMU195040A = true;
             }
