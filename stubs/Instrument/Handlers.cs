@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Instrument
 {
-    static class Handlers
+    static partial class Handlers
     {
         /// <summary>Reply to "&lt;header&gt;? [arg]"; null sends no reply (an error is queued instead).</summary>
         static readonly Dictionary<string, Func<Module, string, string>> Queries = new Dictionary<string, Func<Module, string, string>>
