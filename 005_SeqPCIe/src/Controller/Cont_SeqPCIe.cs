@@ -110,7 +110,7 @@ namespace SeqPCIe.Controller
             // BER Measurement
             this.AssignControlToMeasure("Meas_BerMeas", m_UCtrlPCIe.buttonBerMeasStart, "BER Measurement", "Stop", () =>
             {
-                // BER may start only while the link is in Locked_L0 and the JState is not Running.
+                // BER may start only while the link is L_Linked and no JTOL measurement runs.
                 // Any other link state keeps the start button blocked.
                 if ((Meas.LState)Framework.Meas.GetLinkState() == Meas.LState.L_Linked && Framework.Meas.GetJtolkState() != Meas.JState.J_Measure)
                     return true;

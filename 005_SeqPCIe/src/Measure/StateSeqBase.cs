@@ -133,7 +133,7 @@ namespace SeqPCIe.Measure
         /// </summary>
         public virtual void FinishSequence()
         {
-            // The monitor text is left as it is while the Jtolk state is Execute. The sequence is
+            // The monitor text is left as it is while JTOL runs it as custom processing. The sequence is
             // still finished either way.
             if (Meas.GetJtolkState() != Meas.JState.J_CustomProcessing)
             {

@@ -102,9 +102,9 @@ namespace SeqPCIe.SCPI
                 {
                     // STOP takes no arguments.
                     if (arg.Count != 0) { return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
-                    // The action depends on the link state. A sequence that has reached LINK is
+                    // The action depends on the link state. A sequence that has reached L_Linked is
                     // released with Unlink on the same measurement key that START uses, while a
-                    // running one is stopped. In NONE, END or any other state there is nothing to
+                    // running one (L_Training) is stopped. In any other state there is nothing to
                     // stop, so the command is refused.
                     if (Meas.GetLinkState() == Meas.LState.L_Linked) { Meas.Unlink("Meas_SeqPCIe"); return CmdBase.RET.RT_OK; }
                     if (Meas.GetLinkState() == Meas.LState.L_Training) { Meas.Stop(); return CmdBase.RET.RT_OK; }
@@ -1005,8 +1005,8 @@ namespace SeqPCIe.SCPI
                 reply = "";
                 return CmdBase.RET.RT_E_PARAMNOTALLOWED;
             }
-            // The link state is mapped to a reply: RUN gives "1", NONE or END gives "0", and LINK
-            // gives "2". Any other state is an internal error with an empty reply.
+            // The link state is mapped to a reply: L_Training gives "1", L_None or L_Unlinked gives "0", and
+            // L_Linked gives "2". Any other state is an internal error with an empty reply.
             if (Meas.GetLinkState() == Meas.LState.L_Training)
             { 
                 reply = "1";
@@ -1125,8 +1125,8 @@ namespace SeqPCIe.SCPI
             if (key == Framework.ModuleElements.ConnectKey.NONE) { reply = ""; return CmdBase.RET.RT_E_SETTINGCONFLICT; }
 
             if (arg.Count != 0) { reply = ""; return CmdBase.RET.RT_E_PARAMNOTALLOWED; }
-            // BER measurement state RUN gives "1" and END gives "0". Any other state is reported
-            // as an internal error.
+            // BER measurement state B_Measure gives "1" and B_Idle gives "0". Any other state
+            // (B_None, no error detector) is reported as an internal error.
             if (Meas.GetBerMeasState() == Meas.BState.B_Measure) { reply = "1"; return CmdBase.RET.RT_OK; }
             if (Meas.GetBerMeasState() == Meas.BState.B_Idle) { reply = "0"; return CmdBase.RET.RT_OK; }
             reply = "";

@@ -339,7 +339,7 @@ namespace SeqPCIe.Measure.Sequence
         /// <param name="status">Status</param>
         private void CallbackAutoSearchResultCheck(SubSequenceBase subsequence, SubSequenceBase.RunStatus status)
         {
-            // Completed and Abend both continue to FifthTimer. Other statuses are ignored here.
+            // COMPLETE and FAILED both continue to FifthTimer. Other statuses are ignored here.
             if (status == SubSequenceBase.RunStatus.COMPLETE || status == SubSequenceBase.RunStatus.FAILED)
             {
                 EdMeasStart();

@@ -66,7 +66,7 @@ namespace SeqPCIe.Measure.TestPattern
         //シーケンス終了時の処理
         public override void FinishSequence()
         {
-            // Pattern selectors are unlocked and the link is marked LinkWithOrderSet before the
+            // Pattern selectors are unlocked and the link is marked L_Linked before the
             // base stops the timers.
             SetEnableDisableForBERMeasPattern(true);
             Meas.SetLinkState(LState.L_Linked);
