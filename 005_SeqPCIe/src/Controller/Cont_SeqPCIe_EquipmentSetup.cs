@@ -37,8 +37,8 @@ namespace SeqPCIe.Controller
             // redraws the plain diagram, which clears the highlight.
             m_FormMain.comboBoxSQASelectJitter.Enter += new System.EventHandler(JitterComboBox_Enter);
             m_FormMain.comboBoxSQASelectJitter.Leave += new System.EventHandler(ModuleComboBox_Leave);
-            m_FormMain.comboBoxSQASelectPPG.Enter += new System.EventHandler(PPGComboBox_Enter);
-            m_FormMain.comboBoxSQASelectPPG.Leave += new System.EventHandler(ModuleComboBox_Leave);
+            m_FormMain.comboBoxSQASelectPPG1.Enter += new System.EventHandler(PPGComboBox_Enter);
+            m_FormMain.comboBoxSQASelectPPG1.Leave += new System.EventHandler(ModuleComboBox_Leave);
             m_FormMain.comboBoxSQASelectED.Enter += new System.EventHandler(EDComboBox_Enter);
             m_FormMain.comboBoxSQASelectED.Leave += new System.EventHandler(ModuleComboBox_Leave);
 
@@ -106,7 +106,7 @@ namespace SeqPCIe.Controller
             if (isUpdateInstruction)
             {
                 m_FormConnection.pictureBoxConnect.Image = image;
-                m_FormConnection.richTextBox_Instruction.Text = stringInstruction;
+                m_FormConnection.richTextBox_PCIe.Text = stringInstruction;
             }
         }
     }

@@ -1608,13 +1608,13 @@ namespace SeqPCIe.Model {
         }
 
         /// <summary>
-        /// Clears the JTL measurement of the single-state "Meas_JTL" entry. The as-cast yields null
-        /// when that entry is missing or of another type, and then nothing happens.
+        /// Clears the results (SetSQA's JtlTable) of the "Meas_JTL" measurement. The as-cast yields
+        /// null when its measure state is of another type, and then nothing happens.
         /// </summary>
         public static void ClearJTL() {
             ElleVan.Measure.JTL.StateMeasure st = Meas.Get(Meas.State.S_Measure, "Meas_JTL") as ElleVan.Measure.JTL.StateMeasure;
             if (st == null) { return; }
-            st.ClearJTL();
+            ((ElleVan.Model.Param.Param_JtlTable)Models.GetParamList("SetSQA", "JtlTable")).ClearResultAll();
         }
     }
 }

@@ -21,6 +21,13 @@ namespace ElleVan.Model.Transaction
         #region Public Methods
 
         /// <summary>
+        /// The pattern generator and error detector a plug-in requires, named in the message of a
+        /// missing module.
+        /// </summary>
+        public string RequiredPPGName { get; set; }
+        public string RequiredEDName { get; set; }
+
+        /// <summary>
         /// Constructor
         /// </summary>
         /// <param name="model">target model</param>
@@ -283,7 +290,7 @@ namespace ElleVan.Model.Transaction
                         if (modtype == ParamBase.ModType.PPG || modtype == ParamBase.ModType.PPG_I1 || modtype == ParamBase.ModType.PPG_I2 
                             || modtype == ParamBase.ModType.PPG2 || modtype == ParamBase.ModType.PPG2_I1 || modtype == ParamBase.ModType.PPG2_I2)
                         {
-                            requiredModules += Environment.NewLine + "MU183020A";
+                            requiredModules += Environment.NewLine + (RequiredPPGName ?? "MU183020A");
                         }
                         else if(modtype == ParamBase.ModType.SCOPE)
                         {

@@ -153,39 +153,39 @@ namespace SeqPCIe.Measure.Sequence
                 string LoopbackTestPtnSel = Models.GetParamEnum("SeqPCIe", "LoopbackTestPtn").ToString();
                 string cpPatternSelection = Models.GetParamEnum("SeqPCIe", "ComplianceTestPtnSel").ToString();
 
-                // Loopback mode is used when LoopbackTestPtn is "1", or when OperationBitrate is
-                // "2" or "3" with ComplianceTestPtnSel "1". Every other case uses Select.
+                // The fine search is used when LoopbackTestPtn is "1", or when OperationBitrate is
+                // "2" or "3" with ComplianceTestPtnSel "1". Every other case uses the coarse one.
                 if (LoopbackTestPtnSel == "1")
                 {
-                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Loopback;
+                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.FINE;
                 }
                 else if (operationBitRate == "2" || operationBitRate == "3")
                 {
                     if (cpPatternSelection == "1")
                     {
-                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Loopback;
+                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.FINE;
                     }
                     else
                     {
-                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Select;
+                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.COARSE;
                     }
                 }
                 else
                 {
-                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Select;
+                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.COARSE;
                 }
 
                 
 
-                // InputClockSelection "0" starts the search from clock recovery. Any other value
-                // starts it from SSC random.
+                // InputClockSelection "0" (clock recovery) starts the normal search. Any other value
+                // (SSC random) starts the PCIe one.
                 if (inputClock.ToString() == "0")
                 {
-                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.ClockRecovery;
+                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.NORMAL_START;
                 }
                 else
                 {
-                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.SSCRandom;
+                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.PCIF_START;
                 }
 
                 autoSearchSeq.Callback = CallbackAutoSearchResultCheck;

@@ -8,13 +8,18 @@ namespace SeqPCIe.Model.Transaction
 {
     class SeqPCIe_ConnectTransaction : ElleVan.Model.Transaction.ConnectTransaction 
     {
+        public SeqPCIe_ConnectTransaction()
+            : base(Models.GetModel("Measure"), "ConnectFunction", true)
+        {
+        }
+
         /// <summary>
         /// MX190000A が Sequence に設定されていた場合はエラーとします。
-        /// _CheckRequiredCustomCondition()
+        /// _ConnectCustomFunction()
         /// (用途) 入力機器に要求される条件の確認を行います。
         /// </summary>
 
-        protected override void _CheckRequiredCustomCondition()
+        protected override void _ConnectCustomFunction()
         {
             try
             {
