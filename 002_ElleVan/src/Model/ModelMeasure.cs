@@ -226,6 +226,18 @@ namespace ElleVan.Model
 			Judge4ch.AddItem("1", "1");
 			this.Add(Judge4ch);
 
+			// Data output of all the pattern generator's outputs, and a single error inserted into
+			// its pattern: sent on request only.
+			var SystemDataOutputONOFF = new ParamEnum("SystemDataOutputONOFF", 0);
+			SystemDataOutputONOFF.AddItem("OFF", "0");
+			SystemDataOutputONOFF.AddItem("ON", "1");
+			SystemDataOutputONOFF.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":SOUR:OUTP:ASET");
+			this.Add(SystemDataOutputONOFF);
+
+			var ErrorAddition = new ParamString("ErrorAddition", String.Empty);
+			ErrorAddition.SetScpiSetCommandFormat(ParamBase.ScpiCmdType.S_ONLY, ParamBase.ModType.PPG, ":SOUR:PATT:EADD:SING");
+			this.Add(ErrorAddition);
+
 
 
 			// One transaction class serves both actions; the flag picks search (true) or clear
