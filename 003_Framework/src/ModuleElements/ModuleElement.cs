@@ -115,7 +115,7 @@ namespace Framework.ModuleElements
             // The length check comes before Substring so a short name such as "MU183" falls
             // through to NONE instead of throwing; only the first 7 characters pick the type, so
             // "MU183020" and "MU183021" match the same case.
-            if (m_ModuleName.StartsWith("MU18") && (m_ModuleName.Length >= 7))
+            if ((m_ModuleName.StartsWith("MU18") || m_ModuleName.StartsWith("MU19")) && (m_ModuleName.Length >= 7))
             {
                 module = m_ModuleName.Substring(0, 7);
             }
@@ -135,8 +135,10 @@ namespace Framework.ModuleElements
             {
                 // The same MU18302 name gives PPG or PPG2 depending only on the secondmodule flag
                 // passed to the constructor.
-                case "MU18302":         return (m_secondModule ? ParamBase.ModType.PPG2 : ParamBase.ModType.PPG);
-                case "MU18304":         return ParamBase.ModType.ED;
+                case "MU18302":
+                case "MU19502":         return (m_secondModule ? ParamBase.ModType.PPG2 : ParamBase.ModType.PPG);
+                case "MU18304":
+                case "MU19504":         return ParamBase.ModType.ED;
                 case "MU18150":         return ParamBase.ModType.JITTER;
                 case "MU18100":         return ParamBase.ModType.SYNTHE;
                 case "MP1825":          return ParamBase.ModType.EMPHASIS;
