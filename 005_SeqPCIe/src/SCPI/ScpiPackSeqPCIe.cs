@@ -317,7 +317,7 @@ namespace SeqPCIe.SCPI
             // ----- SEQUENCE COMMAND
             {
                 /* :LTR:SEQ:DES */
-                var c = new CmdParam(":LTR:SEQ:DES:REV1:CONF", null, null);
+                var c = new CmdParam(":LTR:SEQ:DES:REV1:CONF");
                 // The DES commands name no model parameter of their own. Each argument key is tied
                 // to a parameter in the edit model for that generation and section. Both "DQUite"
                 // and "DQUiet" are accepted as DQU.
@@ -337,7 +337,7 @@ namespace SeqPCIe.SCPI
 
             {
                 /* :LTR:SEQ:DES */
-                var c = new CmdParam(":LTR:SEQ:DES:REV2:CONF", null, null);
+                var c = new CmdParam(":LTR:SEQ:DES:REV2:CONF");
                 c.AddArgConvert("DQUite", "DQU");
                 c.AddArgConvert("DQUiet", "DQU");
                 c.AddArgConvert("DACTive", "DACT");
@@ -357,7 +357,7 @@ namespace SeqPCIe.SCPI
             }
             {
                 /* :LTR:SEQ:DES */
-                var c = new CmdParam(":LTR:SEQ:DES:REV2:REC", null, null);
+                var c = new CmdParam(":LTR:SEQ:DES:REV2:REC");
                 c.AddArgConvert("DQUite", "DQU");
                 c.AddArgConvert("DQUiet", "DQU");
                 c.AddArgConvert("DACTive", "DACT");
@@ -396,7 +396,7 @@ namespace SeqPCIe.SCPI
 
             {
                 /* :LTR:SEQ:DES */
-                var c = new CmdParam(":LTR:SEQ:DES:REV3:CONF", null, null);
+                var c = new CmdParam(":LTR:SEQ:DES:REV3:CONF");
                 c.AddArgConvert("DQUite", "DQU");
                 c.AddArgConvert("DQUiet", "DQU");
                 c.AddArgConvert("DACTive", "DACT");
@@ -416,7 +416,7 @@ namespace SeqPCIe.SCPI
             }
             {
                 /* :LTR:SEQ:DES */
-                var c = new CmdParam(":LTR:SEQ:DES:REV3:REC", null, null);
+                var c = new CmdParam(":LTR:SEQ:DES:REV3:REC");
                 c.AddArgConvert("DQUite", "DQU");
                 c.AddArgConvert("DQUiet", "DQU");
                 c.AddArgConvert("DACTive", "DACT");
@@ -460,7 +460,7 @@ namespace SeqPCIe.SCPI
 
             {
                 /* :LTR:SEQ:DES */
-                var c = new CmdParam(":LTR:SEQ:DES:REV4:CONF", null, null);
+                var c = new CmdParam(":LTR:SEQ:DES:REV4:CONF");
                 c.AddArgConvert("DQUite", "DQU");
                 c.AddArgConvert("DQUiet", "DQU");
                 c.AddArgConvert("DACTive", "DACT");
@@ -480,7 +480,7 @@ namespace SeqPCIe.SCPI
             }
             {
                 /* :LTR:SEQ:DES */
-                var c = new CmdParam(":LTR:SEQ:DES:REV4:REC", null, null);
+                var c = new CmdParam(":LTR:SEQ:DES:REV4:REC");
                 c.AddArgConvert("DQUite", "DQU");
                 c.AddArgConvert("DQUiet", "DQU");
                 c.AddArgConvert("DACTive", "DACT");
