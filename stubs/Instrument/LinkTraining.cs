@@ -5,7 +5,7 @@
 // length in symbols (10 UI) at the target rate (":LTR:LINK:TARG:DRAT REV<n>"), and the link stays
 // in the last step's state until ":LTR:LINK:TRY 0". The link partner takes the presets requested
 // of it. The error detector also counts the bits it checked and the errors the pattern generator
-// inserted while it measured.
+// inserted while it measured, and its auto search can use the first data interface of a slot.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,6 +50,16 @@ namespace Instrument
                 TimeSpan t = TimeSpan.FromSeconds(Math.Floor(Math.Min(Elapsed(m), Period(m))));
                 return string.Join(",", t.Days, t.Hours, t.Minutes, t.Seconds);
             };
+            if (!Queries.ContainsKey(":SENS:MEAS:ASE:SLOT"))
+            {
+                // ":SENS:MEAS:ASE:SLOT? SLOT<slot>,<entry>": the data interface the auto search
+                // can use there, none for an empty slot.
+                Queries[":SENS:MEAS:ASE:SLOT"] = (m, a) =>
+                {
+                    string[] f = a.Replace("SLOT", "").Split(',');
+                    return m.Unit.GetSlot((int)Scpi.Number(f[f.Length - 1]), (int)Scpi.Number(f[0])) == null ? "0" : "1";
+                };
+            }
             Func<Module, string, string> data = Queries[":CALC:DATA:EAL"];
             Queries[":CALC:DATA:EAL"] = (m, a) => Counted(m, a, data(m, a));
         }
