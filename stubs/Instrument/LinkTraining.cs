@@ -6,6 +6,7 @@
 // in the last step's state until ":LTR:LINK:TRY 0". The link partner takes the presets requested
 // of it. The error detector also counts the bits it checked and the errors the pattern generator
 // inserted while it measured, and its auto search can use the first data interface of a slot.
+// The pattern generator reports the ranges of the jitter it can add.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -59,6 +60,13 @@ namespace Instrument
                     string[] f = a.Replace("SLOT", "").Split(',');
                     return m.Unit.GetSlot((int)Scpi.Number(f[f.Length - 1]), (int)Scpi.Number(f[0])) == null ? "0" : "1";
                 };
+            }
+            // The ranges of the sinusoidal jitter the pattern generator can add ("max,min"), which
+            // the jitter settings are rebuilt from when the bit rate changes.
+            if (!Queries.ContainsKey(":SOUR:JITT:SJ:FREQ:RANG"))
+            {
+                Queries[":SOUR:JITT:SJ:FREQ:RANG"] = (m, a) => "250000000,10";
+                Queries[":SOUR:JITT:SJ:AMPL:RANG"] = (m, a) => "2000,0";
             }
             Func<Module, string, string> data = Queries[":CALC:DATA:EAL"];
             Queries[":CALC:DATA:EAL"] = (m, a) => Counted(m, a, data(m, a));

@@ -1467,7 +1467,11 @@ namespace SeqPCIe.Model {
                         return true;
                     } 
                 }
-                pb.SetText("0");
+                // Setting the value sends it again through this check, so it is set only when it
+                // is not 0 already.
+                if (pb.ToString() != "0") {
+                    pb.SetText("0");
+                }
                 pb.SetEnable(false);
                 return false;
 
