@@ -130,9 +130,19 @@ namespace Tests
             return names.Split(new[] { " or " }, StringSplitOptions.None).Last();
         }
 
-        /// <summary>Disconnects and goes back to the selector.</summary>
+        /// <summary>Stops a BER measurement, unlinks, disconnects and goes back to the selector.</summary>
         void Stop()
         {
+            if (Meas.GetBerMeasState() == Meas.BState.B_Measure)
+            {
+                m_Program.Ui(() => Screen.buttonBerMeasStart.PerformClick());
+                Assert.True(Until(() => Meas.GetBerMeasState() != Meas.BState.B_Measure));
+            }
+            if (Meas.GetLinkState() == Meas.LState.L_Linked)
+            {
+                m_Program.Ui(() => Screen.buttonSeqStart.PerformClick());
+                Assert.True(Until(() => Meas.GetLinkState() == Meas.LState.L_Unlinked));
+            }
             m_Program.Ui(() =>
             {
                 if (Models.GetConnectOrDisconnect())
@@ -200,7 +210,8 @@ namespace Tests
             Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen3").SetText(seconds.ToString());
             Models.GetParamNum("SeqPCIe", "ErrorCountThreshold").SetText(threshold.ToString());
             m_Program.Ui(() => Screen.buttonBerMeasStart.PerformClick());
-            Assert.True(Until(() => Screen.buttonAddError.Enabled));
+            // Errors are added once the detector counts.
+            Assert.True(Until(() => Screen.textBoxBerMeasurementBits.Text != "-------"));
             for (int i = 0; i < errors; i++)
             {
                 m_Program.Ui(() => Screen.buttonAddError.PerformClick());
@@ -367,7 +378,7 @@ namespace Tests
             Start();
             try
             {
-                m_Program.Ui(() => ((SeqPCIe_Option)Conts.GetView("SeqPCIe_Option")).comboBoxDUTTxPresetGen3.SelectedIndex = 5);
+                Models.GetParamEnum("SeqPCIe", "DUTTxPresetGen3").SetText("5");
                 LinkUp();
                 Assert.Equal("P5", Models.GetParamEnum("SeqPCIeResultLink", "DUTResolvedTxUpPresetGen3").GetItemText());
             }
@@ -500,7 +511,7 @@ namespace Tests
         [Fact]
         public void StepValueIsSentAsItsDescriptor()
         {
-            Start(false);
+            Start();
             try
             {
                 var model = Models.GetModel("SeqPCIeEdit_G1Cfg");
