@@ -53,6 +53,12 @@ namespace Instrument
             { ":LTR:TRAN:ERR:REQ", UsbLink.ErrorRequest },
         };
 
+        static Handlers()
+        {
+            RegisterScope();
+            RegisterLinkTraining();
+        }
+
         public static string Execute(Module m, string header, string arg, bool query)
         {
             if (query)

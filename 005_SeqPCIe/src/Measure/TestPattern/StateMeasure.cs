@@ -11,7 +11,7 @@ namespace SeqPCIe.Measure.TestPattern
     class StateMeasure : StateSendBase
     {
         public StateMeasure()
-            : base(State.Measure, "Meas_SendTestPattern")
+            : base(State.S_Measure, "Meas_SendTestPattern")
         {
         }
 
@@ -66,10 +66,10 @@ namespace SeqPCIe.Measure.TestPattern
         //シーケンス終了時の処理
         public override void FinishSequence()
         {
-            // Pattern selectors are unlocked and the link is marked LinkWithOrderSet before the
+            // Pattern selectors are unlocked and the link is marked L_Linked before the
             // base stops the timers.
             SetEnableDisableForBERMeasPattern(true);
-            Meas.SetLinkState(LState.LinkWithOrderSet);
+            Meas.SetLinkState(LState.L_Linked);
             base.FinishSequence();
         }
     }

@@ -2,19 +2,24 @@ using System;
 using System.Windows.Forms;
 using Framework;
 using Framework.Param;
-using Framework.Remotes;
+using static Framework.Remotes;
 
 namespace SeqPCIe.Model.Transaction
 {
     class SeqPCIe_ConnectTransaction : ElleVan.Model.Transaction.ConnectTransaction 
     {
+        public SeqPCIe_ConnectTransaction()
+            : base(Models.GetModel("Measure"), "ConnectFunction", true)
+        {
+        }
+
         /// <summary>
         /// MX190000A が Sequence に設定されていた場合はエラーとします。
-        /// _CheckRequiredCustomCondition()
+        /// _ConnectCustomFunction()
         /// (用途) 入力機器に要求される条件の確認を行います。
         /// </summary>
 
-        protected override void _CheckRequiredCustomCondition()
+        protected override void _ConnectCustomFunction()
         {
             try
             {
@@ -22,7 +27,7 @@ namespace SeqPCIe.Model.Transaction
 
                 // Reads the test pattern type from the SI module. Only the exact reply "SEQ"
                 // blocks the connection.
-                String patternType = this.Model.Query(":SOURce:PATTern:TYPE?", ParamBase.ModType.SI, 30000);
+                String patternType = this.Model.Query(":SOURce:PATTern:TYPE?", ParamBase.ModType.PPG, 30000);
 
                 if (patternType == "SEQ")
                 {
@@ -35,7 +40,7 @@ namespace SeqPCIe.Model.Transaction
                     }
                     // Throwing here stops the connection instead of continuing with the SI module
                     // in Sequence mode.
-                    throw new Models.ModuleManager.ModuleBadConditionException(ParamBase.ModType.SI, "Failed Sequence Editor Setting.");
+                    throw new Models.ModuleManager.ModuleBadConditionException(ParamBase.ModType.PPG, "Failed Sequence Editor Setting.");
                 }
             }
             catch (ScpiCommandException)
