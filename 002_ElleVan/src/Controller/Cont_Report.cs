@@ -81,7 +81,11 @@ namespace ElleVan.Controller
             this.m_Zgraphs.Add(item);
             base.UpdateZedGraph("JtlTable");
             base.UpdateZedGraph("JtlResultData");
-            item.m_GraphCont.GetImage().Save(fullfilename);
+            // Through a stream, so the file name is mapped like every other path of the program.
+            using (FileStream stream = File.Create(fullfilename))
+            {
+                item.m_GraphCont.GetImage().Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            }
             this.m_Zgraphs.Remove(item);
             currentCont.UpdateJTLTableView();
         }
