@@ -289,7 +289,9 @@ namespace Framework
                     );
                 }
                 // FormClosing then runs _CloseX_Click, which reaches the m_RequestingStopPlugIn
-                // branch.
+                // branch. Remote control leaves the view disabled, and Mono does not close a
+                // disabled form.
+                m_ViewMain.Enabled = true;
                 m_ViewMain.Close();
             }
         }
