@@ -23,6 +23,9 @@ namespace Instrument
             { ":SENS:MEAS:EAL:STAT", (m, a) => (m.Running && Elapsed(m) < Period(m)) ? "1" : "0" },
             { ":CALC:DATA:EAL", ErrorAlarmData },
             { ":CALC:DATA:MON", (m, a) => "Not Occur" },   // no clock or sync loss
+            // jitter ranges: "max,min"
+            { ":SOUR:JITT:SJ:FREQ:RANG", (m, a) => "250000000,10" },
+            { ":SOUR:JITT:SJ:AMPL:RANG", AmplitudeRange },
             // auto search / auto adjust
             { ":SENS:MEAS:ASE:STAT", Busy("ASE") },
             { ":SENS:MEAS:AADJ32:STAT", Busy("AADJ32") },
@@ -150,6 +153,13 @@ namespace Instrument
                 return "0";     // alarm intervals: no clock or sync loss
             }
             return m.Get(":CALC:DATA:EAL", arg);
+        }
+
+        /// <summary>The SJ amplitude range at the frequency asked for: 2 + 2e6 / f UIp-p at most, 2000 at the lowest.</summary>
+        static string AmplitudeRange(Module m, string arg)
+        {
+            double max = Math.Min(2000, 2 + 2e6 / Math.Max(Scpi.Number(arg), 1));
+            return max.ToString("0.###", CultureInfo.InvariantCulture) + ",0";
         }
 
         //----- auto search / auto adjust: busy for a second after start

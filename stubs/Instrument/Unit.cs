@@ -82,6 +82,11 @@ namespace Instrument
         {
             { ":OUTP:DATA:BITR", "16" },            // Gbit/s
             { ":SENS:MEAS:EAL:PER", "0,0,0,1" },    // d,h,m,s
+            { ":SOUR:OUTP:DATA:JSTE", "FULL" },     // jitter step rate
+            { ":SOUR:JITT:SJ:FREQ", "10" },         // Hz
+            { ":SOUR:JITT:SJ2:FREQ", "100000000" }, // Hz
+            { ":SOUR:JITT:SSC:FREQ", "33000" },     // Hz
+            { ":SOUR:JITT:BUJ:BITR", "6.25" },      // Gbit/s
         };
 
         /// <summary>Where each header was set last, over all units.</summary>
