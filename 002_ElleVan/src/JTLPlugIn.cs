@@ -111,6 +111,12 @@ namespace ElleVan
             Meas.Add(new StateIdle());
             Meas.Add(new StateMeasure());
             Meas.Add(new StateSet());
+            Meas.Add(new Measure.MEASBER.StateIdle());
+            Meas.Add(new Measure.MEASBER.StateMeasure());
+            Meas.Add(new Measure.MEASERRADD.StateIdle());
+            Meas.Add(new Measure.MEASERRADD.StateMeasure());
+            Meas.Add(new Measure.ADJUST.StateIdle());
+            Meas.Add(new Measure.ADJUST.StateMeasure());
 
         }
         /// <summary>

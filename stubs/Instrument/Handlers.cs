@@ -41,6 +41,7 @@ namespace Instrument
             { ":SENS:MEAS:EAL:PER", Numeric },
             { ":SENS:MEAS:STAR", (m, a) => { m.Started = DateTime.Now; m.Running = true; return true; } },
             { ":SENS:MEAS:STOP", (m, a) => { if (m.Running) { m.Stopped = DateTime.Now; m.Running = false; } return true; } },
+            { ":SOUR:PATT:EADD:SING", (m, a) => { m.Set(":SOUR:PATT:EADD:SING", (m.Number(":SOUR:PATT:EADD:SING") + 1).ToString()); return true; } },   // errors added, counted
             { ":SENS:MEAS:ASE:STAR", Run("ASE") },
             { ":SENS:MEAS:ASE:PCIF:STAR", Run("ASE") },
             { ":SENS:MEAS:ASE:STOP", Stop("ASE") },

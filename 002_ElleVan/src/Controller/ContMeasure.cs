@@ -293,6 +293,7 @@ namespace ElleVan.Controller
             try
             {
                 m_Model.ExecuteTransaction("SearchFunction");
+                m_Model.ExecuteTransaction("LoadConnectKeySetting");
                 UpdateSelectModuleCombobox();
             }
             catch (RemoteException)
@@ -354,6 +355,7 @@ namespace ElleVan.Controller
                     // shown. A bad module condition disconnects silently. A remote error shows a
                     // message and then disconnects.
                     m_Model.ExecuteTransaction("ConnectFunction");
+                    m_Model.ExecuteTransaction("SaveConnectKeySetting");
                 }
                 catch (Framework.Models.ModuleManager.ModuleNotSelectedException)
                 {

@@ -402,6 +402,8 @@ namespace ElleVan.Controller
             m_FormMain.buttonSSC.Click += new EventHandler(buttonSSC_Click);
             m_FormMain.buttonAll.Click += new EventHandler(buttonAll_Click);
             m_FormMain.buttonBERMonitor.Click += new EventHandler(buttonBERMonitor_Click);
+            AssignControlToMeasure("Meas_MeasBer", m_FormMain.buttonBERMonitor, "BER Monitor", "BER Monitor");
+            AssignControlToMeasure("Meas_ErrAdd", m_FormMain.buttonSingleErrAdd, "Single", "Single");
 
             m_FormMain.pictureBoxDataOut.Click += new EventHandler(pictureBoxDataOut_Click);
 
@@ -1518,6 +1520,7 @@ namespace ElleVan.Controller
             // Adjust mode is set before the adjusting screen is shown.
             Framework.Models.SetAdjustMode(true);
             Framework.Conts.ShowAdujustingSQA();
+            Meas.Start("Meas_Adjust");
         }
         #endregion
     }

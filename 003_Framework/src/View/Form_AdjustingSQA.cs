@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Framework.View
 {
     /// <summary>
-    /// Shown while the instrument is in adjust mode; its button ends adjust mode and returns to the main view.
+    /// Shown while the instrument is in adjust mode; its button ends adjust mode and the measurement run meanwhile, and returns to the main view.
     /// </summary>
     public partial class Form_AdjustingSQA : Form
     {
@@ -16,6 +16,7 @@ namespace Framework.View
         private void buttonEndAdjust_Click(object sender, EventArgs e)
         {
             Models.SetAdjustMode(false);
+            Meas.Stop();
             Conts.HideAdujustingSQA();
         }
     }
