@@ -167,8 +167,8 @@ namespace ElleVan.Controller
             // TabPage は一旦全て削除しておく。
             m_FormMain.tabControl1.TabPages.Remove(m_FormMain.tabPageSignalSetup);
             // Every page is removed before the allowed ones are re-added. This keeps the order
-            // fixed at Sequence, Run Test, Graph, Report and stops repeated calls from adding
-            // pages twice. Signal Setup is never re-added here.
+            // fixed at Sequence, Signal Setup, Run Test, Graph, Report and stops repeated calls
+            // from adding pages twice.
             m_FormMain.tabControl1.TabPages.Remove(m_FormMain.tabPageSequence);
             m_FormMain.tabControl1.TabPages.Remove(m_FormMain.tabPageRunTest);
             m_FormMain.tabControl1.TabPages.Remove(m_FormMain.tabPageGraph);
@@ -193,6 +193,7 @@ namespace ElleVan.Controller
 
                     if (Models.IsLicensed("L_JTL") && (m_UCntl.Name.IndexOf("JTL") >= 0 || m_UCntl.Name.IndexOf("PCI") >= 0))
                     {
+                        m_FormMain.tabControl1.TabPages.Add(m_FormMain.tabPageSignalSetup);
                         m_FormMain.tabControl1.TabPages.Add(m_FormMain.tabPageRunTest);
                         m_FormMain.tabControl1.TabPages.Add(m_FormMain.tabPageGraph);
                         m_FormMain.tabControl1.TabPages.Add(m_FormMain.tabPageReport);

@@ -1,0 +1,197 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using ElleVan.Model.Param;
+using ElleVan.View;
+using Framework;
+using Framework.Param;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The jitter-tolerance plug-in on the stand-in (two PPGs, an ED and the jitter module in one mainframe):
+    /// equipment, signal setup and the measurements, each started from the main form as a click does.
+    /// </summary>
+    [Collection("Program")]
+    public class JtlMeasurementTests
+    {
+        static StandIn s_StandIn;
+        readonly ProgramFixture m_Program;
+
+        public JtlMeasurementTests(ProgramFixture program)
+        {
+            m_Program = program;
+        }
+
+        static FormMain Main { get { return (FormMain)Conts.GetMainView(); } }
+
+        static Param_JtlTable Table { get { return (Param_JtlTable)Models.GetParamList("SetSQA", "JtlTable"); } }
+
+        /// <summary>Starts the plug-in on the stand-in, then searches and connects with the equipment buttons.</summary>
+        void Connect()
+        {
+            if (s_StandIn == null)
+            {
+                s_StandIn = new StandIn(StandIn.FreePort() + "=MP1900A:1.1=MU183020A,1.2=MU183020A,1.3=MU181500B,1.5=MU183040A");
+                AppDomain.CurrentDomain.DomainUnload += (s, e) => s_StandIn.Dispose();
+            }
+            if (Conts.GetCont("SetSQA") == null)
+            {
+                int index = Enumerable.Range(0, Models.GetPlugInCount()).First(i => Models.GetPlugInScpiName(i) == "JTOL");
+                m_Program.Ui(() => { Meas.Clear(); Models.StartPlugIn(index); Conts.ShowMainView(); });
+            }
+            if (!Models.GetConnectOrDisconnect())
+            {
+                m_Program.Ui(() =>
+                {
+                    Models.GetParamEnum("Measure", "WithoutScope").SetText("1");
+                    Main.tabControl1.SelectedTab = Main.tabPageConnections;
+                    if (Main.buttonSearchStart.Text != "Search Start")
+                    {
+                        Main.buttonSearchStart.PerformClick();      // back from the found equipment to the search
+                    }
+                    Main.buttonSearchStart.PerformClick();
+                    Main.buttonConnect.PerformClick();
+                });
+            }
+        }
+
+        static string Ask(string query, ParamBase.ModType module)
+        {
+            return Models.GetModel("SetSQA").Query(query, module, 3000);
+        }
+
+        bool WaitIdle(int seconds)
+        {
+            Thread.Sleep(500);
+            for (int i = 0; i < seconds * 10 && Meas.GetCurrentState() != Meas.State.S_Idle; i++)
+            {
+                Thread.Sleep(100);
+            }
+            Thread.Sleep(300);
+            return Meas.GetCurrentState() == Meas.State.S_Idle;
+        }
+
+        /// <summary>Only the row at freq is measured; one-second steps.</summary>
+        void OneRow(string freq)
+        {
+            m_Program.Ui(() =>
+            {
+                Table.ForEach(i => Table.SetItem((int)Param_JtlTable.TABLE_INDEX.REPLICA_MASK_RESULT, i, (Table.GetItem(0, i) == freq).ToString()));
+                Models.GetParamNum("SetSQA", "JtlWaitingTimer").SetText("1");
+                Models.GetParamNum("SetSQA", "JtlSettlingTimer").SetText("1");
+                Main.tabControl1.SelectedTab = Main.tabPageRunTest;
+            });
+        }
+
+        [Fact]
+        public void SearchFillsTheSelectorsConnectAssignsKeysAndDisconnectClearsThem()
+        {
+            Connect();
+            Assert.True(Models.GetConnectOrDisconnect());
+            Assert.Equal("Disconnect", Main.buttonConnect.Text);
+            Assert.Equal(3, Models.GetParamEnum("Measure", "SQASelectPPG").GetItemCount());      // NONE and both data interfaces
+            Assert.Contains("No.1:Unit1:Slot3", Models.ModuleManager.GetConnectKey(ParamBase.ModType.JITTER).ToString());
+            // The choice was saved on connect and reads back.
+            Models.GetModel("Measure").ExecuteTransaction("LoadConnectKeySetting");
+            Assert.Equal(Models.ModuleManager.GetConnectKey(ParamBase.ModType.JITTER).ToString(), Models.GetParamString("Measure", "JitterConnect").ToString());
+            Assert.True(System.IO.File.Exists(Models.ExePath("___JTOL_ConnectKey.cfg")));
+
+            Main.BeginInvoke((MethodInvoker)Main.buttonConnection.PerformClick);     // a modal dialog
+            Assert.True(m_Program.WaitFor(() => ((Form)Conts.GetView("Form_Connection")).Visible));
+            m_Program.Ui(() => ((Form_Connection)Conts.GetView("Form_Connection")).buttonConnectionClose.PerformClick());
+
+            m_Program.Ui(() => Main.buttonConnect.PerformClick());
+            Assert.False(Models.GetConnectOrDisconnect());
+            Assert.Equal(Framework.ModuleElements.ConnectKey.NONE, Models.ModuleManager.GetConnectKey(ParamBase.ModType.JITTER));
+            Connect();
+            Assert.True(Models.GetConnectOrDisconnect());
+        }
+
+        [Fact]
+        public void SignalSettingsReachTheInstrumentAndTheJitterGroupsToggle()
+        {
+            Connect();
+            m_Program.Ui(() =>
+            {
+                Main.tabControl1.SelectedTab = Main.tabPageSignalSetup;
+                Main.buttonSJ2.PerformClick();
+                Assert.True(Main.groupBoxSJ2.Visible);
+                Main.numericUpDownSjAmplitude2.Value = 0.25m;
+                Main.buttonRJ.PerformClick();
+                Assert.False(Main.groupBoxSJ2.Visible);
+            });
+            // The form sends it once the entry settles.
+            for (int i = 0; i < 50 && Ask(":SOUR:JITT:SJ2:AMPL?", ParamBase.ModType.JITTER) != "0.250"; i++) Thread.Sleep(100);
+            Assert.Equal("0.250", Ask(":SOUR:JITT:SJ2:AMPL?", ParamBase.ModType.JITTER));
+        }
+
+        [Fact]
+        public void RunTestFindsTheToleranceLimitAndJudgesTheRow()
+        {
+            Connect();
+            OneRow("100000");
+            string amp = Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER);
+            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            Assert.True(WaitIdle(150));
+            int row = Table.GetIndexFromFreq("100000");
+            double ui = double.Parse(Table.GetItem((int)Param_JtlTable.TABLE_INDEX.ERROR_MEASUI, row), System.Globalization.CultureInfo.InvariantCulture);
+            // The steps stop at the first amplitude over the stand-in's limit (0.5 + 1e5 / 1e5 = 1.5 UIp-p at 100 kHz);
+            // the last one without errors is the result, at or over the mask.
+            Assert.InRange(ui, double.Parse(Table.GetItem((int)Param_JtlTable.TABLE_INDEX.LIMIT, row), System.Globalization.CultureInfo.InvariantCulture), 1.5);
+            Assert.Equal("PASS", Table.GetItem((int)Param_JtlTable.TABLE_INDEX.RESULT, row).ToUpperInvariant());
+            Assert.Equal("Pass", Models.GetParamString("StateJtl", "JtlMeasAllJudge").ToString());
+            m_Program.Ui(() => Assert.Equal(100, Main.progressBarMeasJtl.Value));
+            Assert.Equal(amp, Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER));
+            System.Diagnostics.Process.Start("import", "-window root /tmp/jtlrun-runtest.png").WaitForExit();
+        }
+
+        [Fact]
+        public void StopEndsARunEarlyAndRestoresTheJitter()
+        {
+            Connect();
+            OneRow("10000000");
+            string freq = Ask(":SOUR:JITT:SJ:FREQ?", ParamBase.ModType.JITTER);
+            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            for (int i = 0; i < 100 && Ask(":SOUR:JITT:SJ:FREQ?", ParamBase.ModType.JITTER) != "10000000"; i++) Thread.Sleep(100);
+            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            Assert.True(WaitIdle(30));
+            Assert.Equal("Abort", Models.GetParamString("StateJtl", "JtlMeasAllJudge").ToString());
+            Assert.Equal(freq, Ask(":SOUR:JITT:SJ:FREQ?", ParamBase.ModType.JITTER));
+        }
+
+        [Fact]
+        public void BerMonitorReadsTheErrorRateAndSingleErrorAdds()
+        {
+            Connect();
+            m_Program.Ui(() => { Main.tabControl1.SelectedTab = Main.tabPageSignalSetup; Main.buttonBERMonitor.PerformClick(); });
+            Assert.True(m_Program.WaitFor(() => Main.textBoxMeasBerBitErrRate.Text != "-------" && Main.textBoxMeasBerBitErrRate.Text != ""));
+            m_Program.Ui(() => Main.buttonBERMonitor.PerformClick());
+            Assert.True(WaitIdle(10));
+
+            // The monitor's group box closed with it; the single error is added from it.
+            m_Program.Ui(() => { Main.groupBoxBERMonitor.Show(); Main.comboBoxErrAddVariation.SelectedIndex = 1; Main.buttonSingleErrAdd.PerformClick(); });
+            Assert.True(WaitIdle(10));
+            Assert.Equal("1", Ask(":SOUR:PATT:EADD:SING?", ParamBase.ModType.PPG));
+        }
+
+        [Fact]
+        public void AdjustModeRunsTheAutoAdjustUntilEndedFromItsForm()
+        {
+            Connect();
+            m_Program.Ui(() => { Main.tabControl1.SelectedTab = Main.tabPageConnections; Main.buttonAdjustingSQA.PerformClick(); });
+            Assert.True(Models.GetAdjustMode());
+            for (int i = 0; i < 100 && Meas.GetCurrentState() != Meas.State.S_Measure; i++) Thread.Sleep(100);
+            Assert.Equal(Meas.State.S_Measure, Meas.GetCurrentState());
+            Assert.Equal("0", Ask(":SENS:MEAS:AADJ32:STAT?", ParamBase.ModType.MEASUREMENT));
+            Form adjust = null;
+            m_Program.Ui(() => adjust = Application.OpenForms.Cast<Form>().First(f => f is Framework.View.Form_AdjustingSQA));
+            m_Program.Ui(() => ((Framework.View.Form_AdjustingSQA)adjust).buttonEndAdjust.PerformClick());
+            Assert.False(Models.GetAdjustMode());
+            Assert.True(WaitIdle(10));
+            m_Program.Ui(() => Main.WindowState = FormWindowState.Normal);
+        }
+    }
+}
