@@ -136,16 +136,16 @@ namespace Tests
             string amp = Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER);
             m_Program.Ui(() => Main.buttonRunTest.PerformClick());
             Assert.True(WaitIdle(150));
+            System.Diagnostics.Process.Start("import", "-window root /tmp/jtlrun-runtest.png").WaitForExit();
             int row = Table.GetIndexFromFreq("100000");
             double ui = double.Parse(Table.GetItem((int)Param_JtlTable.TABLE_INDEX.ERROR_MEASUI, row), System.Globalization.CultureInfo.InvariantCulture);
             // The steps stop at the first amplitude over the stand-in's limit (0.5 + 1e5 / 1e5 = 1.5 UIp-p at 100 kHz);
-            // the last one without errors is the result, at or over the mask.
-            Assert.InRange(ui, double.Parse(Table.GetItem((int)Param_JtlTable.TABLE_INDEX.LIMIT, row), System.Globalization.CultureInfo.InvariantCulture), 1.5);
-            Assert.Equal("PASS", Table.GetItem((int)Param_JtlTable.TABLE_INDEX.RESULT, row).ToUpperInvariant());
-            Assert.Equal("Pass", Models.GetParamString("StateJtl", "JtlMeasAllJudge").ToString());
+            // the last one without errors is the result, under the row's 2.0 UIp-p mask: it fails, and so does the whole run.
+            Assert.InRange(ui, 1.0, 1.5);
+            Assert.Equal("FAIL", Table.GetItem((int)Param_JtlTable.TABLE_INDEX.RESULT, row));
+            Assert.Equal("Fail", Models.GetParamString("StateJtl", "JtlMeasAllJudge").ToString());
             m_Program.Ui(() => Assert.Equal(100, Main.progressBarMeasJtl.Value));
             Assert.Equal(amp, Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER));
-            System.Diagnostics.Process.Start("import", "-window root /tmp/jtlrun-runtest.png").WaitForExit();
         }
 
         [Fact]
