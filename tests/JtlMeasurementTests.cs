@@ -106,8 +106,15 @@ namespace Tests
             m_Program.Ui(() => Main.buttonConnect.PerformClick());
             Assert.False(Models.GetConnectOrDisconnect());
             Assert.Equal(Framework.ModuleElements.ConnectKey.NONE, Models.ModuleManager.GetConnectKey(ParamBase.ModType.JITTER));
+
+            // The equipment panel's noise-generator choice, free while disconnected, takes the second PPG on connect.
+            CheckBox noise = ((JTL.View.SubControls.Equipment_UseNoiseGenerator)Main.groupBoxEquipment.Controls["UseNoiseGenerator"]).CheckBoxUseNoiseGenerator;
+            m_Program.Ui(() => { Assert.True(noise.Enabled); noise.Checked = true; });
             Connect();
             Assert.True(Models.GetConnectOrDisconnect());
+            Assert.Equal("1", Models.GetParamEnum("JTOL_EquipmentSetup", "UseNoiseGenerator").ToString());
+            Assert.Equal(Models.ModuleManager.GetConnectKeyFromIndex(ParamBase.ModType.PPG2, 1), Models.ModuleManager.GetConnectKey(ParamBase.ModType.PPG2));
+            m_Program.Ui(() => Assert.False(noise.Enabled));
         }
 
         [Fact]
@@ -145,7 +152,7 @@ namespace Tests
             Assert.Equal("FAIL", Table.GetItem((int)Param_JtlTable.TABLE_INDEX.RESULT, row));
             Assert.Equal("Fail", Models.GetParamString("StateJtl", "JtlMeasAllJudge").ToString());
             m_Program.Ui(() => Assert.Equal(100, Main.progressBarMeasJtl.Value));
-            Assert.Equal(amp, Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER));
+            Assert.Equal(double.Parse(amp), double.Parse(Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER)));     // as before the run
         }
 
         [Fact]
@@ -159,7 +166,7 @@ namespace Tests
             m_Program.Ui(() => Main.buttonRunTest.PerformClick());
             Assert.True(WaitIdle(30));
             Assert.Equal("Abort", Models.GetParamString("StateJtl", "JtlMeasAllJudge").ToString());
-            Assert.Equal(freq, Ask(":SOUR:JITT:SJ:FREQ?", ParamBase.ModType.JITTER));
+            Assert.Equal(double.Parse(freq), double.Parse(Ask(":SOUR:JITT:SJ:FREQ?", ParamBase.ModType.JITTER)));
         }
 
         [Fact]
