@@ -23,9 +23,9 @@ namespace Instrument
             { ":SENS:MEAS:EAL:STAT", (m, a) => (m.Running && Elapsed(m) < Period(m)) ? "1" : "0" },
             { ":CALC:DATA:EAL", ErrorAlarmData },
             { ":CALC:DATA:MON", (m, a) => "Not Occur" },   // no clock or sync loss
-            // jitter generator ranges: "max,min"
+            // jitter ranges: "max,min"
             { ":SOUR:JITT:SJ:FREQ:RANG", (m, a) => "250000000,10" },
-            { ":SOUR:JITT:SJ:AMPL:RANG", SjAmplitudeRange },
+            { ":SOUR:JITT:SJ:AMPL:RANG", AmplitudeRange },
             // auto search / auto adjust
             { ":SENS:MEAS:ASE:STAT", Busy("ASE") },
             { ":SENS:MEAS:AADJ32:STAT", Busy("AADJ32") },
@@ -43,6 +43,7 @@ namespace Instrument
             { ":SENS:MEAS:EAL:PER", Numeric },
             { ":SENS:MEAS:STAR", (m, a) => { m.Started = DateTime.Now; m.Running = true; return true; } },
             { ":SENS:MEAS:STOP", (m, a) => { if (m.Running) { m.Stopped = DateTime.Now; m.Running = false; } return true; } },
+            { ":SOUR:PATT:EADD:SING", (m, a) => { m.Set(":SOUR:PATT:EADD:SING", (m.Number(":SOUR:PATT:EADD:SING") + 1).ToString()); return true; } },   // errors added, counted
             { ":SENS:MEAS:ASE:STAR", Run("ASE") },
             { ":SENS:MEAS:ASE:PCIF:STAR", Run("ASE") },
             { ":SENS:MEAS:ASE:STOP", Stop("ASE") },
@@ -145,12 +146,6 @@ namespace Instrument
         }
 
         /// <summary>SJ amplitude range (UIp-p) at the frequency asked: 2000 up to 7.5 kHz, falling as 1/f to 1 UI.</summary>
-        static string SjAmplitudeRange(Module m, string arg)
-        {
-            double max = Math.Max(1, Math.Min(2000, 1.5e7 / Math.Max(Scpi.Number(arg), 1)));
-            return max.ToString("0.###", CultureInfo.InvariantCulture) + ",0";
-        }
-
         /// <summary>":CALC:DATA:EAL? \"CURR:ER:TOT\"" etc.; "-------" before anything was counted.</summary>
         static string ErrorAlarmData(Module m, string arg)
         {
@@ -171,6 +166,13 @@ namespace Instrument
                 return "0";     // alarm intervals: no clock or sync loss
             }
             return m.Get(":CALC:DATA:EAL", arg);
+        }
+
+        /// <summary>The SJ amplitude range at the frequency asked for: 2 + 2e6 / f UIp-p at most, 2000 at the lowest.</summary>
+        static string AmplitudeRange(Module m, string arg)
+        {
+            double max = Math.Min(2000, 2 + 2e6 / Math.Max(Scpi.Number(arg), 1));
+            return max.ToString("0.###", CultureInfo.InvariantCulture) + ",0";
         }
 
         //----- auto search / auto adjust: busy for a second after start

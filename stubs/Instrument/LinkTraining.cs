@@ -33,10 +33,11 @@ namespace Instrument
                 if (Scpi.Number(a) == 1) { LinkStarted[m] = DateTime.Now; } else { LinkStarted.Remove(m); }
                 return tryLink(m, a);
             };
+            Func<Module, string, bool> addError = Sets[":SOUR:PATT:EADD:SING"];
             Sets[":SOUR:PATT:EADD:SING"] = (m, a) =>
             {
                 if (Measuring != null && Measuring.Running) { Inserted[Measuring] = Count(Measuring) + 1; }
-                return true;
+                return addError(m, a);
             };
             Func<Module, string, bool> start = Sets[":SENS:MEAS:STAR"];
             Sets[":SENS:MEAS:STAR"] = (m, a) => { Inserted[m] = 0; Measuring = m; return start(m, a); };
