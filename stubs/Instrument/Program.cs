@@ -5,6 +5,7 @@
 //
 //   Instrument <port>=<model>[/<option>...][:<entry>.<slot>=<module>[/<option>...],...] ...
 //   The names are handed back by *IDN?, from which the program reads each unit's and module's type.
+//   <port>=BERCOUNTER is the USB plug-in's BER counter instead (UsbLink.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +34,7 @@ namespace Instrument
                 listener.Start();
                 Console.WriteLine("listening on 127.0.0.1:{0} ({1})", unit.Port, arg);
 
-                var thread = new Thread(() => Accept(listener, unit));
+                var thread = unit.Self.Name == UsbLink.BerCounter ? new Thread(() => UsbLink.Accept(listener)) : new Thread(() => Accept(listener, unit));
                 thread.Start();
                 threads.Add(thread);
             }
@@ -41,19 +42,19 @@ namespace Instrument
             return 0;
         }
 
+        // The module selection belongs to the unit, as on an instrument: it lasts across connections.
         static void Accept(TcpListener listener, Unit unit)
         {
+            var session = new Session(unit);
             for (;;)
             {
                 TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => Serve(client, unit)) { IsBackground = true }.Start();
+                new Thread(() => Serve(client, session, unit)) { IsBackground = true }.Start();
             }
         }
 
-        // One connection is one session: its module selection starts empty.
-        static void Serve(TcpClient client, Unit unit)
+        static void Serve(TcpClient client, Session session, Unit unit)
         {
-            var session = new Session(unit);
             using (client)
             using (NetworkStream stream = client.GetStream())
             {

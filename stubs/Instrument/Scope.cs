@@ -20,7 +20,7 @@ namespace Instrument
 
         const int ExecutionError = 16;
 
-        static Handlers()
+        static void RegisterScope()
         {
             Func<Module, string, bool> clear = Sets["*CLS"];
             Sets["*CLS"] = (m, a) => { EventStatus.Remove(m.Unit); return clear(m, a); };

@@ -6,9 +6,6 @@ using Framework;
 using SeqPCIe.View;
 using SeqPCIe;
 using ElleVan.Model;
-using ElleVan.Control;
-using ElleVan.Clock;
-using ElleVan.Common;
 
 namespace SeqPCIe.Controller
 {
@@ -113,9 +110,9 @@ namespace SeqPCIe.Controller
             // BER Measurement
             this.AssignControlToMeasure("Meas_BerMeas", m_UCtrlPCIe.buttonBerMeasStart, "BER Measurement", "Stop", () =>
             {
-                // BER may start only while the link is in Locked_L0 and the JState is not Running.
+                // BER may start only while the link is L_Linked and no JTOL measurement runs.
                 // Any other link state keeps the start button blocked.
-                if ((Meas.LState)Framework.Meas.GetLinkState() == Meas.LState.Locked_L0 && Framework.Meas.GetJtolkState() != Meas.JState.Running)
+                if ((Meas.LState)Framework.Meas.GetLinkState() == Meas.LState.L_Linked && Framework.Meas.GetJtolkState() != Meas.JState.J_Measure)
                     return true;
                 else return false;
             });
@@ -436,8 +433,6 @@ namespace SeqPCIe.Controller
         private void _comboBoxSrisOnOff_IndexChanged(object sender, EventArgs e)
         {
             ComboBox comboBox = (ComboBox)sender;
-            // Runs on every SRIS selection change, whatever the new index.
-            Models.ModuleManager.checkSiEdModule();
         }
 
 

@@ -17,7 +17,7 @@ namespace SeqPCIe.Measure.Sequence
         /// Measurement state constructor
         /// </summary>
         public StateMeasure()
-            : base(Meas.State.Measure, "Meas_SeqPCIe")
+            : base(Meas.State.S_Measure, "Meas_SeqPCIe")
         {
         }
 
@@ -35,7 +35,7 @@ namespace SeqPCIe.Measure.Sequence
         public override void Stop()
         {
             //  PCIeSS-1025 fixes start
-            if (Meas.GetJtolkState() == Meas.JState.JTOL)
+            if (Meas.GetJtolkState() == Meas.JState.J_CustomProcessing)
             {
                 Meas.StopTimers();
                 Abort();
@@ -58,7 +58,7 @@ namespace SeqPCIe.Measure.Sequence
             ((ParamEnum)(Models.GetParamEnum("SeqPCIeConfig", "SequenceStart"))).SetText("0");
             // In the JTOL state, the per-generation parameters and the FPGA data rate are not
             // resent.
-            if (Meas.GetJtolkState() != Meas.JState.JTOL)
+            if (Meas.GetJtolkState() != Meas.JState.J_CustomProcessing)
             {
                 _SendAllParameterForGenX();
                 _SetFpgaPort();
@@ -102,7 +102,7 @@ namespace SeqPCIe.Measure.Sequence
             string sqaSelectED = Models.GetParamEnum("Measure", "SQASelectED").ToString();
             // The sequence ends without pattern checks when no ED is selected or when in the JTOL
             // state.
-            if (sqaSelectED == "0" || Meas.GetJtolkState() == Meas.JState.JTOL)            // ADD for JTOL auto searchh  // PCIeSS-1069 fixes
+            if (sqaSelectED == "0" || Meas.GetJtolkState() == Meas.JState.J_CustomProcessing)            // ADD for JTOL auto searchh  // PCIeSS-1069 fixes
             {
                 FinishSequence();
             }
@@ -128,7 +128,7 @@ namespace SeqPCIe.Measure.Sequence
         {
             // PCIeSS-415 fixes start
 
-            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.SQA) == "1")
+            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED) == "1")
             {
                 Meas.StartFourthTimer(200);
                 return;
@@ -153,39 +153,39 @@ namespace SeqPCIe.Measure.Sequence
                 string LoopbackTestPtnSel = Models.GetParamEnum("SeqPCIe", "LoopbackTestPtn").ToString();
                 string cpPatternSelection = Models.GetParamEnum("SeqPCIe", "ComplianceTestPtnSel").ToString();
 
-                // Loopback mode is used when LoopbackTestPtn is "1", or when OperationBitrate is
-                // "2" or "3" with ComplianceTestPtnSel "1". Every other case uses Select.
+                // The fine search is used when LoopbackTestPtn is "1", or when OperationBitrate is
+                // "2" or "3" with ComplianceTestPtnSel "1". Every other case uses the coarse one.
                 if (LoopbackTestPtnSel == "1")
                 {
-                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Loopback;
+                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.FINE;
                 }
                 else if (operationBitRate == "2" || operationBitRate == "3")
                 {
                     if (cpPatternSelection == "1")
                     {
-                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Loopback;
+                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.FINE;
                     }
                     else
                     {
-                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Select;
+                        autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.COARSE;
                     }
                 }
                 else
                 {
-                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.Select;
+                    autoSearchSeq.Mode = ElleVan.Measure.SUB.AutoSearchSequence.ASMode.COARSE;
                 }
 
                 
 
-                // InputClockSelection "0" starts the search from clock recovery. Any other value
-                // starts it from SSC random.
+                // InputClockSelection "0" (clock recovery) starts the normal search. Any other value
+                // (SSC random) starts the PCIe one.
                 if (inputClock.ToString() == "0")
                 {
-                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.ClockRecovery;
+                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.NORMAL_START;
                 }
                 else
                 {
-                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.SSCRandom;
+                    autoSearchSeq.StartType = ElleVan.Measure.SUB.AutoSearchSequence.ASStartType.PCIF_START;
                 }
 
                 autoSearchSeq.Callback = CallbackAutoSearchResultCheck;
@@ -200,7 +200,7 @@ namespace SeqPCIe.Measure.Sequence
         /// </summary>
         public override void FifthTimer()
         {
-            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.SQA) == "1")
+            if (base.Query(":SENSe:MEASure:EALarm:STATe?", ParamBase.ModType.ED) == "1")
             {
                 Meas.StartFifthTimer(200);
                 return;
@@ -226,7 +226,7 @@ namespace SeqPCIe.Measure.Sequence
         public override void FinishSequence()
         {
             // PCIeSS-1002 fixes start
-            if (Meas.GetJtolkState() == Meas.JState.JTOL)
+            if (Meas.GetJtolkState() == Meas.JState.J_CustomProcessing)
             {
                 CallJtl();
             }
@@ -234,7 +234,7 @@ namespace SeqPCIe.Measure.Sequence
             {
                 SetEnableDisableForLoopbackActive(true);
                 // BitScande800 ITS#18130024
-                Meas.SetLinkState(Meas.LState.Active_Loopback);
+                Meas.SetLinkState(Meas.LState.L_Linked);
                 base.FinishSequence();
             }
             // PCIeSS-1002 fixes end
@@ -307,7 +307,7 @@ namespace SeqPCIe.Measure.Sequence
 
             // The *IDN? query follows the sync.
             model.SyncWithUnit();
-            model.Query("*IDN?");
+            model.Query("*IDN?", ParamBase.ModType.PPG);
         }
 
         private void _SetFpgaPort()
@@ -317,15 +317,15 @@ namespace SeqPCIe.Measure.Sequence
             if (OperationBitrate_Index == "0")
             {
 
-                Send(":LTR:LINK:TARG:DRAT REV2");
+                Send(":LTR:LINK:TARG:DRAT REV2", ParamBase.ModType.PPG);
             }
             else
             {
-                Send(":LTR:LINK:TARG:DRAT REV1");
+                Send(":LTR:LINK:TARG:DRAT REV1", ParamBase.ModType.PPG);
             }
             
 
-            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(OperationBitrate_Index) + 1));
+            Send(":LTR:LINK:TARG:DRAT REV" + (int.Parse(OperationBitrate_Index) + 1), ParamBase.ModType.PPG);
         }
         //PCIeSS-1002 fixes end
 
@@ -339,8 +339,8 @@ namespace SeqPCIe.Measure.Sequence
         /// <param name="status">Status</param>
         private void CallbackAutoSearchResultCheck(SubSequenceBase subsequence, SubSequenceBase.RunStatus status)
         {
-            // Completed and Abend both continue to FifthTimer. Other statuses are ignored here.
-            if (status == SubSequenceBase.RunStatus.Completed || status == SubSequenceBase.RunStatus.Abend)
+            // COMPLETE and FAILED both continue to FifthTimer. Other statuses are ignored here.
+            if (status == SubSequenceBase.RunStatus.COMPLETE || status == SubSequenceBase.RunStatus.FAILED)
             {
                 EdMeasStart();
                 EdMeasStop();
@@ -362,7 +362,7 @@ namespace SeqPCIe.Measure.Sequence
             {
                 if (ComplianceTestPtnSel == "CP" || ComplianceTestPtnSel == "MCP")
                 {
-                    if (Models.ModuleManager.checkSiEdModule())
+                    if ((Models.ModuleManager.GetModuleElement(ParamBase.ModType.ED)?.ModuleName.StartsWith("MU19504") == true))
                     {
                         Models.GetModel("SeqPCIeResultLink").SendScpiQueryCommands();
                     }
