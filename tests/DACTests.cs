@@ -1,95 +1,87 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using DAC.Measure;
 using DAC.View;
+using ElleVan.View;
 using Framework;
-using Framework.ModuleElements;
 using Framework.Param;
 using Framework.View;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>The stand-in instrument: a mainframe with two pattern generators, a scope with inputs 1A..4A and one lacking 4A.</summary>
+    /// <summary>The stand-in: a mainframe with two pattern generators, a scope with inputs 1A..4A and one lacking 4A.</summary>
     public class DacStandIn : IDisposable
     {
-        public const int Mainframe = 5311, Scope = 5312, ThreeInputScope = 5313;
-        readonly Process m_Process;
+        public readonly int Mainframe = StandIn.FreePort();
+        readonly string m_Resources = Environment.GetEnvironmentVariable("REMOTE_RESOURCES");
+        readonly StandIn m_StandIn;
 
         public DacStandIn()
         {
-            m_Process = Process.Start(new ProcessStartInfo("mono", Path.Combine(Models.ExePath(), "Instrument.exe") + " " + Mainframe + "=Main:1.1=PG,1.2=PG " + Scope + "=Scope " + ThreeInputScope + "=Scope/1A/2A/3A")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-            m_Process.OutputDataReceived += (s, e) => { };
-            m_Process.BeginOutputReadLine();
-            for (int i = 0; i < 100 && Query(Scope, "*OPC?") != "1"; i++)
-            {
-                Thread.Sleep(100);
-            }
+            m_StandIn = new StandIn(Mainframe + "=MP1800A:1.1=MU183020A,1.2=MU183020A", StandIn.FreePort() + "=86100D", StandIn.FreePort() + "=86100D/1A/2A/3A");
         }
 
-        /// <summary>Sends the line and, for a query, returns the reply.</summary>
-        public static string Query(int port, string line)
+        /// <summary>Sends the line to the mainframe and returns the replies of its queries.</summary>
+        public string Query(string line)
         {
-            try
+            using (var client = new ScpiClient(Mainframe))
             {
-                using (var client = new ScpiClient(port))
-                {
-                    string[] replies = client.Query(line + ";*OPC?").Split(';');
-                    return string.Join(";", replies.Take(replies.Length - 1));
-                }
-            }
-            catch (SocketException)
-            {
-                return null;
+                string[] replies = client.Query(line + ";*OPC?").Split(';');
+                return string.Join(";", replies.Take(replies.Length - 1));
             }
         }
 
         public void Dispose()
         {
-            m_Process.Kill();
+            m_StandIn.Dispose();
+            Environment.SetEnvironmentVariable("REMOTE_RESOURCES", m_Resources);
         }
     }
 
+    /// <summary>The phase-adjustment plug-in, started from the selector and connected with the equipment buttons.</summary>
     [Collection("Program")]
     public class DACTests : IClassFixture<DacStandIn>, IDisposable
     {
         const string Slot1 = ":UENT:ID 1;:MOD:ID 1;:INT:ID ", Slot2 = ":UENT:ID 1;:MOD:ID 2;:INT:ID ";
         readonly ProgramFixture m_Program;
-        readonly UserControlDAC m_View;
+        readonly DacStandIn m_StandIn;
+        UserControlDAC m_View;
 
-        /// <summary>Starts the plug-in from the selector and joins it to the stand-in as the Connect button would.</summary>
-        public DACTests(ProgramFixture program)
+        public DACTests(ProgramFixture program, DacStandIn standIn)
         {
             m_Program = program;
-            var selector = (Form_Selector)program.Selector;
-            program.Ui(() =>
+            m_StandIn = standIn;
+            // The combination is already set up (no question asked); the generators' patterns are restored after a run.
+            standIn.Query(Slot1 + "1;:COMB:OPER:CHS 2;:COMB:OPER:PPGC 4;:SOUR:PATT:TYPE DATA");
+            standIn.Query(Slot2 + "1;:SOUR:PATT:TYPE PRBS;:SOUR:PATT:PRBS:LENG 31");
+            Start(1);
+        }
+
+        static FormMain Main { get { return (FormMain)Conts.GetMainView(); } }
+
+        /// <summary>
+        /// Starts the plug-in from the selector, searches with the scope unit of this index (1: four inputs,
+        /// 2: three) and connects; the DAC tab is then shown, with channel 1 only.
+        /// </summary>
+        void Start(int scope)
+        {
+            var selector = (Form_Selector)m_Program.Selector;
+            m_Program.Ui(() =>
             {
                 selector.listBoxPlugIn.SelectedIndex = Enumerable.Range(0, Models.GetPlugInCount()).First(i => Models.GetPlugInScpiName(i) == "DAC");
                 selector.buttonStart.PerformClick();
             });
             m_View = (UserControlDAC)Conts.GetUserControl("UserControlDAC");
-            // The combination is already set up (no question asked); the generators' patterns are restored after the run.
-            DacStandIn.Query(DacStandIn.Mainframe, Slot1 + "1;:COMB:OPER:CHS 2;:COMB:OPER:PPGC 4;:SOUR:PATT:TYPE DATA");
-            DacStandIn.Query(DacStandIn.Mainframe, Slot2 + "1;:SOUR:PATT:TYPE PRBS;:SOUR:PATT:PRBS:LENG 31");
-            program.Ui(() =>
+            m_Program.Ui(() =>
             {
-                Remotes.Connect("No.1", "TCPIP0::127.0.0.1::" + DacStandIn.Mainframe + "::SOCKET");
-                Remotes.Connect("Scope", "TCPIP0::127.0.0.1::" + DacStandIn.Scope + "::SOCKET");
-                Models.ModuleManager.ClearSearchModule();
-                foreach (var key in new[] { ParamBase.ModType.PPG, ParamBase.ModType.PPG_I1, ParamBase.ModType.PPG_I2, ParamBase.ModType.PPG2, ParamBase.ModType.PPG2_I1, ParamBase.ModType.PPG2_I2 })
-                {
-                    string name = key.ToString();
-                    Models.ModuleManager.SetConnectKey(key, new ConnectKeyDataIFModule("No.1", 1, name.StartsWith("PPG2") ? 2u : 1u, name.EndsWith("I2") ? 2u : 1u));
-                }
-                Models.ModuleManager.SetConnectKey(ParamBase.ModType.SCOPE, new ConnectKey("Scope", 0));
-                Models.SetConnectOrDisconnect(true);
-                ((TabControl)m_View.Parent.Parent).SelectedTab = (TabPage)m_View.Parent;
+                Models.GetParamEnum("Measure", "ScopeUnitSelect").SetText(scope.ToString());
+                Main.buttonSearchStart.PerformClick();
+                Main.buttonConnect.PerformClick();
+                Main.tabControl1.SelectedTab = Main.tabPageDAC;
                 foreach (CheckBox box in new[] { m_View.checkBoxChannel2, m_View.checkBoxChannel3, m_View.checkBoxChannel4 })
                 {
                     box.Checked = false;
@@ -107,8 +99,7 @@ namespace Tests
 
         void Exit()
         {
-            Form main = Conts.GetMainView();
-            main.BeginInvoke((MethodInvoker)main.Close);
+            Main.BeginInvoke((MethodInvoker)Main.Close);
             Answer("Close application", "Yes");
             Assert.True(m_Program.WaitFor(() => Conts.GetCont("DAC") == null && m_Program.Selector.Visible));
         }
@@ -159,10 +150,8 @@ namespace Tests
         [Fact]
         public void StartsFromTheSelectorWithTheDacTabAndExitReturnsToIt()
         {
-            Assert.True(m_Program.WaitFor(() => Conts.GetMainView().Visible && !m_Program.Selector.Visible));
-            var tabs = m_View.Parent.Parent as TabControl;
-            Assert.Contains(m_View.Parent, tabs.TabPages.Cast<TabPage>());
-            Assert.NotNull(Meas.Get(Meas.State.S_Idle, "Meas_AutoAdjust"));
+            Assert.True(m_Program.WaitFor(() => Main.Visible && !m_Program.Selector.Visible && Main.tabControl1.TabPages.Contains(Main.tabPageDAC)));
+            Assert.Same(Main.tabPageDAC, m_View.Parent);
             Exit();
         }
 
@@ -177,19 +166,20 @@ namespace Tests
             Assert.Equal("------", Result(3));
             m_Program.Ui(() => Assert.Equal("80", m_View.textBoxChannel2.Text));
             Assert.Equal("53.125000", Models.GetParamEnum("DAC", "ResBaudRate").GetItemText());
-            Assert.Equal("15", DacStandIn.Query(DacStandIn.Mainframe, Slot1 + "1;:SOUR:PATT:PRBS:LENG?"));
+            Assert.Equal("15", m_StandIn.Query(Slot1 + "1;:SOUR:PATT:PRBS:LENG?"));
         }
 
         [Fact]
         public void StopEndsTheAdjustmentAndRestoresEachGeneratorsPattern()
         {
             Adjust(m_View.checkBox10to64G, false);
+            Assert.True(Until(() => Models.GetParamList("DAC", "BaudrateList").GetItemsSize() == 55, 10));
             m_Program.Ui(() => m_View.buttonStop.PerformClick());
             Assert.True(Until(() => Meas.GetCurrentState() == Meas.State.S_Idle, 20));
             Assert.Equal(0, Models.GetParamList("DAC", "CurrentBaudrateList").GetItemsSize());
             Assert.Contains("------", Models.GetParamList("DAC", "BaudrateList").GetListItem(54));
-            Assert.Equal("DATA", DacStandIn.Query(DacStandIn.Mainframe, Slot1 + "1;:SOUR:PATT:TYPE?"));
-            Assert.Equal("PRBS;31", DacStandIn.Query(DacStandIn.Mainframe, Slot2 + "1;:SOUR:PATT:TYPE?;:SOUR:PATT:PRBS:LENG?"));
+            Assert.Equal("DATA", m_StandIn.Query(Slot1 + "1;:SOUR:PATT:TYPE?"));
+            Assert.Equal("PRBS;31", m_StandIn.Query(Slot2 + "1;:SOUR:PATT:TYPE?;:SOUR:PATT:PRBS:LENG?"));
         }
 
         [Fact]
@@ -217,10 +207,10 @@ namespace Tests
                 m_View.textBoxChannel2.Text = "-80";
                 m_View.buttonTransferToMp1800a.PerformClick();
             });
-            Assert.Equal("40;28.000000", DacStandIn.Query(DacStandIn.Mainframe, Slot1 + "1;:OUTP:DATA:UIP?;:OUTP:DATA:BITR?"));
-            Assert.Equal("-80", DacStandIn.Query(DacStandIn.Mainframe, Slot1 + "2;:OUTP:DATA:UIP?"));
-            Assert.Equal("0", DacStandIn.Query(DacStandIn.Mainframe, Slot2 + "1;:OUTP:DATA:UIP?"));
-            Assert.Equal("2.000E-11", DacStandIn.Query(DacStandIn.Scope, ":TIM:SCAL?"));
+            Assert.Equal("40;28.000000", m_StandIn.Query(Slot1 + "1;:OUTP:DATA:UIP?;:OUTP:DATA:BITR?"));
+            Assert.Equal("-80", m_StandIn.Query(Slot1 + "2;:OUTP:DATA:UIP?"));
+            Assert.Equal("0", m_StandIn.Query(Slot2 + "1;:OUTP:DATA:UIP?"));
+            Assert.Equal("2.000E-11", Models.GetModel("DAC").Query(":TIM:SCAL?", ParamBase.ModType.SCOPE));
         }
 
         [Fact]
@@ -231,13 +221,12 @@ namespace Tests
             list.AddListItem(new[] { "56.000000", "1", "2", "3", "4" }.ToList());
             list.AddListItem(new[] { "26.562500", "5", "6", "7", "8" }.ToList());
             Models.SetCfgFileName(Path.GetDirectoryName(file), Path.GetFileName(file));
-            var main = (ElleVan.View.FormMain)Conts.GetMainView();
-            main.BeginInvoke((MethodInvoker)main.saveToolStripMenuItem.PerformClick);
+            Main.BeginInvoke((MethodInvoker)Main.saveToolStripMenuItem.PerformClick);
             Answer("Save Setting file", "Save");
             Assert.True(Until(() => File.Exists(file), 10));
 
             m_Program.Ui(() => list.RemoveAllItems());
-            main.BeginInvoke((MethodInvoker)main.loadToolStripMenuItem.PerformClick);
+            Main.BeginInvoke((MethodInvoker)Main.loadToolStripMenuItem.PerformClick);
             Answer("Load Setting file", "Open");
             Assert.True(m_Program.WaitFor(() => m_View.comboBoxResBaudRate.Items.Count == 2));
             m_Program.Ui(() => Assert.Equal("26.562500", m_View.comboBoxResBaudRate.Items[0].ToString()));
@@ -248,7 +237,8 @@ namespace Tests
         [Fact]
         public void ScopeReportingAWrongChannelSettingStopsTheAdjustmentWithItsMessage()
         {
-            m_Program.Ui(() => Remotes.Connect("Scope", "TCPIP0::127.0.0.1::" + DacStandIn.ThreeInputScope + "::SOCKET"));
+            Exit();
+            Start(2);
             m_Program.Ui(() => { m_View.checkBox28G.Checked = true; m_View.buttonStart.PerformClick(); });
             Answer("Error", "OK");
             Assert.True(Until(() => Meas.GetCurrentState() == Meas.State.S_Idle, 10));
@@ -282,7 +272,7 @@ namespace Tests
             Adjust(m_View.checkBoxManualBaudrate);
             Assert.Equal("40", Result(1));
             Assert.Equal("40", Result(3));
-            Assert.Equal("40", DacStandIn.Query(DacStandIn.Mainframe, Slot2 + "1;:OUTP:DATA:UIP?"));
+            Assert.Equal("40", m_StandIn.Query(Slot2 + "1;:OUTP:DATA:UIP?"));
         }
     }
 }
