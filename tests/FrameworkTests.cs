@@ -80,6 +80,7 @@ namespace Tests
             Meas.Start("Meas_Test");
             Assert.True(state.Started.WaitOne(5000));
             Assert.Throws<KeyNotFoundException>(() => Meas.Start("Meas_Unknown"));
+            Meas.Clear();
         }
     }
 }
