@@ -72,6 +72,7 @@ namespace Tests
             var selector = (Form_Selector)m_Program.Selector;
             m_Program.Ui(() =>
             {
+                Meas.Clear();       // as after a stop: other tests leave the engine used
                 selector.listBoxPlugIn.SelectedIndex = Enumerable.Range(0, Models.GetPlugInCount()).First(i => Models.GetPlugInScpiName(i) == "DAC");
                 selector.buttonStart.PerformClick();
             });
