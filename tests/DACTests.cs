@@ -153,6 +153,8 @@ namespace Tests
         {
             Assert.True(m_Program.WaitFor(() => Main.Visible && !m_Program.Selector.Visible && Main.tabControl1.TabPages.Contains(Main.tabPageDAC)));
             Assert.Same(Main.tabPageDAC, m_View.Parent);
+            m_Program.Ui(() => Main.Activate());     // a control of the DAC tab has the focus, as after a click
+            Assert.True(m_Program.WaitFor(() => m_View.checkBox28G.Focus() && m_View.checkBox28G.Focused));
             Exit();
         }
 

@@ -165,6 +165,9 @@ namespace ElleVan.Controller
         private void _updateTab(bool connect)
         {
             // TabPage は一旦全て削除しておく。
+            // The equipment page is selected first: removing the selected page while one of its
+            // controls has the focus throws under Mono.
+            m_FormMain.tabControl1.SelectedTab = m_FormMain.tabPageConnections;
             m_FormMain.tabControl1.TabPages.Remove(m_FormMain.tabPageSignalSetup);
             // Every page is removed before the allowed ones are re-added. This keeps the order
             // fixed at Sequence, Signal Setup, Run Test, Graph, Report and stops repeated calls
