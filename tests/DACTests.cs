@@ -72,6 +72,7 @@ namespace Tests
             var selector = (Form_Selector)m_Program.Selector;
             m_Program.Ui(() =>
             {
+                Meas.Clear();       // as after a stop: other tests leave the engine used
                 selector.listBoxPlugIn.SelectedIndex = Enumerable.Range(0, Models.GetPlugInCount()).First(i => Models.GetPlugInScpiName(i) == "DAC");
                 selector.buttonStart.PerformClick();
             });
@@ -152,6 +153,8 @@ namespace Tests
         {
             Assert.True(m_Program.WaitFor(() => Main.Visible && !m_Program.Selector.Visible && Main.tabControl1.TabPages.Contains(Main.tabPageDAC)));
             Assert.Same(Main.tabPageDAC, m_View.Parent);
+            m_Program.Ui(() => Main.Activate());     // a control of the DAC tab has the focus, as after a click
+            Assert.True(m_Program.WaitFor(() => m_View.checkBox28G.Focus() && m_View.checkBox28G.Focused));
             Exit();
         }
 
