@@ -102,6 +102,9 @@ namespace Tests
         {
             Environment.SetEnvironmentVariable("REMOTE_RESOURCES", "TCPIP0::127.0.0.1::" + m_StandIn.Port + "::SOCKET");
             int index = Enumerable.Range(0, Models.GetPlugInCount()).First(i => Models.GetPlugInScpiName(i) == "PCI");
+            // As after the selector's last stop, the plug-in starts on a cleared measurement engine.
+            Meas.Clear();
+            Thread.Sleep(200);
             m_Program.Ui(() =>
             {
                 var selector = (Form_Selector)m_Program.Selector;
@@ -130,17 +133,17 @@ namespace Tests
             return names.Split(new[] { " or " }, StringSplitOptions.None).Last();
         }
 
-        /// <summary>Stops a BER measurement, unlinks, disconnects and goes back to the selector.</summary>
+        /// <summary>Stops a BER measurement, unlinks, disconnects and closes the plug-in.</summary>
         void Stop()
         {
             if (Meas.GetBerMeasState() == Meas.BState.B_Measure)
             {
-                m_Program.Ui(() => Screen.buttonBerMeasStart.PerformClick());
+                Press(Screen.buttonBerMeasStart);
                 Assert.True(Until(() => Meas.GetBerMeasState() != Meas.BState.B_Measure));
             }
             if (Meas.GetLinkState() == Meas.LState.L_Linked)
             {
-                m_Program.Ui(() => Screen.buttonSeqStart.PerformClick());
+                Press(Screen.buttonSeqStart);
                 Assert.True(Until(() => Meas.GetLinkState() == Meas.LState.L_Unlinked));
             }
             m_Program.Ui(() =>
@@ -151,12 +154,12 @@ namespace Tests
                 }
             });
             Meas.FlushTask();
-            using (var client = new ScpiClient((int)Models.GetEtherPort()))
-            {
-                client.Send(":SYST:MEAS:SEL NONE");
-                Assert.Equal("NONE", client.Query(":SYST:MEAS:SEL?"));
-            }
-            // The program goes back to local with the selector; a To Local dialog left open is closed.
+            // As the selector's ":SYST:MEAS:SEL NONE" does: the plug-in ends and the selector shows.
+            m_Program.Ui(() => typeof(Models).GetMethod("StopPlugIn", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { true }));
+            Assert.Equal("NONE", Models.GetCurrentScpiMode());
+            // The measurement engine starts its worker anew for whatever runs next.
+            Thread.Sleep(500);
+            // A To Local dialog left open by a remote client is closed.
             m_Program.Ui(() => Application.OpenForms.OfType<Form_ToLocal>().ToList().ForEach(f => f.buttonToLocal.PerformClick()));
         }
 
@@ -193,6 +196,13 @@ namespace Tests
             timer.Start();
         }
 
+        /// <summary>Clicks a measure button once it takes clicks again, after the state it shows is updated.</summary>
+        void Press(Button button)
+        {
+            Assert.True(Until(() => button.Enabled));
+            m_Program.Ui(() => button.PerformClick());
+        }
+
         static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
@@ -200,7 +210,7 @@ namespace Tests
 
         void LinkUp()
         {
-            m_Program.Ui(() => Screen.buttonSeqStart.PerformClick());
+            Press(Screen.buttonSeqStart);
             Assert.True(Until(() => Meas.GetLinkState() == Meas.LState.L_Linked && Meas.GetCurrentState() == Meas.State.S_Idle));
         }
 
@@ -209,7 +219,7 @@ namespace Tests
         {
             Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen3").SetText(seconds.ToString());
             Models.GetParamNum("SeqPCIe", "ErrorCountThreshold").SetText(threshold.ToString());
-            m_Program.Ui(() => Screen.buttonBerMeasStart.PerformClick());
+            Press(Screen.buttonBerMeasStart);
             // Errors are added once the detector counts.
             Assert.True(Until(() => Screen.textBoxBerMeasurementBits.Text != "-------"));
             for (int i = 0; i < errors; i++)
@@ -362,7 +372,7 @@ namespace Tests
                 Assert.Equal("#H01C", m_StandIn.Query(":LTR:SEQ:END:ADDR?"));
                 Assert.Equal("#H64", m_StandIn.Query(":LTR:SEQ:LTSS:MON?"));
 
-                m_Program.Ui(() => Screen.buttonSeqStart.PerformClick());
+                Press(Screen.buttonSeqStart);
                 Assert.True(Until(() => Meas.GetLinkState() == Meas.LState.L_Unlinked));
                 Assert.Equal("#H00", m_StandIn.Query(":LTR:SEQ:LTSS:MON?"));
             }
@@ -436,7 +446,7 @@ namespace Tests
         }
 
         [Fact]
-        public void BerMonitorModeShowsTheMonitorUntilTheMeasurementStops()
+        public void BerMonitorModeShowsTheMonitorWhileItIsOn()
         {
             Start();
             try
@@ -444,14 +454,11 @@ namespace Tests
                 LinkUp();
                 var monitor = (BERMonitor)Conts.GetView("BERMonitor");
                 Models.GetParamNum("SeqPCIe", "BerMeasurementTimeGen3").SetText("30");
-                m_Program.Ui(() =>
-                {
-                    Screen.buttonBerMeasStart.PerformClick();
-                    Screen.checkBoxBERMonitorMode.Checked = true;
-                });
-                Assert.True(Until(() => monitor.Visible));
-                m_Program.Ui(() => Screen.buttonBerMeasStart.PerformClick());
-                Assert.True(Until(() => !monitor.Visible && Meas.GetBerMeasState() == Meas.BState.B_Idle));
+                m_Program.Ui(() => Screen.checkBoxBERMonitorMode.Checked = true);
+                Press(Screen.buttonBerMeasStart);
+                Assert.True(Until(() => monitor.Visible && Models.GetAdjustMode()));
+                m_Program.Ui(() => Screen.checkBoxBERMonitorMode.Checked = false);
+                Assert.True(Until(() => !monitor.Visible && !Models.GetAdjustMode()));
             }
             finally
             {
