@@ -23,9 +23,14 @@ namespace Instrument
             { ":SENS:MEAS:EAL:STAT", (m, a) => (m.Running && Elapsed(m) < Period(m)) ? "1" : "0" },
             { ":CALC:DATA:EAL", ErrorAlarmData },
             { ":CALC:DATA:MON", (m, a) => "Not Occur" },   // no clock or sync loss
+            // jitter ranges: "max,min"
+            { ":SOUR:JITT:SJ:FREQ:RANG", (m, a) => "250000000,10" },
+            { ":SOUR:JITT:SJ:AMPL:RANG", AmplitudeRange },
             // auto search / auto adjust
             { ":SENS:MEAS:ASE:STAT", Busy("ASE") },
             { ":SENS:MEAS:AADJ32:STAT", Busy("AADJ32") },
+            // USB link sequence (UsbLink.cs)
+            { ":LTR:SEQ:LTSS:MON", UsbLink.Ltssm },
         };
 
         /// <summary>Runs on "&lt;header&gt; [arg]" before it is stored; false rejects it (an error is queued).</summary>
@@ -38,12 +43,22 @@ namespace Instrument
             { ":SENS:MEAS:EAL:PER", Numeric },
             { ":SENS:MEAS:STAR", (m, a) => { m.Started = DateTime.Now; m.Running = true; return true; } },
             { ":SENS:MEAS:STOP", (m, a) => { if (m.Running) { m.Stopped = DateTime.Now; m.Running = false; } return true; } },
+            { ":SOUR:PATT:EADD:SING", (m, a) => { m.Set(":SOUR:PATT:EADD:SING", (m.Number(":SOUR:PATT:EADD:SING") + 1).ToString()); return true; } },   // errors added, counted
             { ":SENS:MEAS:ASE:STAR", Run("ASE") },
             { ":SENS:MEAS:ASE:PCIF:STAR", Run("ASE") },
             { ":SENS:MEAS:ASE:STOP", Stop("ASE") },
             { ":SENS:MEAS:AADJ32:STAR", Run("AADJ32") },
             { ":SENS:MEAS:AADJ32:STOP", Stop("AADJ32") },
+            { ":LTR:SEQ:DES", UsbLink.Step },
+            { ":LTR:LINK:TRY", UsbLink.Try },
+            { ":LTR:TRAN:ERR:REQ", UsbLink.ErrorRequest },
         };
+
+        static Handlers()
+        {
+            RegisterScope();
+            RegisterLinkTraining();
+        }
 
         public static string Execute(Module m, string header, string arg, bool query)
         {
@@ -130,6 +145,7 @@ namespace Instrument
             return amplitude > limit ? Math.Min(0.5, 1e-6 * amplitude / limit) : 0;
         }
 
+        /// <summary>SJ amplitude range (UIp-p) at the frequency asked: 2000 up to 7.5 kHz, falling as 1/f to 1 UI.</summary>
         /// <summary>":CALC:DATA:EAL? \"CURR:ER:TOT\"" etc.; "-------" before anything was counted.</summary>
         static string ErrorAlarmData(Module m, string arg)
         {
@@ -150,6 +166,13 @@ namespace Instrument
                 return "0";     // alarm intervals: no clock or sync loss
             }
             return m.Get(":CALC:DATA:EAL", arg);
+        }
+
+        /// <summary>The SJ amplitude range at the frequency asked for: 2 + 2e6 / f UIp-p at most, 2000 at the lowest.</summary>
+        static string AmplitudeRange(Module m, string arg)
+        {
+            double max = Math.Min(2000, 2 + 2e6 / Math.Max(Scpi.Number(arg), 1));
+            return max.ToString("0.###", CultureInfo.InvariantCulture) + ",0";
         }
 
         //----- auto search / auto adjust: busy for a second after start

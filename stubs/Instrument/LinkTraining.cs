@@ -1,6 +1,6 @@
 // Stand-in instrument (see Program.cs): the link training of the pattern generator and what the
 // error detector reports of a BER measurement, for the PCIe link-sequence plug-in.
-// The sequence is the descriptor table written with ":LTR:SEQ:DES <step>,#H<state>,<gen>,#H<length>"
+// The sequence is the descriptor table written with ":LTR:SEQ:DES <step>,#H<state>,<gen>,#H<length>" (UsbLink.Step)
 // up to ":LTR:SEQ:END:ADDR" (4 addresses a step). ":LTR:LINK:TRY 1" walks it, each step lasting its
 // length in symbols (10 UI) at the target rate (":LTR:LINK:TARG:DRAT REV<n>"), and the link stays
 // in the last step's state until ":LTR:LINK:TRY 0". The link partner takes the presets requested
@@ -24,18 +24,20 @@ namespace Instrument
         /// <summary>The error detector started last.</summary>
         static Module Measuring;
 
-        static Handlers()
+        static void RegisterLinkTraining()
         {
-            Sets[":LTR:SEQ:DES"] = (m, a) => { m.Values[":LTR:SEQ:DES " + a.Split(',')[0].Trim()] = a; return true; };
+            // The steps are kept by UsbLink.Step; the try also starts the USB walk and BER counting.
+            Func<Module, string, bool> tryLink = Sets[":LTR:LINK:TRY"];
             Sets[":LTR:LINK:TRY"] = (m, a) =>
             {
                 if (Scpi.Number(a) == 1) { LinkStarted[m] = DateTime.Now; } else { LinkStarted.Remove(m); }
-                return true;
+                return tryLink(m, a);
             };
+            Func<Module, string, bool> addError = Sets[":SOUR:PATT:EADD:SING"];
             Sets[":SOUR:PATT:EADD:SING"] = (m, a) =>
             {
                 if (Measuring != null && Measuring.Running) { Inserted[Measuring] = Count(Measuring) + 1; }
-                return true;
+                return addError(m, a);
             };
             Func<Module, string, bool> start = Sets[":SENS:MEAS:STAR"];
             Sets[":SENS:MEAS:STAR"] = (m, a) => { Inserted[m] = 0; Measuring = m; return start(m, a); };
@@ -94,8 +96,8 @@ namespace Instrument
                     continue;
                 }
                 string[] f = d.Split(',');
-                state = f[1].Trim();
-                end += Hex(f[3]) * symbol;
+                state = f[0].Trim();
+                end += Hex(f[2]) * symbol;
                 if (elapsed < end)
                 {
                     return Tuple.Create(state, true);
