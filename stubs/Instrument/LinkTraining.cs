@@ -43,7 +43,8 @@ namespace Instrument
             Sets[":SENS:MEAS:STAR"] = (m, a) => { Inserted[m] = 0; Measuring = m; return start(m, a); };
 
             Queries[":LTR:SEQ:TRY"] = (m, a) => Walk(m).Item2 ? "1" : "0";
-            Queries[":LTR:SEQ:LTSS:MON"] = (m, a) => Walk(m).Item1;
+            Func<Module, string, string> usbLtssm = Queries[":LTR:SEQ:LTSS:MON"];
+            Queries[":LTR:SEQ:LTSS:MON"] = (m, a) => UsbLink.Serving ? usbLtssm(m, a) : Walk(m).Item1;
             Queries[":LEQ:DRES:TPR:GEN3"] = Resolved(":LEQ:SET:PRES:GEN3");
             Queries[":LEQ:URES:TPR:GEN3"] = Resolved(":LEQ:REQ:PRES:GEN3");
             Queries[":LEQ:DRES:TPR:GEN4"] = Resolved(":LEQ:SET:PRES:GEN4");

@@ -42,19 +42,19 @@ namespace Instrument
             return 0;
         }
 
-        // The module selection belongs to the unit, as on an instrument: it lasts across connections.
         static void Accept(TcpListener listener, Unit unit)
         {
-            var session = new Session(unit);
             for (;;)
             {
                 TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => Serve(client, session, unit)) { IsBackground = true }.Start();
+                new Thread(() => Serve(client, unit)) { IsBackground = true }.Start();
             }
         }
 
-        static void Serve(TcpClient client, Session session, Unit unit)
+        // One connection is one session: its module selection starts empty.
+        static void Serve(TcpClient client, Unit unit)
         {
+            var session = new Session(unit);
             using (client)
             using (NetworkStream stream = client.GetStream())
             {

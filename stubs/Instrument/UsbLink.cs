@@ -97,8 +97,12 @@ namespace Instrument
 
         //----- BER counter: one measurement per connection
 
+        /// <summary>Set when this stand-in serves a BER counter: its link is the USB one, timed in microseconds.</summary>
+        public static volatile bool Serving;
+
         public static void Accept(TcpListener listener)
         {
+            Serving = true;
             for (;;)
             {
                 TcpClient client = listener.AcceptTcpClient();
