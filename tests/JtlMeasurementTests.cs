@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using ElleVan.Measure.JTL;
 using ElleVan.Model.Param;
 using ElleVan.View;
 using Framework;
@@ -167,6 +169,44 @@ namespace Tests
             Assert.Equal("Fail", Models.GetParamString("StateJtl", "JtlMeasAllJudge").ToString());
             m_Program.Ui(() => Assert.Equal(100, Main.progressBarMeasJtl.Value));
             Assert.Equal(double.Parse(amp), double.Parse(Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER)));     // as before the run
+        }
+
+        [Fact]
+        public void BinarySearchHalvesTheWindowAndAClockLossCountsAsTheWorstCase()
+        {
+            Connect();
+            OneRow("100000");
+            ComboBox search = ((Form_SetJtl)Conts.GetView("Form_SetJtl")).comboBoxJtlDirectionSearch;
+            m_Program.Ui(() => search.SelectedIndex = 0);       // Binary, from the upper limit down
+            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            Assert.True(WaitIdle(150));
+            m_Program.Ui(() => search.SelectedIndex = 4);
+            var detail = (Param_JtlDetailData)Models.GetParamList("SetSQA", "JtlDetailData");
+            Func<int, int, string> item = (column, step) => detail.GetItem(column, step);
+            // 4.0 UIp-p is past twice the stand-in's limit (1.5): a clock loss, counted as rate 1 and the largest count.
+            Assert.Equal(new[] { "4.000", "1.0", "10000000" }, new[] { item(1, 0), item(3, 0), item(4, 0) });
+            Assert.Equal("2.500", item(1, 1));
+            Assert.InRange(double.Parse(item(3, 1), System.Globalization.CultureInfo.InvariantCulture), 1e-7, 1e-5);
+            int row = Table.GetIndexFromFreq("100000");
+            double ui = double.Parse(Table.GetItem((int)Param_JtlTable.TABLE_INDEX.ERROR_MEASUI, row), System.Globalization.CultureInfo.InvariantCulture);
+            Assert.InRange(ui, 1.3, 1.5);
+        }
+
+        [Fact]
+        public void LinearSearchStepsDownFromTheUpperLimitUntilAPass()
+        {
+            var calc = new ToleranceCalculator(0.1m) { UpperJitter = 4, LowerJitter = 1, LinearStep = 1 };
+            calc.ToleranceType = ToleranceCalculator.TOLERANCE_TYPE.Linear;
+            calc.CurrentJitter = calc.UpperJitter;
+            var steps = new List<decimal> { calc.CurrentJitter };
+            // errors above 1.5, a pass below it
+            while (calc.calcJTMeasure(calc.CurrentJitter > 1.5m ? ToleranceCalculator.NEXT_JITTER_DIRECTION.Minus : ToleranceCalculator.NEXT_JITTER_DIRECTION.Plus)
+                == ToleranceCalculator.TOLERANCE_STATUS.MEASURING)
+            {
+                steps.Add(calc.CurrentJitter);
+            }
+            Assert.Equal(new[] { 4m, 3m, 2m, 1m }, steps);
+            Assert.Equal(ToleranceCalculator.TOLERANCE_STATUS.MEASURED, calc.LastStatus);
         }
 
         [Fact]

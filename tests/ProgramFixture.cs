@@ -37,10 +37,10 @@ namespace Tests
             Selector.Invoke(action);
         }
 
-        /// <summary>Waits up to five seconds for the condition, checked on the UI thread.</summary>
+        /// <summary>Waits up to fifteen seconds (a loaded two-core machine) for the condition, checked on the UI thread.</summary>
         public bool WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 300; i++)
             {
                 bool ok = false;
                 Ui(() => ok = condition());

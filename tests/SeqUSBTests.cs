@@ -193,7 +193,7 @@ namespace Tests
         public void SequenceStartLinksUpAndStopOrUnlinkEndsIt()
         {
             LinkUp();
-            Assert.Equal("Unlink", m_Screen.buttonSeqStart.Text);
+            Assert.True(m_Program.WaitFor(() => m_Screen.buttonSeqStart.Text == "Unlink"));
             m_Program.Ui(m_Screen.buttonSeqStart.PerformClick);
             Assert.True(m_Program.WaitFor(() => Meas.GetLinkState() == Meas.LState.L_Unlinked));
             Models.GetParam("SeqUSBEdit_G1", "G_Ppg_Ulg_UsbSeqG1PRxeq").SetText("1000000");

@@ -22,7 +22,7 @@ namespace Instrument
             // error detector
             { ":SENS:MEAS:EAL:STAT", (m, a) => (m.Running && Elapsed(m) < Period(m)) ? "1" : "0" },
             { ":CALC:DATA:EAL", ErrorAlarmData },
-            { ":CALC:DATA:MON", (m, a) => "Not Occur" },   // no clock or sync loss
+            { ":CALC:DATA:MON", (m, a) => (Scpi.Arg(a) == "CLOS" && ClockLoss()) ? "Occur" : "Not Occur" },   // no sync loss
             // jitter ranges: "max,min"
             { ":SOUR:JITT:SJ:FREQ:RANG", (m, a) => "250000000,10" },
             { ":SOUR:JITT:SJ:AMPL:RANG", AmplitudeRange },
@@ -107,7 +107,8 @@ namespace Instrument
         }
 
         //----- error detector: counts bits at the bit rate set for the pattern generator over the
-        //----- measurement period; errors appear once the SJ amplitude exceeds the tolerance limit.
+        //----- measurement period; errors appear once the SJ amplitude exceeds the tolerance limit,
+        //----- a clock loss past twice that limit.
 
         static double Period(Module m)
         {
@@ -131,8 +132,8 @@ namespace Instrument
             return (Module.LastSet(":OUTP:DATA:BITR") ?? m).Number(":OUTP:DATA:BITR") * 1e9;
         }
 
-        /// <summary>Tolerance limit falling with the jitter frequency: 0.5 + 1e5 / f UIp-p.</summary>
-        static double ErrorRate()
+        /// <summary>The SJ amplitude over the tolerance limit, which falls with the jitter frequency: 0.5 + 1e5 / f UIp-p; 0 with SJ off.</summary>
+        static double Excess()
         {
             Module j = Module.LastSet(":SOUR:JITT:SJ:AMPL");
             string enable;
@@ -140,9 +141,19 @@ namespace Instrument
             {
                 return 0;
             }
-            double amplitude = j.Number(":SOUR:JITT:SJ:AMPL");
-            double limit = 0.5 + 1e5 / Math.Max(j.Number(":SOUR:JITT:SJ:FREQ"), 1);
-            return amplitude > limit ? Math.Min(0.5, 1e-6 * amplitude / limit) : 0;
+            return j.Number(":SOUR:JITT:SJ:AMPL") / (0.5 + 1e5 / Math.Max(j.Number(":SOUR:JITT:SJ:FREQ"), 1));
+        }
+
+        static double ErrorRate()
+        {
+            double excess = Excess();
+            return excess > 1 ? Math.Min(0.5, 1e-6 * excess) : 0;
+        }
+
+        /// <summary>Past twice the tolerance limit the recovered clock drops out.</summary>
+        static bool ClockLoss()
+        {
+            return Excess() > 2;
         }
 
         /// <summary>SJ amplitude range (UIp-p) at the frequency asked: 2000 up to 7.5 kHz, falling as 1/f to 1 UI.</summary>
@@ -163,7 +174,7 @@ namespace Instrument
             }
             if (item.StartsWith("CURR:AINT:"))
             {
-                return "0";     // alarm intervals: no clock or sync loss
+                return (item == "CURR:AINT:CLOS" && bits > 0 && ClockLoss()) ? "1" : "0";     // alarm intervals; no sync loss
             }
             return m.Get(":CALC:DATA:EAL", arg);
         }
