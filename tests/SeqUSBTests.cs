@@ -258,7 +258,7 @@ namespace Tests
             }
         }
 
-        [Fact(Skip = "Passes in a network namespace of its own; on a shared host the error box does not appear in time (open)")]
+        [Fact]
         public void ConnectionFailureShowsItsMessage()
         {
             m_Program.Ui(() =>
@@ -267,8 +267,10 @@ namespace Tests
                 m_Screen.numericUpDownIPAddress2.Value = 0;
                 m_Screen.numericUpDownIPAddress3.Value = 0;
                 m_Screen.numericUpDownIPAddress4.Value = 2;
-                m_Screen.buttonBerMeasStart.PerformClick();
             });
+            // Each box reaches the model after its 100 ms settling timer.
+            Assert.True(m_Program.WaitFor(() => Text("SeqUSB", "IPAddress1") == "127" && Text("SeqUSB", "IPAddress4") == "2"));
+            m_Program.Ui(m_Screen.buttonBerMeasStart.PerformClick);
             Assert.True(m_Program.WaitFor(() => Dialog("Error", "OK")));
             Assert.Equal("TIMEOUT", Text("SeqUSBBerMeas", "BerMeasurementJudge"));
         }
