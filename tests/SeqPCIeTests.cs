@@ -212,6 +212,7 @@ namespace Tests
         {
             Press(Screen.buttonSeqStart);
             Assert.True(Until(() => Meas.GetLinkState() == Meas.LState.L_Linked && Meas.GetCurrentState() == Meas.State.S_Idle));
+            Meas.FlushTask();       // the sequence's last task empties the engine's queue after it shows idle
         }
 
         /// <summary>A BER measurement of the given seconds and threshold, with errors added while it runs.</summary>

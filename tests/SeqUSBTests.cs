@@ -107,12 +107,20 @@ namespace Tests
             return c.Query(":SYST:ERR?").Split(',')[0];
         }
 
-        static bool Linked => Meas.GetLinkState() == Meas.LState.L_Linked && Meas.GetCurrentState() == Meas.State.S_Idle;
+        /// <summary>
+        /// Waits for the link, then for the sequence's last task: it empties the engine's queue
+        /// (Meas.StopTimers) just after it shows idle, so a request made before that would be dropped.
+        /// </summary>
+        void WaitLinked()
+        {
+            Assert.True(m_Program.WaitFor(() => Meas.GetLinkState() == Meas.LState.L_Linked && Meas.GetCurrentState() == Meas.State.S_Idle));
+            Meas.FlushTask();
+        }
 
         void LinkUp()
         {
             m_Program.Ui(m_Screen.buttonSeqStart.PerformClick);
-            Assert.True(m_Program.WaitFor(() => Linked));
+            WaitLinked();
         }
 
         [Fact]
@@ -198,9 +206,8 @@ namespace Tests
             Assert.True(m_Program.WaitFor(() => Meas.GetLinkState() == Meas.LState.L_Unlinked));
             Models.GetParam("SeqUSBEdit_G1", "G_Ppg_Ulg_UsbSeqG1PRxeq").SetText("1000000");
             m_Program.Ui(m_Screen.buttonSeqStart.PerformClick);
-            Assert.True(m_Program.WaitFor(() => Text("SeqUSBConfig", "USBCurrentLtssmState") == "#H1A"));
-            Assert.Equal(Meas.LState.L_Training, Meas.GetLinkState());
-            m_Program.Ui(m_Screen.buttonSeqStart.PerformClick);
+            Assert.True(m_Program.WaitFor(() => Meas.GetLinkState() == Meas.LState.L_Training && m_Screen.buttonSeqStart.Text == "Stop"));
+            m_Program.Ui(m_Screen.buttonSeqStart.PerformClick);     // within the second of Rx.Eq
             Assert.True(m_Program.WaitFor(() => Meas.GetLinkState() == Meas.LState.L_Unlinked && Meas.GetCurrentState() == Meas.State.S_Idle));
         }
 
@@ -213,7 +220,7 @@ namespace Tests
                 {
                     c.Send(command);
                 }
-                Assert.True(m_Program.WaitFor(() => Linked));
+                WaitLinked();
                 c.Send(":SENS:MEAS:BER:STAR");
                 Assert.True(m_Program.WaitFor(() => Text("SeqUSBBerMeas", "BerMeasurementBits") != "-------"));
                 for (int i = 0; i < errors; i++)
@@ -244,17 +251,20 @@ namespace Tests
         {
             using (var c = Remote())
             {
-                foreach (string command in new[] { ":SENS:MEAS:BER:IPAD \"127.0.0.1\"", ":SENS:MEAS:BER:TIM 1", ":SENS:MEAS:BER:MODE REP", ":LTR:SEQ:STAR" })
+                foreach (string command in new[] { ":SENS:MEAS:BER:IPAD \"127.0.0.1\"", ":SENS:MEAS:BER:TIM 1", ":SENS:MEAS:BER:MODE REP", ":SENS:MEAS:BER:MON ON", ":LTR:SEQ:STAR" })
                 {
                     c.Send(command);
                 }
-                Assert.True(m_Program.WaitFor(() => Linked));
+                WaitLinked();
                 c.Send(":SENS:MEAS:BER:STAR");
                 Thread.Sleep(2500);
                 Assert.Equal("1", c.Query(":SENS:MEAS:BER:STAT?"));
                 Assert.InRange(double.Parse(Text("SeqUSBBerMeas", "BerMeasurementBits")), 1, 5e9);
+                // The BER monitor window shows the counts while the measurement runs, and goes with its end.
+                var monitor = (BERMonitor)Conts.GetView("BERMonitor");
+                Assert.True(m_Program.WaitFor(() => monitor.Visible && monitor.textBoxTotalBits.Text == Text("SeqUSBBerMeas", "SubBerMeasurementBits")));
                 c.Send(":SENS:MEAS:BER:STOP");
-                Assert.True(m_Program.WaitFor(() => Meas.GetBerMeasState() == Meas.BState.B_Idle));
+                Assert.True(m_Program.WaitFor(() => Meas.GetBerMeasState() == Meas.BState.B_Idle && !monitor.Visible));
             }
         }
 
@@ -295,7 +305,7 @@ namespace Tests
                 Assert.Equal("0", Error(c, ":LTR:SEQ:TEST:PATT:STOP"));
                 Assert.Equal(new[] { "Transmit", "0" }, new[] { m_Screen.radioButtonTransmitTestPattern.Text, Ask(":LTR:LINK:TRY?") });
                 Assert.Equal("0", Error(c, ":LTR:SEQ:STAR"));
-                Assert.True(m_Program.WaitFor(() => Linked));
+                WaitLinked();
                 Assert.Equal("2", c.Query(":LTR:SEQ:STAT?"));
                 foreach (string refused in new[] { ":LTR:SEQ:STAR", ":LTR:SEQ:TEST:PATT:TRAN", ":LTR:SEQ:TEST:PATT:EADD", ":SENS:MEAS:BER:IPAD \"127.0.0.1\"" })
                 {
