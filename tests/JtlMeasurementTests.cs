@@ -150,6 +150,14 @@ namespace Tests
             // The form sends it once the entry settles.
             for (int i = 0; i < 50 && Ask(":SOUR:JITT:SJ2:AMPL?", ParamBase.ModType.JITTER) != "0.250"; i++) Thread.Sleep(100);
             Assert.Equal("0.250", Ask(":SOUR:JITT:SJ2:AMPL?", ParamBase.ModType.JITTER));
+
+            // With synchronised setting off (the hidden check button), a change stays on the form.
+            var click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            m_Program.Ui(() => { click.Invoke(Main.buttonSendSingleCommand, new object[] { EventArgs.Empty }); Main.numericUpDownSjAmplitude2.Value = 0.3m; });
+            Thread.Sleep(1000);
+            Assert.Equal(new[] { "Synchronized setting OFF", "0.300", "0.250" }, new[] { Main.buttonSendSingleCommand.Text, Models.GetParamNum("SetSQA", "SjAmplitude2").ToString(), Ask(":SOUR:JITT:SJ2:AMPL?", ParamBase.ModType.JITTER) });
+            m_Program.Ui(() => click.Invoke(Main.buttonSendSingleCommand, new object[] { EventArgs.Empty }));
+            Assert.True(Conts.GetSyncMode());
         }
 
         [Fact]
@@ -207,6 +215,21 @@ namespace Tests
             }
             Assert.Equal(new[] { 4m, 3m, 2m, 1m }, steps);
             Assert.Equal(ToleranceCalculator.TOLERANCE_STATUS.MEASURED, calc.LastStatus);
+        }
+
+        [Fact]
+        public void AutoSearchChosenInSetJtlRunsBeforeTheSteps()
+        {
+            Connect();
+            OneRow("1000000");
+            ComboBox auto = ((Form_SetJtl)Conts.GetView("Form_SetJtl")).comboBoxJtlAutoSearchOnOff;
+            m_Program.Ui(() => auto.SelectedIndex = 1);     // FINE
+            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            Assert.True(WaitIdle(150));
+            m_Program.Ui(() => auto.SelectedIndex = 0);
+            Assert.Equal(new[] { "FINE", "OFF" }, new[] { Ask(":SENS:MEAS:ASE:SMOD?", ParamBase.ModType.MEASUREMENT), Ask(":SYST:CFUN?", ParamBase.ModType.MEASUREMENT) });
+            Assert.Equal("Measurement Completed.", Models.GetParamString("StateJtl", "MeasStatus").ToString());
+            Assert.NotEqual("", Table.GetItem((int)Param_JtlTable.TABLE_INDEX.RESULT, Table.GetIndexFromFreq("1000000")));
         }
 
         [Fact]
