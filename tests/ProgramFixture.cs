@@ -37,6 +37,15 @@ namespace Tests
             Selector.Invoke(action);
         }
 
+        /// <summary>
+        /// Meas.FlushTask, for fifteen seconds at most: a worker task that died on an exception
+        /// would keep it waiting, and the next test's Meas.Clear starts a new worker.
+        /// </summary>
+        public static void Flush()
+        {
+            System.Threading.Tasks.Task.Run(() => Meas.FlushTask()).Wait(15000);
+        }
+
         /// <summary>Waits up to fifteen seconds (a loaded two-core machine) for the condition, checked on the UI thread.</summary>
         public bool WaitFor(Func<bool> condition)
         {

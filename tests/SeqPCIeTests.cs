@@ -153,7 +153,7 @@ namespace Tests
                     Main.buttonConnect.PerformClick();
                 }
             });
-            Meas.FlushTask();
+            ProgramFixture.Flush();
             // As the selector's ":SYST:MEAS:SEL NONE" does: the plug-in ends and the selector shows.
             m_Program.Ui(() => typeof(Models).GetMethod("StopPlugIn", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { true }));
             Assert.Equal("NONE", Models.GetCurrentScpiMode());
@@ -212,7 +212,7 @@ namespace Tests
         {
             Press(Screen.buttonSeqStart);
             Assert.True(Until(() => Meas.GetLinkState() == Meas.LState.L_Linked && Meas.GetCurrentState() == Meas.State.S_Idle));
-            Meas.FlushTask();       // the sequence's last task empties the engine's queue after it shows idle
+            ProgramFixture.Flush();       // the sequence's last task empties the engine's queue after it shows idle
         }
 
         /// <summary>A BER measurement of the given seconds and threshold, with errors added while it runs.</summary>

@@ -75,7 +75,7 @@ namespace Tests
             // The exit unlinks and waits for the measurement engine on the UI thread, so both are
             // done here first, with the UI thread free.
             Meas.Unlink("Meas_SeqUSB");
-            Meas.FlushTask();
+            ProgramFixture.Flush();
             m_Program.Ui(() => Application.OpenForms.OfType<Framework.View.Form_ToLocal>().FirstOrDefault()?.buttonToLocal.PerformClick());
             m_Main.BeginInvoke((MethodInvoker)m_Main.Close);
             Assert.True(m_Program.WaitFor(() => Dialog("Close application", "Yes")));
@@ -114,7 +114,7 @@ namespace Tests
         void WaitLinked()
         {
             Assert.True(m_Program.WaitFor(() => Meas.GetLinkState() == Meas.LState.L_Linked && Meas.GetCurrentState() == Meas.State.S_Idle));
-            Meas.FlushTask();
+            ProgramFixture.Flush();
         }
 
         void LinkUp()
@@ -263,7 +263,12 @@ namespace Tests
                 // The BER monitor window shows the counts while the measurement runs, and goes with its end.
                 var monitor = (BERMonitor)Conts.GetView("BERMonitor");
                 Assert.True(m_Program.WaitFor(() => monitor.Visible && monitor.textBoxTotalBits.Text == Text("SeqUSBBerMeas", "SubBerMeasurementBits")));
-                c.Send(":SENS:MEAS:BER:STOP");
+                // A stop that meets the end of a cycle goes with the engine's emptied queue: it is sent again.
+                for (int i = 0; i < 5 && Meas.GetBerMeasState() != Meas.BState.B_Idle; i++)
+                {
+                    c.Send(":SENS:MEAS:BER:STOP");
+                    Thread.Sleep(1000);
+                }
                 Assert.True(m_Program.WaitFor(() => Meas.GetBerMeasState() == Meas.BState.B_Idle && !monitor.Visible));
             }
         }
