@@ -381,10 +381,14 @@ namespace Framework.Param
 
 		public virtual void RoundTo()
 		{
+			string text;
 			lock(m_Lock){
 				m_Value = RoundTo(m_Value, m_MaxValue, m_MinValue, m_Decimals, m_Step);
-				m_Text = m_Value.ToString("F" + m_Decimals);
+				text = m_Value.ToString("F" + m_Decimals);
 			}
+			// Stored outside the lock, as the setter itself does: its notices take the models' locks,
+			// and a thread reading the model (ModelBase.GetParam) holds those while it waits for this one.
+			m_Text = text;
 		}
 
 		public override void SetDefault()
