@@ -91,6 +91,13 @@ namespace Tests
             return Meas.GetCurrentState() == Meas.State.S_Idle;
         }
 
+        /// <summary>Run Test, and its start: a loaded machine can take longer than WaitIdle's first half second to leave idle.</summary>
+        void RunTest()
+        {
+            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            Assert.True(m_Program.WaitFor(() => Meas.GetCurrentState() != Meas.State.S_Idle));
+        }
+
         /// <summary>Only the row at freq is measured; one-second steps.</summary>
         void OneRow(string freq)
         {
@@ -152,11 +159,10 @@ namespace Tests
             Assert.Equal("0.250", Ask(":SOUR:JITT:SJ2:AMPL?", ParamBase.ModType.JITTER));
 
             // With synchronised setting off (the hidden check button), a change stays on the form.
-            var click = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            m_Program.Ui(() => { click.Invoke(Main.buttonSendSingleCommand, new object[] { EventArgs.Empty }); Main.numericUpDownSjAmplitude2.Value = 0.3m; });
+            m_Program.Ui(() => { ProgramFixture.Click(Main.buttonSendSingleCommand); Main.numericUpDownSjAmplitude2.Value = 0.3m; });
             Thread.Sleep(1000);
             Assert.Equal(new[] { "Synchronized setting OFF", "0.300", "0.250" }, new[] { Main.buttonSendSingleCommand.Text, Models.GetParamNum("SetSQA", "SjAmplitude2").ToString(), Ask(":SOUR:JITT:SJ2:AMPL?", ParamBase.ModType.JITTER) });
-            m_Program.Ui(() => click.Invoke(Main.buttonSendSingleCommand, new object[] { EventArgs.Empty }));
+            m_Program.Ui(() => ProgramFixture.Click(Main.buttonSendSingleCommand));
             Assert.True(Conts.GetSyncMode());
         }
 
@@ -166,7 +172,7 @@ namespace Tests
             Connect();
             OneRow("100000");
             string amp = Ask(":SOUR:JITT:SJ:AMPL?", ParamBase.ModType.JITTER);
-            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            RunTest();
             Assert.True(WaitIdle(150));
             int row = Table.GetIndexFromFreq("100000");
             double ui = double.Parse(Table.GetItem((int)Param_JtlTable.TABLE_INDEX.ERROR_MEASUI, row), System.Globalization.CultureInfo.InvariantCulture);
@@ -186,7 +192,7 @@ namespace Tests
             OneRow("100000");
             ComboBox search = ((Form_SetJtl)Conts.GetView("Form_SetJtl")).comboBoxJtlDirectionSearch;
             m_Program.Ui(() => search.SelectedIndex = 0);       // Binary, from the upper limit down
-            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            RunTest();
             Assert.True(WaitIdle(150));
             m_Program.Ui(() => search.SelectedIndex = 4);
             var detail = (Param_JtlDetailData)Models.GetParamList("SetSQA", "JtlDetailData");
@@ -224,7 +230,7 @@ namespace Tests
             OneRow("1000000");
             ComboBox auto = ((Form_SetJtl)Conts.GetView("Form_SetJtl")).comboBoxJtlAutoSearchOnOff;
             m_Program.Ui(() => auto.SelectedIndex = 1);     // FINE
-            m_Program.Ui(() => Main.buttonRunTest.PerformClick());
+            RunTest();
             Assert.True(WaitIdle(150));
             m_Program.Ui(() => auto.SelectedIndex = 0);
             Assert.Equal(new[] { "FINE", "OFF" }, new[] { Ask(":SENS:MEAS:ASE:SMOD?", ParamBase.ModType.MEASUREMENT), Ask(":SYST:CFUN?", ParamBase.ModType.MEASUREMENT) });

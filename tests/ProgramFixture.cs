@@ -31,10 +31,24 @@ namespace Tests
 
         public Form Selector { get { return Conts.GetSelectorView(); } }
 
-        /// <summary>Runs the action on the program's UI thread, as a click would.</summary>
+        /// <summary>
+        /// Runs the action on the program's UI thread, as a click would; a UI thread busy for a
+        /// minute (waiting for a measurement engine that will not finish) fails the test instead of hanging the run.
+        /// </summary>
         public void Ui(Action action)
         {
-            Selector.Invoke(action);
+            IAsyncResult call = Selector.BeginInvoke(action);
+            if (!call.AsyncWaitHandle.WaitOne(60000))
+            {
+                throw new TimeoutException("The program's UI thread did not answer within a minute.");
+            }
+            Selector.EndInvoke(call);
+        }
+
+        /// <summary>A click on a control that has no PerformClick (a picture, a check button); on the UI thread.</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         /// <summary>

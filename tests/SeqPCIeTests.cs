@@ -203,11 +203,6 @@ namespace Tests
             m_Program.Ui(() => button.PerformClick());
         }
 
-        static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
         void LinkUp()
         {
             Press(Screen.buttonSeqStart);
@@ -282,7 +277,7 @@ namespace Tests
                 m_Program.Ui(() =>
                 {
                     Screen.comboBoxLoopbackThrough.SelectedIndex = 1;
-                    Click(Screen.pictureBoxRecovery);
+                    ProgramFixture.Click(Screen.pictureBoxRecovery);
                     Assert.True(Screen.panelGen3RcvyRecovery.Visible);
                     Assert.False(Screen.panelGen3RcvySummary.Visible);
                     Screen.buttonSummary.PerformClick();

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Framework;
@@ -92,7 +91,7 @@ namespace Tests
             return box != null;
         }
 
-        void Click(Control c) => m_Program.Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty }));
+        void Click(Control c) => m_Program.Ui(() => ProgramFixture.Click(c));
 
         /// <summary>What the stand-in instrument holds, asked through the program's own link.</summary>
         static string Ask(string query) => Models.GetModel("SeqUSB").Query(query, ParamBase.ModType.PPG);
