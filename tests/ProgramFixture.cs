@@ -32,8 +32,8 @@ namespace Tests
         public Form Selector { get { return Conts.GetSelectorView(); } }
 
         /// <summary>
-        /// Runs the action on the program's UI thread, as a click would; a UI thread busy for a
-        /// minute (waiting for a measurement engine that will not finish) fails the test instead of hanging the run.
+        /// Runs the action on the program's UI thread, as a click would; a UI thread stuck for a
+        /// minute (a deadlock, or a wait on a measurement engine that will not finish) fails the test instead of hanging the run.
         /// </summary>
         public void Ui(Action action)
         {
